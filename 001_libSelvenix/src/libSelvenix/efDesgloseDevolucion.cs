@@ -1,0 +1,13 @@
+namespace libSelvenix
+{
+    /// <summary>
+    /// Return breakdown lines, tied to the "devolucion" table.
+    /// </summary>
+    public class efDesgloseDevolucion : efDesglose
+    {
+        public efDesgloseDevolucion()
+        { 
+            NombreTabla = "devolucion";
+        }
+    }
+}

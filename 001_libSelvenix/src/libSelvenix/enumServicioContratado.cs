@@ -1,0 +1,12 @@
+namespace libSelvenix;
+
+/// <summary>
+/// Contracted service kinds; values follow declaration order starting at zero.
+/// </summary>
+public enum enumServicioContratado
+{
+	web,
+	admin,
+	facturacion,
+	distribuidor
+}
