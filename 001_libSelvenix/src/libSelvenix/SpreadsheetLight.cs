@@ -572,16 +572,22 @@ namespace libSelvenix {
         EcLine
     }
 
+    // The capitalised names are the app's aliases. Each stands right after its own member, so
+    // ToString() keeps giving the lower-case name (the table name).
     public enum enumCatalogo {
         articulos,
+        Articulos = articulos,
         bancos,
         clientes,
+        Clientes = clientes,
         configuraciones,
         cortecaja,
         medicos,
         promociones,
         proveedores,
+        Proveedores = proveedores,
         reportes,
+        Reportes = reportes,
         validaciones,
         permisos,
         sucursales,
@@ -589,7 +595,8 @@ namespace libSelvenix {
         catalogoscartaporte,
         catalogossat,
         empresas,
-        usuarios
+        usuarios,
+        Usuarios = usuarios
     }
 
     public enum enumCategoriaReporte {
@@ -704,22 +711,38 @@ namespace libSelvenix {
         _7
     }
 
+    // The capitalised names are the app's aliases (its sale kinds are ventas and facturas de
+    // venta). Each stands right after its own member, so ToString() keeps giving the lower-case
+    // name that table names, folio settings and report ids are built from.
     public enum enumDocumento {
         cobro,
+        Cobro = cobro,
         compra,
+        Compra = compra,
         cotizacion,
         devolucion,
         entrada,
+        Entradas = entrada,
         facturacompra,
         facturaventa,
+        Factura = facturaventa,
+        FacturaPuntoVenta = facturaventa,
         inventario,
+        Inventario = inventario,
+        Inventarios = inventario,
         pago,
         rechazo,
         requisicion,
         salida,
+        Salidas = salida,
         solicitudentrada,
         solicitudsalida,
-        venta
+        venta,
+        Apartado = venta,
+        Pedido = venta,
+        PedidoPuntoVenta = venta,
+        PuntoVenta = venta,
+        NINGUNO
     }
 
     public enum enumDocumentoCfdi {
@@ -759,7 +782,9 @@ namespace libSelvenix {
         [Description("Zip")]
         zip,
         [Description("Xml")]
-        xml
+        xml,
+        [Description("Pdf")]
+        pdf
     }
 
     public enum enumFalsoVerdadero {
@@ -776,11 +801,15 @@ namespace libSelvenix {
         DESC
     }
 
+    // html and Efectivo are the app's aliases; each stands right after its own member, so
+    // ToString() (the template suffix) keeps the original name.
     public enum enumFormatosImpresionDocumentos {
         [Description("Nota")]
         Nota,
+        html = Nota,
         [Description("Ticket")]
         Ticket,
+        Efectivo = Ticket,
         [Description("TicketFT")]
         TicketFT
     }
@@ -815,11 +844,14 @@ namespace libSelvenix {
         _5
     }
 
+    // Escaneo and Captura are the app's aliases, each right after its own member.
     public enum enumModoCapturaDocumento {
         [Description("Lector de codigos")]
         LectorCodigos,
+        Escaneo = LectorCodigos,
         [Description("Captura manual")]
-        CapturaManual
+        CapturaManual,
+        Captura = CapturaManual
     }
 
     public enum enumModoImportacion {

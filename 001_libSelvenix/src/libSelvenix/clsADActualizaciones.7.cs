@@ -1,3 +1,5 @@
+using Selvenix.Codigo.EFDb.SATCatalogos;
+
 namespace libSelvenix
 {
     partial class clsADActualizaciones

@@ -227,7 +227,7 @@ namespace libSelvenix
 
         public virtual string exportarExcel(string nombreArchivo, DataTable datos, string directorio = @"C:\Selvenix\Selvenix\")
         {
-            return helper.exportarExcel(nombreArchivo, datos, usuario: sesion.Usuario, directorio: directorio);
+            return helper.exportarExcel(nombreArchivo, datos, true, sesion.Usuario, directorio);
         }
 
         public string obtenerUltimoToken(List<string> urlsAPI)
@@ -2670,7 +2670,7 @@ namespace libSelvenix
             bool existe = false;
             if (codigo != "")
             {
-                var idExistente = consultar(campo, tabla.ToString(), $" id <> '{escaparSql(id)}' AND {campo} = '{escaparSql(codigo)}' ");
+                var idExistente = consultar(campo, tabla.ToString(), $" id <> '{escaparSql(id)}' AND {campo} = '{escaparSql(codigo)}' ", "");
 
                 if (idExistente != "") existe = true;
             }

@@ -72,7 +72,7 @@ namespace libSelvenix
         public void editarConfiguracion(efConfiguraciones configuracion)
         {
             if (helper == null) inicializarHelpers();
-            helper.editarConfiguracion(configuracion, editarLocalCuentas: true);
+            helper.editarConfiguracion(configuracion, true);
         }
         public void editarConfiguracion(string nombreConfiguracion, Object valorDefault, bool esPorUsuario = false)
         {
@@ -686,7 +686,7 @@ namespace libSelvenix
         public bool asignarLicencia(string id, string nombreTabla, string numeroLicencia)
         {
             efLicencias registroConsultado = consultarLicencia(numeroLicencia);
-            string contadorRegistros = consultar("COUNT(Id)", nombreTabla, "Estatus = 1 AND NumeroLicencia = '" + textoSql(registroConsultado.NumeroLicencia) + "'");
+            string contadorRegistros = consultar("COUNT(Id)", nombreTabla, "Estatus = 1 AND NumeroLicencia = '" + textoSql(registroConsultado.NumeroLicencia) + "'", "");
             int numeroRegistros = Convert.ToInt32(contadorRegistros);
             if (nombreTabla == "terminales")
             {
@@ -778,7 +778,7 @@ namespace libSelvenix
         }
         public bool validarLicencia(efLicencias licencia, string nombreTabla)
         {
-            string contadorRegistros = consultar("COUNT(Id)", nombreTabla, "Estatus = 1 AND NumeroLicencia = '" + textoSql(licencia.NumeroLicencia) + "'");
+            string contadorRegistros = consultar("COUNT(Id)", nombreTabla, "Estatus = 1 AND NumeroLicencia = '" + textoSql(licencia.NumeroLicencia) + "'", "");
             int numeroRegistros = Convert.ToInt32(contadorRegistros);
             int numeroLicencias = licencia.TerminalesContratadas;
             if (nombreTabla == "permisos") numeroLicencias = licencia.UsuariosContratados;

@@ -24,7 +24,7 @@ namespace libSelvenix
         #region Implementaciones de Interfaz
         #region Usuarios
 
-        public string obtenerToken(string usuario, string contrasena, string numeroLicencia)
+        public string obtenerToken(string usuario, string contrasena, string numeroLicencia = "")
         {
             usuario = usuario.ToLower().Trim();
             var cliente = new HttpClient();
@@ -274,7 +274,7 @@ namespace libSelvenix
         }
 
 
-        public string enviarDatos(string token, List<T> datos, string nombreTabla, bool registrosNuevos)
+        public string enviarDatos(string token, List<T> datos, string nombreTabla, bool registrosNuevos = false)
         {
             if (datos.Count == 0)
                 return "false";

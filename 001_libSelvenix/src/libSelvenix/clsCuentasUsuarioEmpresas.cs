@@ -1435,7 +1435,7 @@ END";
                 d.UsuarioSincronizacion = sesion.Usuario;
             }
 
-            AD_CA.enviarDatos(token, lista, nombreTabla);
+            AD_CA.enviarDatos(token, lista, nombreTabla, true);
             AD_EFC.editar(lista, false);
             //ahora en datos modificados
             lista = AD_EFC.consultar(nombreTabla, false, false);
@@ -1542,7 +1542,7 @@ END";
                 d.UsuarioSincronizacion = sesion.Usuario;
             }
 
-            AD_CA.enviarDatos(token, lista, nombreTabla);
+            AD_CA.enviarDatos(token, lista, nombreTabla, true);
             AD_EFC.editar(lista, false);
             if (lista.Count > 0 && progreso != null) progreso.Report($"Subieron {lista.Count} {nombreTabla} nuevos");
 
@@ -1658,7 +1658,7 @@ END";
                 d.UsuarioSincronizacion = sesion.Usuario;
             }
 
-            AD_CA.enviarDatos(token, lista, nombreTabla);
+            AD_CA.enviarDatos(token, lista, nombreTabla, true);
             AD_EFC.editar(lista, false);
             if (lista.Count > 0 && progreso != null) progreso.Report($"Subieron {lista.Count} {nombreTabla} nuevos");
 
@@ -1768,7 +1768,7 @@ END";
                 d.UsuarioSincronizacion = sesion.Usuario;
             }
 
-            AD_CA.enviarDatos(token, lista, nombreTabla);
+            AD_CA.enviarDatos(token, lista, nombreTabla, true);
             AD_EFC.editar(lista, false);
             if (lista.Count > 0 && progreso != null) progreso.Report($"Subieron {lista.Count} {nombreTabla} nuevos");
 

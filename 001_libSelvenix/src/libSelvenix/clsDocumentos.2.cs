@@ -57,7 +57,7 @@ namespace libSelvenix
                         // Each row without a folio advances the sequence by one from the previous
                         // value. Rows therefore get consecutive folios in the order the query
                         // returned them.
-                        folioActual = ad.calcularConsecutivo(folioActual, prefijoDocumento);
+                        folioActual = ad.calcularConsecutivo(folioActual, prefijoDocumento, 1);
                         d.Folio = folioActual;
                     }
                 }
@@ -346,7 +346,7 @@ namespace libSelvenix
         /// <summary>
         /// Wraps a single document in a list so it goes through the same per-table dispatch.
         /// </summary>
-        void guardarDocumentos (efDocumento dato, bool registrosNuevos, bool actualizarRegistros = false) {
+        void guardarDocumentos (efDocumento dato, bool registrosNuevos = false, bool actualizarRegistros = false) {
             var nombreTabla = dato.NombreTabla;
             var datos = new List<efDocumento>();
             datos.Add(dato);

@@ -111,7 +111,7 @@ namespace libSelvenix
             else throw new Exception("Nombre de TABLA invalido: detalle" + nombreTabla);
 
         }
-        private void guardarDetalles(efDetalle dato, bool registrosNuevos, bool actualizarRegistros = false)
+        private void guardarDetalles(efDetalle dato, bool registrosNuevos = false, bool actualizarRegistros = false)
         {
             string nombreTabla = dato.NombreTabla;
             List<efDetalle> datos = new()

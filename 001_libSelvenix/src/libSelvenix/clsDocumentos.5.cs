@@ -10,11 +10,6 @@ namespace libSelvenix
 {
     public partial class clsDocumentos<T> : clsHelpersDatos_Interfaz<T> where T : class
     {
-        private static string textoSql(string valor)
-        {
-            return valor?.Replace("'", "''");
-        }
-
         private static string nombreDocumentoSql(string nombreDocumento)
         {
             var documento = clsHelpers.convertir<enumDocumento>(nombreDocumento);
@@ -33,7 +28,7 @@ namespace libSelvenix
             {
                 string condicion;
                 condicion = $"id = '{textoSql(documento.IdEmpresa)}'";
-                correo = consultar("correo", "proveedores", condicion);
+                correo = consultar("correo", "proveedores", condicion, "");
             }
 
             var listaCorreosDocumento = new List<modCorreoLeido>();
@@ -322,10 +317,10 @@ namespace libSelvenix
         {
             string condicion;
             condicion = $"Id = '{textoSql(desglose.IdDocumento)}'";
-            var precioPreferente = consultar("PrecioPreferente", "Documento" + desglose.NombreTabla, condicion);
+            var precioPreferente = consultar("PrecioPreferente", "Documento" + desglose.NombreTabla, condicion, "");
             var columnaPrecio = "Precio" + precioPreferente;
             condicion = $"Id = '{textoSql(desglose.IdArticulo)}'";
-            var precio = consultar(columnaPrecio, "articulos", condicion);
+            var precio = consultar(columnaPrecio, "articulos", condicion, "");
             desglose.PrecioCapturado = Convert.ToDecimal(precio);
             return desglose;
         }
@@ -337,7 +332,7 @@ namespace libSelvenix
             string condicion;
             condicion = $"Id = '{textoSql(idDocumento)}'";
             var documento = $"documento{nombreDocumento}";
-            resultado = consultar("Importe", documento, condicion);
+            resultado = consultar("Importe", documento, condicion, "");
             return resultado;
         }
 
@@ -348,7 +343,7 @@ namespace libSelvenix
             string condicion;
             condicion = $"Id = '{textoSql(idDocumento)}'";
             var documento = $"documento{nombreDocumento}";
-            resultado = consultar("Total", documento, condicion);
+            resultado = consultar("Total", documento, condicion, "");
             return resultado;
         }
 
@@ -358,7 +353,7 @@ namespace libSelvenix
             string condicion;
             condicion = $"IdDocumento = '{textoSql(idDocumento)}' AND Estatus NOT LIKE 0";
             var desglose = $"desglose{nombreDocumento}";
-            resultado = consultar("SUM(Total)", desglose, condicion);
+            resultado = consultar("SUM(Total)", desglose, condicion, "");
             return resultado;
         }
 

@@ -547,11 +547,11 @@ namespace libSelvenix
         {
             if (dato.NombreTabla != enumDocumento.venta.ToString())
                 return dato;
-            var procesos = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion,transaccion: true);
+            var procesos = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion,true);
             var promocion = procesos.consultar(dato.Promocion);
             if (promocion == null)
                 return dato;
-            var procesosArticulos = new clsAD<efArticulos>(conexionAleatoria.Usuario, sesion, transaccion: true);
+            var procesosArticulos = new clsAD<efArticulos>(conexionAleatoria.Usuario, sesion, true);
             var articulo = procesosArticulos.consultar(dato.IdArticulo);
 
             if (dato.CantidadCapturada < promocion.VentaRequerida && promocion.TipoVenta == enumTipoVenta.pieza.ToString())
@@ -574,7 +574,7 @@ namespace libSelvenix
             if (promocion.RutaClientesAplicables == "MiveVio")
             {
                 var procesosDocumentos = new clsDocumentos<efDocumento>(conexionesEncriptadas, sesion);
-                var procesosClientes = new clsAD<efClientes>(conexionAleatoria.Usuario, sesion, transaccion: true);
+                var procesosClientes = new clsAD<efClientes>(conexionAleatoria.Usuario, sesion, true);
                 var documento = new efDocumento();
                 documento.Id = dato.IdDocumento;
                 documento.NombreTabla = dato.NombreTabla;

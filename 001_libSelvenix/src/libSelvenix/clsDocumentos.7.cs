@@ -732,23 +732,6 @@ $@"UPDATE Tabla.desglose{tabla} SET InventarioInicial = articulo.InventarioGener
             return reportesHtml;
         }
 
-        private static string textoSql(string valor)
-        {
-            // Single quotes are doubled for SQL text literals; null is returned as null.
-            return valor?.Replace("'", "''");
-        }
-
-        private static void validarNombreTabla(string nombre)
-        {
-            // Table names may contain only letters, digits and underscores. A null name passes
-            // without a check.
-            if (nombre == null) return;
-            foreach (char c in nombre)
-            {
-                if (!char.IsLetterOrDigit(c) && c != '_') throw new ArgumentException("Nombre de tabla no valido: " + nombre);
-            }
-        }
-
         #endregion FUNCIONES
     }
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Selvenix.Codigo.EFDb.SATCatalogos;
 
 namespace libSelvenix
 {
@@ -426,10 +427,10 @@ namespace libSelvenix
             {
                 CartaPorteMercanciasMercancia mercancia = new CartaPorteMercanciasMercancia();
                 mercancia.Descripcion = item.Descripcion;
-                // UnidadMedidaPiezaUsa must contain a "-", with the unit key as its second part;
-                // otherwise indexing or Enum.Parse throws.
+                // UnidadMedidaPiezaUsa reads "KEY-Name" ("H87-Pieza"); the unit key is its first
+                // part and must be a c_ClaveUnidad name, otherwise Enum.Parse throws.
                 string[] x = item.UnidadMedidaPiezaUsa.Split('-');
-                mercancia.ClaveUnidad = (c_ClaveUnidad)Enum.Parse(typeof(c_ClaveUnidad), x[1].ToString());
+                mercancia.ClaveUnidad = (c_ClaveUnidad)Enum.Parse(typeof(c_ClaveUnidad), x[0].ToString());
                 mercancia.Unidad = item.UnidadMedida;
                 try
                 {

@@ -553,14 +553,14 @@ namespace libSelvenix
             }
             // The local copy is saved only after the send, with the sync fields set. This is what
             // keeps these records out of the next run's queries.
-            apiCliente.enviarDatosDesglose(token, datosSincronizar, "desglose");
+            apiCliente.enviarDatosDesglose(token, datosSincronizar, "desglose", true);
 
             guardarDesgloses(datosSincronizar, dato.NombreTabla, false, false, false);
             // Progress is reported only when something was sent and a reporter was given. Passing
             // null is allowed.
             if (datosSincronizar.Count > 0 && progreso != null) progreso.Report($"Subieron {datosSincronizar.Count} {dato.NombreTabla} nuevos");
 
-            datosSincronizar = db.consultar("desglose" + dato.NombreTabla);
+            datosSincronizar = db.consultar("desglose" + dato.NombreTabla, false);
             foreach (var registro in datosSincronizar)
             {
                 // Only the later of the two dates is moved to now. When they are equal, neither

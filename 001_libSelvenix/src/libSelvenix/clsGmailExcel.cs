@@ -12,6 +12,7 @@ using Google.Apis.Gmail.v1.Data;
 using Google.Apis.Services;
 using Google.Apis.Util.Store;
 using MimeKit;
+using MessagePart = Google.Apis.Gmail.v1.Data.MessagePart;
 using SpreadsheetLight;
 using libSelvenix;
 using System.Data.Common;

@@ -30,7 +30,7 @@ namespace libSelvenix
         public clsHelpersDatos(string conexion, modSesion sesion, string idSucursal)
         {
             this.sesion = sesion;
-            bd = new clsAD<T>(conexion, sesion, soloSucursalesDelUsuario: false);
+            bd = new clsAD<T>(conexion, sesion, false);
             this.conexion = conexion;
 
         }
@@ -1139,7 +1139,7 @@ FROM(
                             progreso.Report($"Termina descarga de {datos.Count} {tablaDescargar.NombreTabla}");
                         if (datos.Count > 0)
                         {
-                            var bdX = new clsAD<efArticulos>(conexion, sesion, soloSucursalesDelUsuario: false);
+                            var bdX = new clsAD<efArticulos>(conexion, sesion, false);
                             if (progreso != null)
                                 progreso.Report($"Filtrando {datos.Count} {tablaDescargar.NombreTabla}");
                             List<efArticulos> registrosNuevos = datos.Cast<efArticulos>().Where(registros => registros.FechaCreacion > tablaDescargar.FechaCreacion).ToList();
@@ -1186,7 +1186,7 @@ FROM(
                         if (datos.Count > 0)
                         {
 
-                            var bdX = new clsAD<efArticulosInventario>(conexion, sesion, soloSucursalesDelUsuario: false);
+                            var bdX = new clsAD<efArticulosInventario>(conexion, sesion, false);
                             List<efArticulosInventario> registrosNuevos = datos.Cast<efArticulosInventario>().Where(registros => registros.FechaCreacion > tablaDescargar.FechaCreacion).ToList();
                             try
                             {
@@ -1221,7 +1221,7 @@ FROM(
                             progreso.Report($"Termina descarga de {datos.Count} {tablaDescargar.NombreTabla}");
                         if (datos.Count > 0)
                         {
-                            var bdX = new clsAD<efArticulosArchivos>(conexion, sesion, soloSucursalesDelUsuario: false);
+                            var bdX = new clsAD<efArticulosArchivos>(conexion, sesion, false);
                             if (progreso != null)
                                 progreso.Report($"Filtrando {datos.Count} {tablaDescargar.NombreTabla}");
                             List<efArticulosArchivos> registrosNuevos = datos.Cast<efArticulosArchivos>().Where(registros => registros.FechaCreacion > tablaDescargar.FechaCreacion).ToList();
@@ -1587,7 +1587,7 @@ FROM(
 
         #region "Helpers"
 
-        public void calcularImportesDesglose(string nombreDocumento, string idDocumento, enumTipoDesglose tipoDesglose)
+        public void calcularImportesDesglose(string nombreDocumento, string idDocumento, enumTipoDesglose tipoDesglose = enumTipoDesglose.NoDesglosar)
         {
             string numeroDecimales = consultarConfiguracion("NumeroDecimalesMoneda", "2");
 
@@ -1775,7 +1775,7 @@ FROM(
         /// </summary>
         private efConfiguraciones consultarConfiguracion(efConfiguraciones datos, string idSucursal)
         {
-            var bdX = new clsAD<efConfiguraciones>(conexion, sesion, soloSucursalesDelUsuario: false);
+            var bdX = new clsAD<efConfiguraciones>(conexion, sesion, false);
             var configuracion = bdX.consultar(datos.Id);
             if (configuracion != null)
                 return configuracion;
@@ -1801,7 +1801,7 @@ FROM(
             }
             else
             {
-                var bdX = new clsAD<efConfiguraciones>(conexion, sesion, soloSucursalesDelUsuario: false);
+                var bdX = new clsAD<efConfiguraciones>(conexion, sesion, false);
                 bdX.editar(datos);
             }
 

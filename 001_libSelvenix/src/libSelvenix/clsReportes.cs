@@ -533,7 +533,7 @@ namespace libSelvenix
             //Exportamos el documento
             clsGmailExcel excel = new clsGmailExcel(sesion.Usuario, carpeta);
 
-            return excel.exportarArchivoExcel(archivo, reader);
+            return excel.exportarArchivoExcel(archivo, reader, true);
         }
         public virtual string exportar(enumExtensionesArchivo formato, string idReporte, object valorBuscado1, object valorBuscado2, object variable, bool bdGeneral = false, string directorio = @"C:\Selvenix\Selvenix\", int SeparadorColumnas = 9, bool ExportarEncabezados = false)
         {
@@ -587,7 +587,7 @@ namespace libSelvenix
             modDatosReporteWeb datos = clienteApi.ejecutarReporteWeb(token, reporte, condiciones);
 
             //Construimos html genérico ticket 3"
-            string html = formatoImpresionHtml(reporte, condiciones, clsEnumeradoresSelvenix.enumFormatosImpresionDocumentos.Nota, datos.datosDesglose, datos.datosPrimeraFila);
+            string html = formatoImpresionHtml(reporte, condiciones, enumFormatosImpresionDocumentos.Nota, datos.datosDesglose, datos.datosPrimeraFila);
 
             return html;
         }
@@ -613,7 +613,7 @@ namespace libSelvenix
 
             return archivo;
         }
-        public string formatoImpresionReporte(efReportes reporte, modCondicionesReporte condiciones, string token, List<string> urlsApi, clsEnumeradoresSelvenix.enumExtensionesArchivo formatoArchivo, string directorio = @"C:\Selvenix\Selvenix\")
+        public string formatoImpresionReporte(efReportes reporte, modCondicionesReporte condiciones, string token, List<string> urlsApi, enumExtensionesArchivo formatoArchivo, string directorio = @"C:\Selvenix\Selvenix\")
         {
             if (formatoArchivo == enumExtensionesArchivo.xlsx) return formatoImpresionExcel(reporte, condiciones, token, urlsApi, directorio);
             else if (formatoArchivo == enumExtensionesArchivo.dbf) return formatoImpresionDbase(reporte, condiciones, token, urlsApi, directorio);

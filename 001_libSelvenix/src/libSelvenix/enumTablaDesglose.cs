@@ -32,5 +32,7 @@ public enum enumTablaDesglose
 	detallesalida,
 	detallesolicitudentrada,
 	detallesolicitudsalida,
-	detalleventa
+	detalleventa,
+	// Prefix that NombreTabla is appended to ("desglose" + "venta").
+	desglose
 }

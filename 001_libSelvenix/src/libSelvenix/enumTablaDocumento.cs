@@ -28,5 +28,10 @@ public enum enumTablaDocumento
 	documentosalida,
 	documentosolicitudentrada,
 	documentosolicitudsalida,
-	documentoventa
+	documentoventa,
+	// Plain names used as table names and NombreTabla values through ToString().
+	documento,
+	documentosarchivos,
+	pago,
+	cobro
 }

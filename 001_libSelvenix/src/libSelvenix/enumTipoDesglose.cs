@@ -11,6 +11,9 @@ public enum enumTipoDesglose
 	NoDesglosar,
 	[Description("Desglosar")]
 	Desglosar,
+	// The app's alias (retail prices include taxes); it stands right after Desglosar, so ToString()
+	// keeps giving "Desglosar", the text stored in DesglosarPrecio.
+	Detal = Desglosar,
 	[Description("Aumentar")]
 	Aumentar
 }

@@ -1,0 +1,31 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace libSelvenix
+{
+    /// <summary>
+    /// Company account (accounts table empresas). ConexionBD keeps the company's connection string
+    /// encrypted with AES.
+    /// </summary>
+    public class efEmpresas
+    {
+        [Key]
+        public string Id { get; set; } = string.Empty;
+        public string NombreComercial { get; set; } = string.Empty;
+        public string Telefono { get; set; } = string.Empty;
+        public string Correo { get; set; } = string.Empty;
+        public string CodigoPostal { get; set; } = string.Empty;
+        public string IdDistribuidor { get; set; } = string.Empty;
+        public string ConexionBD { get; set; } = string.Empty;
+        public int Estatus { get; set; } = 1;
+        public string TerminalCreacion { get; set; } = string.Empty;
+        public DateTime FechaCreacion { get; set; } = DateTime.Now;
+        public string UsuarioCreacion { get; set; } = string.Empty;
+        public DateTime FechaModificacion { get; set; } = DateTime.Now;
+        public string UsuarioModificacion { get; set; } = string.Empty;
+        public DateTime FechaActualizacion { get; set; } = DateTime.Now;
+        public string UsuarioActualizacion { get; set; } = string.Empty;
+        public DateTime FechaSincronizacion { get; set; } = DateTime.MinValue;
+        public string UsuarioSincronizacion { get; set; } = string.Empty;
+    }
+}

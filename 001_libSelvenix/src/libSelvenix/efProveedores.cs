@@ -1,0 +1,12 @@
+namespace libSelvenix
+{
+    /// <summary>
+    /// Supplier (table proveedores).
+    /// </summary>
+    public class efProveedores : efClientesProveedores
+    {
+        public efProveedores() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace libSelvenix
+{
+    /// <summary>
+    /// Report definition. InstruccionSql is the report's SQL, where Tabla. stands for the branch
+    /// prefix; an empty FormatoImpresion means the embedded template is used.
+    /// </summary>
+    public class efReportes
+    {
+        [Key]
+        public string Id { get; set; } = string.Empty;
+        public string Nombre { get; set; } = string.Empty;
+        public string Categoria { get; set; } = string.Empty;
+        public string FormatoImpresion { get; set; } = string.Empty;
+        public string InstruccionSql { get; set; } = string.Empty;
+        public int Estatus { get; set; } = 1;
+        public string TerminalCreacion { get; set; } = string.Empty;
+        public DateTime FechaCreacion { get; set; } = DateTime.Now;
+        public string UsuarioCreacion { get; set; } = string.Empty;
+        public DateTime FechaModificacion { get; set; } = DateTime.Now;
+        public string UsuarioModificacion { get; set; } = string.Empty;
+        public DateTime FechaActualizacion { get; set; } = DateTime.Now;
+        public string UsuarioActualizacion { get; set; } = string.Empty;
+        public DateTime FechaSincronizacion { get; set; } = DateTime.MinValue;
+        public string UsuarioSincronizacion { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace libSelvenix
+{
+    /// <summary>
+    /// User account (accounts table usuarios). Contrasena holds the encrypted password, never the
+    /// plain text.
+    /// </summary>
+    public class efUsuarios
+    {
+        [Key]
+        public string Id { get; set; } = string.Empty;
+        public string IdEmpresa { get; set; } = string.Empty;
+        public string Usuario { get; set; } = string.Empty;
+        public string Contrasena { get; set; } = string.Empty;
+        public string NumeroLicencia { get; set; } = string.Empty;
+        public int Estatus { get; set; } = 1;
+        public string TerminalCreacion { get; set; } = string.Empty;
+        public DateTime FechaCreacion { get; set; } = DateTime.Now;
+        public string UsuarioCreacion { get; set; } = string.Empty;
+        public DateTime FechaModificacion { get; set; } = DateTime.Now;
+        public string UsuarioModificacion { get; set; } = string.Empty;
+        public DateTime FechaActualizacion { get; set; } = DateTime.Now;
+        public string UsuarioActualizacion { get; set; } = string.Empty;
+        public DateTime FechaSincronizacion { get; set; } = DateTime.MinValue;
+        public string UsuarioSincronizacion { get; set; } = string.Empty;
+    }
+}

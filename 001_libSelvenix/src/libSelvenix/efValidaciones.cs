@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace libSelvenix
+{
+    /// <summary>
+    /// Workflow step of a document type (NombreDocumento) and whether it affects stock and finances.
+    /// </summary>
+    public class efValidaciones
+    {
+        [Key]
+        public string Id { get; set; } = string.Empty;
+        public string NombreDocumento { get; set; } = string.Empty;
+        public bool ValidacionObligatoria { get; set; } = false;
+        public bool AfectaInventario { get; set; } = false;
+        public bool AfectaFinanzas { get; set; } = false;
+        public int Estatus { get; set; } = 1;
+        public string TerminalCreacion { get; set; } = string.Empty;
+        public DateTime FechaCreacion { get; set; } = DateTime.Now;
+        public string UsuarioCreacion { get; set; } = string.Empty;
+        public DateTime FechaModificacion { get; set; } = DateTime.Now;
+        public string UsuarioModificacion { get; set; } = string.Empty;
+        public DateTime FechaActualizacion { get; set; } = DateTime.Now;
+        public string UsuarioActualizacion { get; set; } = string.Empty;
+        public DateTime FechaSincronizacion { get; set; } = DateTime.MinValue;
+        public string UsuarioSincronizacion { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,10 @@
+namespace libSelvenix
+{
+    /// <summary>
+    /// Error body returned by the API.
+    /// </summary>
+    public class modErrorApi
+    {
+        public string detail { get; set; } = string.Empty;
+    }
+}
