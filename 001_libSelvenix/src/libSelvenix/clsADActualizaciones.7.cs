@@ -8,7 +8,7 @@ namespace libSelvenix
         {
             // agregarSiNoExiste keys on the record, so the report and field Ids must stay stable
             // between runs. Changing an Id adds a new row instead of matching the old one.
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             // The stored SQL holds bracketed tokens, [AND] and [CONDICIONESUSUARIO], which must be
             // replaced before it can run. The tokens sit after the fixed WHERE terms and before
             // ORDER BY, so user conditions narrow the fixed filter.
@@ -32,7 +32,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             // NombreCampo has to match a column as the report's SQL names it, alias included. Here
             // d. is the DesgloseVenta alias. CodigoCampo is the token for this field, numbered
@@ -78,7 +78,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteListadoMedicos()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoMedicos",
@@ -94,7 +94,7 @@ namespace libSelvenix
 
             cls.agregarSiNoExiste(r);
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -121,7 +121,7 @@ namespace libSelvenix
         private void crearReporteMedicamentosRecetados()
         {
 
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoMedicamentosRecetados",
@@ -144,7 +144,7 @@ namespace libSelvenix
 
             cls.agregarSiNoExiste(r);
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -169,7 +169,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteVentasPremios()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoVentasPremios",
@@ -191,7 +191,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -216,7 +216,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteListadoVentasFacturar()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoVentasFacturar",
@@ -233,7 +233,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             // Three filter fields are seeded from this one object: Id as text, NombreEmpresa as
             // text and FechaDocumento as a date range.
@@ -281,7 +281,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteListadoFacturasVentas()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoFacturasVentas",
@@ -298,7 +298,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -340,7 +340,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteListadoDevoluciones()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoDevoluciones",
@@ -357,7 +357,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -399,7 +399,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteListadoCortesCaja()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoCortesCaja",
@@ -416,7 +416,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -461,7 +461,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteImpresionCortesCaja()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ImpresionCortesCaja",
@@ -478,7 +478,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -503,7 +503,7 @@ namespace libSelvenix
         /// </summary>
         private void crearReporteProductosdelGrupo()
         {
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ProductosdelGrupo",
@@ -520,7 +520,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -621,7 +621,7 @@ namespace libSelvenix
         /// </summary>
         private void insertarArticuloClienteProveedorDefault()
         {
-            clsAD<efArticulos> cls = new clsAD<efArticulos>(cadenaConexion, sesion);
+            clsAD<efArticulos> cls = new clsAD<efArticulos>(cadenaConexion, sesion, false);
             var ad = new efArticulos
             {
                 Id = "000000",
@@ -636,7 +636,7 @@ namespace libSelvenix
             // if either one changes.
             cls.agregar(ad);
 
-            clsAD<efArticulosInventario> cls2 = new clsAD<efArticulosInventario>(cadenaConexion, sesion);
+            clsAD<efArticulosInventario> cls2 = new clsAD<efArticulosInventario>(cadenaConexion, sesion, false);
             var ad2 = new efArticulosInventario
             {
                 Id = "000000",
@@ -647,7 +647,7 @@ namespace libSelvenix
             };
             cls2.agregar(ad2);
 
-            clsAD<efClientes> cls3 = new clsAD<efClientes>(cadenaConexion, sesion);
+            clsAD<efClientes> cls3 = new clsAD<efClientes>(cadenaConexion, sesion, false);
             // The general-public client gets fixed tax data. Payment, method, regime and CFDI use
             // are stored as the enum descriptions returned by descripcionListadoEnum, not as the
             // enum values.
@@ -683,7 +683,7 @@ namespace libSelvenix
 
 
 
-            clsAD<efClientesFinanzas> cls4 = new clsAD<efClientesFinanzas>(cadenaConexion, sesion);
+            clsAD<efClientesFinanzas> cls4 = new clsAD<efClientesFinanzas>(cadenaConexion, sesion, false);
             var ad4 = new efClientesFinanzas
             {
                 Id = "000000",
@@ -700,7 +700,7 @@ namespace libSelvenix
             ad4.Id = "000001";
             cls4.agregar(ad4);
 
-            clsAD<efProveedores> cls5 = new clsAD<efProveedores>(cadenaConexion, sesion);
+            clsAD<efProveedores> cls5 = new clsAD<efProveedores>(cadenaConexion, sesion, false);
             var ad5 = new efProveedores
             {
                 Id = "000000",
@@ -713,7 +713,7 @@ namespace libSelvenix
             };
             cls5.agregar(ad5);
 
-            clsAD<efProveedoresFinanzas> cls6 = new clsAD<efProveedoresFinanzas>(cadenaConexion, sesion);
+            clsAD<efProveedoresFinanzas> cls6 = new clsAD<efProveedoresFinanzas>(cadenaConexion, sesion, false);
             var ad6 = new efProveedoresFinanzas
             {
                 Id = "000000",
@@ -753,7 +753,7 @@ namespace libSelvenix
         private void crearReporteListadoEjecutarReportes()
         {
 
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoEjecutarReportes",
@@ -770,7 +770,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
@@ -806,7 +806,7 @@ namespace libSelvenix
         private void crearReporteListadoBuscarEmpresas()
         {
 
-            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion);
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
             var r = new efReportes
             {
                 Id = "ListadoBuscarEmpresas",
@@ -823,7 +823,7 @@ namespace libSelvenix
             cls.agregarSiNoExiste(r);
 
 
-            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion);
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
 
             var c = new efReportesCampos
             {
