@@ -326,7 +326,7 @@ namespace libSelvenix
         /// <returns>Lista de diccionarios con todos los datos filtrados de la consulta.</returns>
         public virtual IEnumerable<dynamic> descargar(string instruccionSql)
         {
-            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion);
+            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion, false);
             return datos.lecturaDinamica(instruccionSql);
         }
 
@@ -337,7 +337,7 @@ namespace libSelvenix
         /// <returns>Lector con los datos de la consulta.</returns>
         public virtual DbDataReader descargarReader(string instruccionSql)
         {
-            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion);
+            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion, false);
             return datos.lectura(instruccionSql);
         }
 
@@ -348,7 +348,7 @@ namespace libSelvenix
         /// <returns>Lista de fechas de las tablas que tienen documentos modificados.</returns>
         public List<modFechasSincronizacion> descargarTablasDocumentosModificados(List<modFechasSincronizacion> listaFechas)
         {
-            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion);
+            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion, false);
             List<modFechasSincronizacion> tablasDocumentosModificados = new List<modFechasSincronizacion>();
 
             foreach (var fechas in listaFechas)
@@ -373,7 +373,7 @@ namespace libSelvenix
         /// <returns>Registros modificados de la tabla.</returns>
         public IEnumerable<dynamic> descargarModificados(modFechasSincronizacion fechas)
         {
-            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion);
+            clsAD<efPermisos> datos = new clsAD<efPermisos>(conexionAleatoria.Usuario, sesion, false);
             return datos.lecturaModificados(fechas);
         }
 

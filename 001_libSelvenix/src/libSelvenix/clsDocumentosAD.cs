@@ -22,7 +22,7 @@ namespace libSelvenix
             var json = Newtonsoft.Json.JsonConvert.SerializeObject(datos);
             if (nombreTabla == "facturacompra")
             {
-                var db = new clsAD<efDocumentoCfdiFacturaCompra>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiFacturaCompra>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiFacturaCompra>>(json);
                 // actualizarRegistros wins over registrosNuevos. Only when it is false does
                 // registrosNuevos choose between inserting and editing.
@@ -32,7 +32,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "rechazo")
             {
-                var db = new clsAD<efDocumentoCfdiRechazo>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiRechazo>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiRechazo>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -40,7 +40,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "facturaventa")
             {
-                var db = new clsAD<efDocumentoCfdiFacturaVenta>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiFacturaVenta>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiFacturaVenta>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -48,7 +48,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "devolucion")
             {
-                var db = new clsAD<efDocumentoCfdiDevolucion>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiDevolucion>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiDevolucion>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -56,7 +56,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "entrada")
             {
-                var db = new clsAD<efDocumentoCfdiEntrada>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiEntrada>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiEntrada>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -64,7 +64,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "salida")
             {
-                var db = new clsAD<efDocumentoCfdiSalida>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiSalida>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiSalida>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -72,7 +72,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "pago")
             {
-                var db = new clsAD<efDocumentoCfdiPago>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiPago>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiPago>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -80,7 +80,7 @@ namespace libSelvenix
             }
             else if (nombreTabla == "cobro")
             {
-                var db = new clsAD<efDocumentoCfdiCobro>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiCobro>(conexionAleatoria.Usuario, sesion, false);
                 var dato = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdiCobro>>(json);
                 if (actualizarRegistros) db.actualizar(dato);
                 else if (registrosNuevos) db.agregar(dato);
@@ -127,37 +127,37 @@ namespace libSelvenix
             // salida, returns null without querying.
             if (nombreDocumento == "facturacompra")
             {
-                var db = new clsAD<efDocumentoCfdiFacturaCompra>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiFacturaCompra>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
             else if (nombreDocumento == "rechazo")
             {
-                var db = new clsAD<efDocumentoCfdiRechazo>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiRechazo>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
             else if (nombreDocumento == "facturaventa")
             {
-                var db = new clsAD<efDocumentoCfdiFacturaVenta>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiFacturaVenta>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
             else if (nombreDocumento == "devolucion")
             {
-                var db = new clsAD<efDocumentoCfdiDevolucion>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiDevolucion>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
             else if (nombreDocumento == "pago")
             {
-                var db = new clsAD<efDocumentoCfdiPago>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiPago>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
             else if (nombreDocumento == "cobro")
             {
-                var db = new clsAD<efDocumentoCfdiCobro>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efDocumentoCfdiCobro>(conexionAleatoria.Usuario, sesion, false);
                 var resultado = db.consultar(dato.Id);
                 json = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             }
@@ -499,7 +499,7 @@ namespace libSelvenix
         /// <returns></returns>
         public bool subirDocumentoPrueba(List<efDocumento> documento, List<efDesglose> desgloses, string token, List<string> urlsAPI)
         {
-            clsAD<efDocumento> db = new clsAD<efDocumento>(conexionAleatoria.Usuario, sesion);
+            clsAD<efDocumento> db = new clsAD<efDocumento>(conexionAleatoria.Usuario, sesion, false);
 
             //Primero subir el documento de manera normal
             clsClienteApi<efDocumento> apiCliente = new clsClienteApi<efDocumento>(urlsAPI);
@@ -535,7 +535,7 @@ namespace libSelvenix
         /// <returns></returns>
         public bool subir(efDesglose dato, string token, List<string> urlsAPI, IProgress<string> progreso = null)
         {
-            clsAD<efDesglose> db = new clsAD<efDesglose>(conexionAleatoria.Usuario, sesion);
+            clsAD<efDesglose> db = new clsAD<efDesglose>(conexionAleatoria.Usuario, sesion, false);
             clsClienteApi<efDesglose> apiCliente = new clsClienteApi<efDesglose>(urlsAPI);
 
             // The first pass sends the records this query returns as new. The second pass sends
@@ -635,7 +635,7 @@ namespace libSelvenix
                 if (articulo.VentaPorReceta) dato.InformacionReceta = "Pendiente";
                 if (dato.Promocion != "")
                 {
-                    var db = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion);
+                    var db = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion, false);
                     var promo = db.consultar(dato.Promocion);
                     // When the promotion code is not in the catalog, the line keeps the code
                     // unchanged.
@@ -695,7 +695,7 @@ namespace libSelvenix
             if (articulo.VentaPorReceta) dato.InformacionReceta = "Pendiente";
             if(dato.Promocion != "")
             {
-                var db = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efPromociones>(conexionAleatoria.Usuario, sesion, false);
                 var promo = db.consultar(dato.Promocion);
                 // A promotion code not found in the catalog is kept on the line as it is.
                 if (promo == null) return dato;
@@ -735,12 +735,12 @@ namespace libSelvenix
             efClientesProveedores empresa = null;
             if (nombreTabla == enumTablaCatalogo.clientes)
             {
-                var db = new clsAD<efClientes>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efClientes>(conexionAleatoria.Usuario, sesion, false);
                 empresa = db.consultar(idEmpresa);
             }
             else
             {
-                var db = new clsAD<efProveedores>(conexionAleatoria.Usuario, sesion);
+                var db = new clsAD<efProveedores>(conexionAleatoria.Usuario, sesion, false);
                 empresa = db.consultar(idEmpresa);
             }
             // An Id that is not found throws before any document field is touched.

@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using libSelvenix;
+using Xunit;
+
+namespace libSelvenix.Tests
+{
+    public class DocumentosTests
+    {
+        [Fact]
+        public void UnArticuloSeAgregaEditaYLee()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            var catalogos = new clsCatalogos<efArticulos>(entorno.Conexiones, entorno.Sesion());
+            efArticulos articulo = entorno.Articulo("A1", 10m, "7501000000011");
+
+            articulo.Precio1 = 12.5m;
+            articulo.Descripcion = "Cafe molido";
+            catalogos.editar(articulo);
+
+            efArticulos leido = catalogos.consultar(articulo.Id);
+            Assert.Equal("Cafe molido", leido.Descripcion);
+            Assert.Equal(12.5m, leido.Precio1);
+            Assert.Equal("cajero", leido.UsuarioModificacion);
+            Assert.Throws<Exception>(() => entorno.Articulo("A2", 1m, "7501000000011"));
+            Assert.Throws<Exception>(() => catalogos.agregar(new efArticulos { Codigo = "A3", UnidadMedida = "H87" }));
+        }
+
+        [Fact]
+        public void UnaVentaConDosLineasSumaSusTotales()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            efArticulos cafe = entorno.Articulo("A1", 10m, "7501000000011");
+            efArticulos pan = entorno.Articulo("A2", 2.5m);
+            var documentos = new clsDocumentos<efDocumento>(entorno.Conexiones, entorno.Sesion());
+
+            modDocumento venta = documentos.inicializarDocumento(enumDocumento.PuntoVenta);
+            efDesglose linea = documentos.articuloSeleccionado(documentos.buscarArticulo("7501000000011"), venta.documento);
+            linea.CantidadCapturada = 3;
+            documentos.insertarDesglose(linea, venta);
+            linea = documentos.articuloSeleccionado(pan, venta.documento);
+            linea.CantidadCapturada = 2;
+            linea.IdDocumento = venta.documento.Id;
+            documentos.insertarDesglose(linea, venta);
+
+            Assert.Equal("venta", venta.documento.NombreTabla);
+            Assert.Equal(2, venta.desgloses.Count);
+            Assert.Equal(35m, venta.documento.Total);
+            Assert.Equal(35m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Total);
+            Assert.Null(documentos.buscarArticulo("0000"));
+        }
+
+        [Fact]
+        public void UnPagoEnEfectivoDaElCambioYSaldaLaVenta()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            // 116 with VAT included is 100 plus 16 of VAT, so no rounding cent appears.
+            efArticulos cafe = entorno.Articulo("A1", 116m);
+            var documentos = new clsDocumentos<efDocumento>(entorno.Conexiones, entorno.Sesion());
+            modDocumento venta = documentos.inicializarDocumento(enumDocumento.PuntoVenta);
+            documentos.insertarDesglose(documentos.articuloSeleccionado(cafe, venta.documento), venta);
+
+            (decimal cambio, string idPago) = documentos.crearPago(venta, "01-Efectivo", 120m, false, 120m, "");
+
+            Assert.Equal(116m, venta.documento.Total);
+            Assert.Equal(4m, cambio);
+            Assert.NotEqual("", idPago);
+            Assert.Equal(0m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Saldo);
+            // Nothing is left to pay: the whole amount comes back as change and nothing is saved.
+            Assert.Equal((50m, ""), documentos.crearPago(venta, "01-Efectivo", 50m, false, 50m, ""));
+        }
+    }
+}
