@@ -42,6 +42,7 @@ namespace libSelvenix.Tests
         {
             var articulo = new efArticulos { Codigo = codigo, CodigoBarras = codigoBarras, Descripcion = "Articulo " + codigo, UnidadMedida = "H87", Precio0 = precio, Precio1 = precio };
             new clsCatalogos<efArticulos>(Conexiones, Sesion()).agregar(articulo);
+            new clsCatalogos<efArticulosInventario>(Conexiones, Sesion()).agregar(new efArticulosInventario { Id = articulo.Id });
             return articulo;
         }
 

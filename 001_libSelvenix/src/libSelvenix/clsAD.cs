@@ -620,6 +620,7 @@ namespace libSelvenix
             if (condiciones.EsBaseDatosGeneral)
                 sucursal = "";
 
+            instruccionSQL = instruccionSQL.Replace("Tabla.", sucursal);
             return ejecutarLecturaDinamica(instruccionSQL, sucursal);
         }
         public virtual DbDataReader lectura(String instruccionSQL)

@@ -24,10 +24,11 @@ namespace libSelvenix
         public string ValorVariable1 { get; set; } = string.Empty;
         public string ValorVariable2 { get; set; } = string.Empty;
         /// <summary>
-        /// MinValue in both dates means no date range was given.
+        /// A MinValue start means no date range was given; the end defaults to now, which
+        /// clsReportes reads as "up to today".
         /// </summary>
         public DateTime FechaInicio { get; set; }
-        public DateTime FechaFin { get; set; }
+        public DateTime FechaFin { get; set; } = DateTime.Now;
         public string AgruparPor { get; set; } = string.Empty;
         public string OrdenarPor { get; set; } = string.Empty;
         /// <summary>

@@ -1,0 +1,46 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using libSelvenix;
+using Xunit;
+
+namespace libSelvenix.Tests
+{
+    public class ReportesTests
+    {
+        [Fact]
+        public void UnReporteSembradoDevuelveLasFilasBuscadas()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            entorno.Articulo("CAF01", 10m);
+            entorno.Articulo("PAN01", 2m);
+            var reportes = new clsReportes<efReportes>(entorno.Conexiones, entorno.Sesion());
+
+            efReportes reporte = reportes.consultarReportePorUsuario("ListadoArticulos");
+            modCondicionesReporte condiciones = reportes.configurarCondiciones("CAF", reporte.Id);
+            DataTable filas = reportes.ejecutarReporte(true, reporte, condiciones);
+
+            Assert.Equal(1, filas.Rows.Count);
+            Assert.Contains("CAF01", string.Join("|", filas.Rows[0].ItemArray));
+            // The two articles and the seeded default article VARIOS.
+            Assert.Equal(3, reportes.ejecutarReporte(true, reporte, reportes.configurarCondiciones("", reporte.Id)).Rows.Count);
+            Assert.Throws<Exception>(() => reportes.consultarReportePorUsuario("NoExiste"));
+        }
+
+        [Fact]
+        public void UnReporteSeImprimeEnHtmlConSusFilas()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            entorno.Articulo("CAF01", 10m);
+            var reportes = new clsReportes<efReportes>(entorno.Conexiones, entorno.Sesion());
+            efReportes reporte = reportes.consultarReportePorUsuario("ListadoArticulos");
+
+            string html = reportes.formatoImpresionHtml(reporte, reportes.configurarCondiciones("CAF", reporte.Id));
+
+            Assert.Contains("<html", html, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("Articulo CAF01", html);
+            Assert.Contains("Sucursal Centro", html);
+            Assert.DoesNotContain("@@@", html);
+        }
+    }
+}
