@@ -25,10 +25,9 @@ namespace libSelvenix
             conexionesEncriptadas = _listaConexiones;
             listaConexiones = clsHelpers.desencriptarConexiones(_listaConexiones);
             conexionAleatoria = clsHelpers.conexionAleatoria(listaConexiones);
-            // sesion is assigned after this call, yet asignarConexionDeEmpresa passes sesion to
-            // clsAD, so at that point it is still null.
-            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
+            // sesion is assigned first: asignarConexionDeEmpresa passes it to clsAD.
             sesion = _sesion;
+            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
             directorioDatos = _directorio;
 
         }       

@@ -23,7 +23,7 @@ namespace libSelvenix
         private static String api_endpoint_sandbox = "https://sandbox-api.openpay.mx/v1/";
 
         public int TimeoutSeconds { get; set; }
-        public string MerchantId { get; internal set; }
+        public string MerchantId { get; set; }
         public String APIEndpoint { get; set; }
         public String APIKey { get; set; }
 
@@ -54,8 +54,8 @@ namespace libSelvenix
 
         private async Task<String> crearToken(efTarjeta tarjeta)
         {
-            string requestUri = "https://sandbox-api.openpay.mx/v1/YOUR_MERCHANT_ID/tokens";
-            string apiKey = "YOUR_OPENPAY_PRIVATE_KEY";
+            string requestUri = APIEndpoint + MerchantId + "/tokens";
+            string apiKey = APIKey;
             var json = JsonConvert.SerializeObject(tarjeta);
             var resp = consumirApiPoint(apiKey, requestUri, json);
             string responseString = await resp.ReadAsStringAsync();
@@ -86,8 +86,8 @@ namespace libSelvenix
          
         private async Task<String> crearCargo(modCargoOpenPay cargo)
         {
-            string requestUri = "https://sandbox-api.openpay.mx/v1/YOUR_MERCHANT_ID/charges";
-            string apiKey = "YOUR_OPENPAY_PRIVATE_KEY";
+            string requestUri = APIEndpoint + MerchantId + "/charges";
+            string apiKey = APIKey;
             var jsonPayload = JsonConvert.SerializeObject(cargo);
             var resp = consumirApiPoint(apiKey, requestUri, jsonPayload);
 

@@ -58,13 +58,13 @@ namespace libSelvenix
             return response.Content.ReadAsStringAsync().Result;
         }
         /// <summary>
-        /// Posts to its own fixed address, so urlWS does not apply. The status code is not checked,
-        /// and an error body is returned as if it were data.
+        /// Posts to urlWS like the other calls. The status code is not checked, and an error body
+        /// is returned as if it were data.
         /// </summary>
         public async Task<string> getProducts(string key, string nip)
         {
             HttpClient client = new HttpClient();
-            client.BaseAddress = new Uri("https://taecel.ws/app/api/getProducts");
+            client.BaseAddress = new Uri(string.Format("{0}/getProducts", urlWS));
             client.DefaultRequestHeaders.Accept.Clear();
             client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/x-www-form-urlencoded"));
 
