@@ -12,7 +12,7 @@ namespace Mandarina_POS
 	/// </summary>
 	public class App
 	{
-		public static List<PrinterInfo> impresorasDisponibles;
+		public static List<PrinterInfo> impresorasDisponibles = new List<PrinterInfo>();
 		public static BluetoothDevice impresoraSesion { get; set; }
 		public static bool sincronizacionActiva { get; set; }
 		public static string SessionNumeroVersion { get; set; }
@@ -27,14 +27,14 @@ namespace Mandarina_POS
 		public static string SessionContrasenaActual { get; set; }
 		public static string SessionDireccionMac { get; set; }
 		public static string SessionIdEmpresa { get; set; }
-		public static modSesion SessionModeloSesion { get; set; }
+		public static modSesion SessionModeloSesion { get; set; } = new modSesion();
 		public static string SessionNombreEmpresa { get; set; }
 		public static string SessionNombreEquipo { get; set; }
 		public static string SessionResultadoDialogo { get; set; }
 		/// <summary>
 		/// API routes used when requesting the licence token and registering the terminal.
 		/// </summary>
-		public static List<string> SessionRutasApi { get; set; }
+		public static List<string> SessionRutasApi { get; set; } = new List<string>();
 		public static string SessionUsuario { get; set; }
 		public static string SessionUsuarioActual { get; set; }
 		public static string SessionUsuarioRegistrado { get; set; }

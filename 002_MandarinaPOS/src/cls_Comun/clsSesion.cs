@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Xamarin.Essentials;
 
 using libSelvenix;
-using Mandarina_POS.cs_Fragmentos;
-using Mandarina_POS.cs_Fragmentos.evisalasfragmentos;
 using static libSelvenix.MandarinaEnum;
 using Google.Android.Material.TextField;
 using Android.Webkit;

@@ -605,7 +605,7 @@ namespace Mandarina_POS.csActivitys
 
             LinearLayoutManager layoutManager = new LinearLayoutManager(this);
             recyclerViewDatos.SetLayoutManager(layoutManager);
-            AdaptadorDataReaderListados mAdapter = new AdaptadorDataReaderListados(datos);
+            AdaptadorDataReaderListados mAdapter = new AdaptadorDataReaderListados(datos, false);
             mAdapter.SetOnItemClickListener(this);
             recyclerViewDatos.SetAdapter(mAdapter);
             mAdapter.SeleccionarElemento(idsInventario, -1);

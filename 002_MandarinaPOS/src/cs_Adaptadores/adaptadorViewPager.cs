@@ -6,7 +6,6 @@ using AndroidX.Fragment.App;
 using Google.Android.Material.TextField;
 using Java.Lang;
 using Java.Lang.Reflect;
-using Mandarina_POS.cs_Fragmentos;
 using System;
 using System.Collections.Generic;
 

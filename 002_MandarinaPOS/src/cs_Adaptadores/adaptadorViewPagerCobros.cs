@@ -8,8 +8,6 @@ using Java.Lang;
 using Java.Lang.Reflect;
 using Java.Util;
 using libSelvenix;
-using Mandarina_POS.cs_Fragmentos;
-using Mandarina_POS.cs_Fragmentos.FragmentosFormasPagoCobro;
 using System;
 using System.Collections.Generic;
 
