@@ -40,6 +40,19 @@ namespace ServidorApi
             return 0;
         }
 
+        /// <summary>
+        /// Starts the server in the caller's process (tests) on the given data folder and URL.
+        /// </summary>
+        public static WebApplication iniciar(string carpetaDatos, string url)
+        {
+            WebApplicationBuilder builder = WebApplication.CreateBuilder();
+            builder.WebHost.UseUrls(url);
+            WebApplication app = builder.Build();
+            mapearRutas(app, new clsServidorDatos(carpetaDatos));
+            app.StartAsync().GetAwaiter().GetResult();
+            return app;
+        }
+
         private static void mapearRutas(WebApplication app, clsServidorDatos datos)
         {
             #region Usuarios

@@ -127,6 +127,12 @@ namespace Android.OS
                     reloj?.Dispose();
                     reloj = null;
                 }
+                else if (restante < intervalo)
+                {
+                    // A tick that came a little early: the end is due before the next tick, as on Android.
+                    reloj?.Dispose();
+                    reloj = new Timer(_ => bucle.Publicar(() => Marcar(propia)), null, restante + 1, Timeout.Infinite);
+                }
             }
             if (restante <= 0)
             {
