@@ -78,6 +78,16 @@ namespace MandarinaPOS.Tests
             return Esperar("== MainActivity", 60000);
         }
 
+        /// <summary>
+        /// Signs in on a device whose Android ID the server doesn't know: the app asks to register it.
+        /// </summary>
+        public string IniciarSesionSinTerminal(string usuario = "cajero", string contrasena = "cajero123")
+        {
+            Esperar("== actIniciarSesion");
+            Comando("type editTextUsuario " + usuario, "type editTextContrasena " + contrasena, "click btnEntrar");
+            return Esperar("== actRegistrarTerminal", 60000);
+        }
+
         public void Dispose()
         {
             Anfitrion.Comando("quit");

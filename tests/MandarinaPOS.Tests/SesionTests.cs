@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using libSelvenix;
+using Xunit;
+
+namespace MandarinaPOS.Tests
+{
+    public class SesionTests
+    {
+        [Fact]
+        public void LaContrasenaCorrectaDescargaLosDatosYLlegaAlMenu()
+        {
+            using var dispositivo = new Dispositivo();
+            dispositivo.Esperar("== actIniciarSesion");
+
+            dispositivo.Comando("type editTextUsuario cajero", "type editTextContrasena mala", "click btnEntrar");
+            Assert.Contains("TOAST: Respuesta API: Usuario o contraseña incorrectos", dispositivo.Esperar("TOAST:"));
+
+            dispositivo.Comando("type editTextContrasena cajero123", "click btnEntrar");
+            dispositivo.Esperar("== MainActivity", 60000);
+
+            // The device's own SQLite files now hold the seeded articles and customers.
+            var sesion = new modSesion { Usuario = "cajero", IdEmpresa = "000001", IdSucursal = "000001" };
+            List<modConexiones> conexiones = Mandarina_POS.App.SessionConexiones;
+            Assert.Contains(new clsCatalogos<efArticulos>(conexiones, sesion).consultar("articulos", "Estatus = 1"), a => a.CodigoBarras == "7501000000011");
+            Assert.Contains(new clsCatalogos<efClientes>(conexiones, sesion).consultar("clientes", "Estatus = 1"), c => c.Id == "000002");
+            Assert.False(Mandarina_POS.App.SessionPermisosUsuarioActual.ArticulosEliminar);
+        }
+
+        [Fact]
+        public void UnaTerminalNoRegistradaPideLicenciaYElServidorLaRechaza()
+        {
+            using var dispositivo = new Dispositivo("0f0e0d0c0b0a0908");
+            dispositivo.IniciarSesionSinTerminal();
+
+            dispositivo.Comando("type txtNombreTerminal Caja 2", "click buttonRegistrarMac");
+            dispositivo.Comando("type txtDigitosLicencia 1234-5678", "click buttonGuardarLicencia");
+
+            Assert.Contains("TOAST: Respuesta API: Licencia no valida en este servidor", dispositivo.Esperar("TOAST: Respuesta API"));
+            Assert.Contains("== actRegistrarTerminal", dispositivo.Pantalla);
+        }
+    }
+}
