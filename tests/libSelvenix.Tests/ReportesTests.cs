@@ -42,5 +42,24 @@ namespace libSelvenix.Tests
             Assert.Contains("Sucursal Centro", html);
             Assert.DoesNotContain("@@@", html);
         }
+
+        [Fact]
+        public void ElTicketDeUnCobroMuestraElAbono()
+        {
+            using var entorno = new Entorno().ConSucursalYUsuario();
+            efArticulos cafe = entorno.Articulo("CAF01", 116m);
+            var documentos = new clsDocumentos<efDocumento>(entorno.Conexiones, entorno.Sesion());
+            modDocumento venta = documentos.inicializarDocumento(enumDocumento.PuntoVenta);
+            documentos.insertarDesglose(documentos.articuloSeleccionado(cafe, venta.documento), venta);
+            string idCobro = documentos.crearPago(venta, "01-Efectivo", 50m, false, 50m, "").Item2;
+            var reportes = new clsReportes<efReportes>(entorno.Conexiones, entorno.Sesion());
+
+            efReportes reporte = reportes.consultarReportePorUsuario("ImpresionCobros");
+            string html = reportes.formatoImpresionHtml(reporte, reportes.condicionesEtiquetas(idCobro, reporte.Id, "c.Id", ""), enumFormatosImpresionDocumentos.Ticket);
+
+            Assert.Contains("Abono 01-Efectivo", html);
+            Assert.Contains("Folio: " + idCobro, html);
+            Assert.Contains("50", html);
+        }
     }
 }

@@ -412,6 +412,46 @@ namespace libSelvenix
 
             ADReportesCampos.agregarSiNoExiste(campo);
         }
+        /// <summary>
+        /// The ticket of one or more collections (abonos), one line each, as actListados prints
+        /// it after charging pending balances.
+        /// </summary>
+        private void crearReporteImpresionCobros()
+        {
+            clsAD<efReportes> ADReportes = new clsAD<efReportes>(cadenaConexion, sesion, false);
+            efReportes reporte = new efReportes
+            {
+                Id = "ImpresionCobros",
+                Nombre = "Impresión de cobros",
+                Categoria = "Impresiones",
+                FormatoImpresion = "",
+                FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                InstruccionSql = "SELECT c.*, 1 Cantidad, 'Abono ' || c.FormaPago Descripcion, c.Total PrecioUnitario FROM Tabla.documentocobro c WHERE c.Estatus NOT LIKE 0 [AND] [CONDICIONESUSUARIO] "
+            };
+
+            ADReportes.agregarSiNoExiste(reporte);
+
+            clsAD<efReportesCampos> ADReportesCampos = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
+            efReportesCampos campo = new efReportesCampos
+            {
+                Id = "IMPCO0001",
+                IdReporte = "ImpresionCobros",
+                CodigoCampo = "[Campo1]",
+                TipoCampo = "Texto",
+                NombreCampo = "c.Id",
+                Etiqueta = "Id",
+                FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                SeccionReporte = "Condicion"
+            };
+
+            ADReportesCampos.agregarSiNoExiste(campo);
+        }
         private void crearReporteImpresionFacturaVenta()
         {
             clsAD<efReportes> ADReportes = new clsAD<efReportes>(cadenaConexion, sesion, false);

@@ -203,6 +203,7 @@ namespace libSelvenix
                 if (ejecutarInserciones())
                 {
                     crearReporteImpresionVentas();
+                    crearReporteImpresionCobros();
                     crearReporteBusquedaArticulos();
                     crearReporteListadoCotizaciones();
                     crearReporteListadoSeleccionaCantidad();
@@ -269,6 +270,7 @@ namespace libSelvenix
                 {
                     crearReporteListadoCortesCaja();
                     crearReporteImpresionCortesCaja();
+                    crearReporteListadoXmlAdicionalesCorteCaja();
                 }
                 ultimaActualizacion = "2023-02-09";
                 editarConfiguracion(codigoSucursal, "UltimaActualizacion", ultimaActualizacion);

@@ -708,7 +708,7 @@ namespace libSelvenix
             datosDocumento.documento = consultarDocumento(id, nombreDocumento);
             datosDocumento.documentocfdi = consultarDocumentoCfdi(id, nombreDocumento);
 
-            if (nombreDocumento == enumDocumento.NINGUNO || nombreDocumento == enumDocumento.pago)
+            if (nombreDocumento == enumDocumento.NINGUNO || nombreDocumento == enumDocumento.pago || nombreDocumento == enumDocumento.cobro)
                 return datosDocumento;
 
             datosDocumento.desgloses = consultarDesgloses(id, nombreDocumento, incluirDesglosesCancelados);

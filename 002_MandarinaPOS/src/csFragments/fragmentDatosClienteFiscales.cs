@@ -86,12 +86,15 @@ namespace Mandarina_POS.csFragments
         }
 
         /// <summary>
-        /// Called from outside, but currently writes nothing, so text edited in these fields is not
-        /// persisted.
+        /// Writes the tax fields that only this tab shows back into the record; the address fields
+        /// are also on the basic tab, which writes them.
         /// </summary>
         public void guardarDatos()
         {
-
+            actDatos.modClienteProveedor.empresa.Rfc = componenteDatosClienteRFC.editTextTexto.Text;
+            actDatos.modClienteProveedor.empresa.RazonSocial = componenteDatosClienteRazonSocial.editTextTexto.Text;
+            actDatos.modClienteProveedor.empresa.RegimenFiscal = componenteDatosRegimenFiscal.editTextTexto.Text;
+            actDatos.modClienteProveedor.empresa.MetodoPago = componenteDatosClienteMetodoPagoFiscal.editTextTexto.Text;
         }
     }
 }
