@@ -9,7 +9,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReportePedidoCompras()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // The bracketed tokens are not SQL. The statement runs only after every token is replaced,
         // and the [AND] token sits between the fixed Estatus filter and the user conditions.
         efReportes reporte = new()
@@ -33,7 +33,7 @@ internal partial class clsADActualizaciones
 
         // NombreCampo must name a column that the report's SELECT can filter on. Here that is
         // NombreEmpresa from DocumentoCompra.
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         // The row Id is a fixed key, so it must stay unique across all report fields. IdReporte
         // must equal the report Id above exactly.
         efReportesCampos reporteCampo = new()
@@ -62,7 +62,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteListadoRechazos()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // FechaSincronizacion is selected here, while the purchase-order listing leaves it out.
         // Anything reading these columns must allow for that difference.
         efReportes reporte = new()
@@ -82,7 +82,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "LREC001",
@@ -108,7 +108,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteListadoEntradas()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ListadoEntradas",
@@ -126,7 +126,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "LENTR001",
@@ -151,7 +151,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteListadoSolicitudEntradas()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ListadoSolicitudEntradas",
@@ -169,7 +169,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "LSOLE001",
@@ -193,7 +193,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteListadoSalidas()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ListadoSalidas",
@@ -211,7 +211,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "LSAL001",
@@ -235,7 +235,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteListadoSolicitudSalidas()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ListadoSolicitudSalidas",
@@ -253,7 +253,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "LSOSA001",
@@ -279,7 +279,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteImpresionesSalidas()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // The Unitario column removes tax from a price that includes it. P - P*V/(V+100) equals
         // P*100/(V+100). For example, P = 116 and ValorIva = 16 gives 100. The same step then runs
         // with ValorIeps: with IEPS 8, 100 becomes 92.59. The result is multiplied by 1.1111 and
@@ -301,7 +301,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         // The filter column is written as d.Id because several of the joined tables have an Id
         // column. The alias d must stay in step with the FROM clause.
         efReportesCampos reporteCampo = new()
@@ -329,7 +329,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteImpresionCotizaciones()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // Any change to the tax arithmetic here should also be made in the exit print, or the two
         // layouts will show different unit prices for the same data.
         efReportes reporte = new()
@@ -348,7 +348,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         // d.Id is qualified for the same reason as in the exit print, since both the document and
         // its lines carry Id.
         efReportesCampos reporteCampo = new()
@@ -376,7 +376,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseVenta()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // PRINTF("%.2f") returns text with two decimals. For example, 5 gives "5.00". Callers
         // receive PrecioUnitario and Total as strings here, not numbers.
         efReportes reporte = new()
@@ -396,7 +396,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         // The filter is on d.IdDocumento so the breakdown shows the lines of a single document.
         // The alias is needed because Articulos is joined as well.
         efReportesCampos reporteCampo = new()
@@ -424,7 +424,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseRequisicion()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ConsultarDesgloseRequisicion",
@@ -442,7 +442,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "CDRE0001",
@@ -468,7 +468,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseCompra()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ConsultarDesgloseCompra",
@@ -486,7 +486,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "CDCOM0001",
@@ -512,7 +512,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseSalida()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         // PRINTF("%,d") prints the integer part with thousands separators. The substr then appends
         // the text from the decimal point of ROUND(x,2). For example, 1234.5 gives "1,234"
         // followed by ".5", which is "1,234.5". The result is text and is not padded to two
@@ -537,7 +537,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "CDSA0001",
@@ -562,7 +562,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseSolicitudSalida()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ConsultarDesgloseSolicitudSalida",
@@ -580,7 +580,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "CDSSA0001",
@@ -605,7 +605,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseEntrada()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ConsultarDesgloseEntrada",
@@ -623,7 +623,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         efReportesCampos reporteCampo = new()
         {
             Id = "CDEN0001",
@@ -648,7 +648,7 @@ internal partial class clsADActualizaciones
     /// </summary>
     void crearReporteConsultarDesgloseSolicitudEntrada()
     {
-        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion);
+        clsAD<efReportes> clsADRep = new(cadenaConexion, sesion, false);
         efReportes reporte = new()
         {
             Id = "ConsultarDesgloseSolicitudEntrada",
@@ -666,7 +666,7 @@ internal partial class clsADActualizaciones
 
         clsADRep.agregarSiNoExiste(reporte);
 
-        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion);
+        clsAD<efReportesCampos> clsADRepCampos = new(cadenaConexion, sesion, false);
         // CDSSE0001 must not clash with CDSSA0001 from the exit request breakdown. The Ids differ
         // in a single letter.
         efReportesCampos reporteCampo = new()

@@ -486,8 +486,72 @@ namespace libSelvenix
                 IdReporte = "ImpresionCortesCaja",
                 CodigoCampo = "[Campo1]",
                 TipoCampo = "Texto",
-                NombreCampo = "Id",
-                Etiqueta = "Id",
+                // The register id is matched on the documents: a bare Id is ambiguous in the join.
+                NombreCampo = "d.IdCorteCaja",
+                Etiqueta = "IdCorteCaja",
+                FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                SeccionReporte = "Condicion"
+            };
+            clsc.agregarSiNoExiste(c);
+            // The document name that fills [NOMBREDOCUMENTO] comes in as the report's value.
+            clsc.agregarSiNoExiste(new efReportesCampos
+            {
+                Id = "ICC002",
+                IdReporte = "ImpresionCortesCaja",
+                CodigoCampo = "[NOMBREDOCUMENTO]",
+                TipoCampo = "Objeto",
+                NombreCampo = "[NOMBREDOCUMENTO]",
+                Etiqueta = "Nombre documento",
+                FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                SeccionReporte = "Valor"
+            });
+        }
+
+        /// <summary>
+        /// Seeds the sales totals of one register that clsDocumentos.calcularImportesCaja reads by
+        /// this id when the register closes, filtered on IdCorteCaja. Sales with Iva are the taxed
+        /// ones and the rest are rate 0; returns, IEPS and invoices are not tied to the register
+        /// here, so they come back as 0 and empty folios.
+        /// </summary>
+        private void crearReporteListadoXmlAdicionalesCorteCaja()
+        {
+            clsAD<efReportes> cls = new clsAD<efReportes>(cadenaConexion, sesion, false);
+            var r = new efReportes
+            {
+                Id = "ListadoXmlAdicionalesCorteCaja",
+                Nombre = "Totales de ventas de un corte de caja",
+                Categoria = "Listados",
+                FormatoImpresion = "",
+                FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
+                InstruccionSql = "SELECT IFNULL(SUM(IIF(Iva > 0, SubTotal, 0)), 0) VentasGravadas, 0 VentasIeps6, 0 VentasIeps8, 0 VentasIeps6IVA0, 0 VentasIeps8IVA0, " +
+                "IFNULL(SUM(Iva), 0) VentasIVA, IFNULL(SUM(IIF(Iva > 0, 0, SubTotal)), 0) VentasTasa0, 0 VentasExentas, IFNULL(SUM(Total), 0) VentaTotal, IFNULL(SUM(Total), 0) VentasNetas, " +
+                "0 DevolucionesGravadas, 0 DevolucionesIeps6, 0 DevolucionesIeps8, 0 DevolucionesIVA, 0 DevolucionesTasa0, 0 DevolucionesExentas, 0 DevolucionTotal, 0 PagoCliente, " +
+                "IFNULL(MIN(Id), '') VentaInicio, IFNULL(MAX(Id), '') VentaFin, '' FacturaInicio, '' FacturaFin, '' DevolucionInicio, '' DevolucionFin " +
+                "FROM Tabla.documentoventa WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO]"
+            };
+
+            cls.agregarSiNoExiste(r);
+
+
+            clsAD<efReportesCampos> clsc = new clsAD<efReportesCampos>(cadenaConexion, sesion, false);
+
+            var c = new efReportesCampos
+            {
+                Id = "LXCC001",
+                IdReporte = "ListadoXmlAdicionalesCorteCaja",
+                CodigoCampo = "[Campo1]",
+                TipoCampo = "Texto",
+                NombreCampo = "IdCorteCaja",
+                Etiqueta = "IdCorteCaja",
                 FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),

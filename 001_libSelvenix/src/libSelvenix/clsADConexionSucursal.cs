@@ -32,7 +32,13 @@ namespace libSelvenix
             if (cadenaConexion.Contains("localdb") || cadenaConexion.Contains("Initial Catalog"))
                 optionsBuilder.UseSqlServer(cadenaConexion);
             else
-                optionsBuilder.UseSqlite(cadenaConexion);
+            {
+                // The reports' SQL quotes PRINTF formats in double quotes, which the bundled SQLite
+                // reads as string literals only when DQS is switched on for each connection.
+                var conexion = new Microsoft.Data.Sqlite.SqliteConnection(cadenaConexion);
+                conexion.StateChange += (s, e) => { if (e.CurrentState == System.Data.ConnectionState.Open) SQLitePCL.raw.sqlite3_db_config(conexion.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out _); };
+                optionsBuilder.UseSqlite(conexion, true);
+            }
         }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)

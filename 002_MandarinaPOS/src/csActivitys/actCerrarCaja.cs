@@ -100,8 +100,8 @@ namespace Mandarina_POS.csActivitys
             clsReportes<efReportes> consultaReportes = new clsReportes<efReportes>(App.SessionConexiones, App.SessionModeloSesion);
             efReportes reporteImpresion = consultaReportes.consultarReportePorUsuario("ImpresionCortesCaja");
             // The report is filtered by the id of the closed register, so corteCaja must already
-            // be loaded from the intent.
-            modCondicionesReporte condicionesReporte = consultaReportes.configurarCondiciones(corteCaja.Id, reporteImpresion.Id, "", "");
+            // be loaded from the intent; its value names the sales tables.
+            modCondicionesReporte condicionesReporte = consultaReportes.configurarCondiciones(corteCaja.Id, reporteImpresion.Id, enumDocumento.venta.ToString(), "");
             string impresionHtml = consultaReportes.formatoImpresionHtml(reporteImpresion, condicionesReporte, enumFormatosImpresionDocumentos.html, null, null, false);
             await imprimir(impresionHtml, libSelvenix.enumFormatosImpresionDocumentos.html);
         }

@@ -117,14 +117,16 @@ namespace Mandarina_POS.csActivitys
                 // copy before saving.
                 documentoActual = clsHelpers.modeloDeUnXml<libSelvenix.modDocumento>(datos.GetStringExtra("documentoModificado"));
                 // A change message of "0" means no change is due, so the document is saved at
-                // once. Otherwise the save waits until the change dialog is accepted.
+                // once. Otherwise the save waits until the change dialog is accepted. With
+                // ConfiguracionImprimirDirecto the ticket is printed after the save.
                 if (mensajeCambio != "0")
                 {
-                    mostrarCambio(mensajeCambio, async () => { await guardarDocumento(); });
+                    mostrarCambio(mensajeCambio, async () => { await guardarDocumento(); if (impresionDirecta) await prepararImpresion(); });
                 }
                 else
                 {
                     await guardarDocumento();
+                    if (impresionDirecta) await prepararImpresion();
                 }
             }
             try
@@ -225,9 +227,9 @@ namespace Mandarina_POS.csActivitys
         }
         /// <summary>
         /// The ids of the validations that apply to this document fill the selection list of a
-        /// dialog that cannot be canceled.
+        /// dialog that cannot be canceled: Aceptar saves with the chosen validation, Cancelar closes.
         /// </summary>
-        private void mostrarVentanaValidacion()
+        private void mostrarVentanaValidacion(clsDocumentos<efDocumento> cDatos)
         {
             var validaciones = new clsDocumentos<efDocumentoRequisicion>(App.SessionConexiones, App.SessionModeloSesion).consultarValidacionesAplicables(new List<string> { documentoActual.documento.Id}, tipoDocumento);
             var listValidaciones = new List<string>();
@@ -244,6 +246,22 @@ namespace Mandarina_POS.csActivitys
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
             builder.SetTitle("Cambiar Validacion");
             builder.SetView(view);
+            builder.SetPositiveButton("Aceptar", (senderAlert, args) =>
+            {
+                try
+                {
+                    if (textViewValidacion.SpinnerComponenteMandarinaSpinner.SelectedItem != null)
+                    {
+                        documentoActual.documento.NombreValidacion = (string)textViewValidacion.SpinnerComponenteMandarinaSpinner.SelectedItem;
+                    }
+                    cDatos.guardarDocumento(documentoActual);
+                }
+                catch (Exception ex)
+                {
+                    clsHelpersAndroid.ManejoError(ex, this);
+                }
+            });
+            builder.SetNegativeButton("Cancelar", (senderAlert, args) => { });
             AlertDialog dialog = builder.Create();
             dialog.SetCancelable(false);
             dialog.Show();
@@ -681,11 +699,16 @@ namespace Mandarina_POS.csActivitys
             var cDatos = new clsDocumentos<efDocumento>(App.SessionConexiones, App.SessionModeloSesion);
 
 
-            // For inventory documents, the validation dialog is shown.
+            // For inventory documents, the validation dialog is shown and saves on Aceptar; any
+            // other document is closed now (Estatus 1, its lines too).
             if (tipoDocumento == enumDocumento.Inventarios)
             {
-                mostrarVentanaValidacion();
+                mostrarVentanaValidacion(cDatos);
 
+            }
+            else
+            {
+                cDatos.guardarDocumento(documentoActual);
             }
 
 
@@ -925,6 +948,12 @@ namespace Mandarina_POS.csActivitys
                     documentoActual.documento.PrecioPreferente = (int)spinnerPrecioPreferente.SelectedItem;
                     textViewPrecioPreferente.Text = (string)spinnerPrecioPreferente.SelectedItem;
                     documentoActual.documento.Observaciones = editTextObservaciones.Text;
+                    // A saved document is read again after each line change, so the party, price
+                    // and notes are stored now.
+                    if (documentoActual.documento.Id != "")
+                    {
+                        cDatos.editar(documentoActual.documento);
+                    }
                     dialog.Dismiss();
                 }
                 catch (Exception ex)
@@ -1041,7 +1070,6 @@ namespace Mandarina_POS.csActivitys
             }
             return articuloSeleccionado;
         }
-        [Obsolete]
         private async void obtenerImpresoras() {
             // There is no adapter on devices without Bluetooth, and when Bluetooth is off, no
             // device list can be shown.
@@ -1192,7 +1220,9 @@ namespace Mandarina_POS.csActivitys
         {
             try
             {
-                mostrarTutorialImpresion();
+                // The paired printer picked here becomes App.impresoraSesion, the printer of the
+                // app's own print service (servicioImpresionSelvenix).
+                obtenerImpresoras();
             }
             catch (Exception ex)
             {

@@ -75,15 +75,15 @@ namespace Mandarina_POS.csFragments
         }
         void asignarValores()
         {
-            // Amounts are parsed as int; text such as "150.50" fails TryParse and is stored as 0.
-            int.TryParse(textInputEditTextEfectivo.Text, out int textInputEditTextEfectivoValor);
-            int.TryParse(textInputEditTextTCredito.Text, out int textInputEditTextTCreditoValor);
-            int.TryParse(textInputEditTextVales.Text, out int textInputEditTextValesValor);
-            int.TryParse(textInputEditTextTransferecia.Text, out int textInputEditTextTransfereciaValor);
-            int.TryParse(textInputEditTextTDebito.Text, out int textInputEditTextTDebitoValor);
-            int.TryParse(textInputEditTextMonedero.Text, out int textInputEditTextMonederoValor);
-            int.TryParse(textInputEditTextGastos.Text, out int textInputEditTextGastosValor);
-            int.TryParse(textInputEditTextDevolucionRetiro.Text, out int textInputEditTextDevolucionRetiroValor);
+            // Amounts are parsed as decimal, so cents such as "150.50" are kept.
+            decimal.TryParse(textInputEditTextEfectivo.Text, out decimal textInputEditTextEfectivoValor);
+            decimal.TryParse(textInputEditTextTCredito.Text, out decimal textInputEditTextTCreditoValor);
+            decimal.TryParse(textInputEditTextVales.Text, out decimal textInputEditTextValesValor);
+            decimal.TryParse(textInputEditTextTransferecia.Text, out decimal textInputEditTextTransfereciaValor);
+            decimal.TryParse(textInputEditTextTDebito.Text, out decimal textInputEditTextTDebitoValor);
+            decimal.TryParse(textInputEditTextMonedero.Text, out decimal textInputEditTextMonederoValor);
+            decimal.TryParse(textInputEditTextGastos.Text, out decimal textInputEditTextGastosValor);
+            decimal.TryParse(textInputEditTextDevolucionRetiro.Text, out decimal textInputEditTextDevolucionRetiroValor);
 
             // The same counted cash value feeds both ConteoEfectivo and ConteoEfectivoTotal.
             cortecaja.ConteoEfectivo = textInputEditTextEfectivoValor;
