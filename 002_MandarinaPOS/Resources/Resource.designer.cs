@@ -54,6 +54,7 @@ namespace Mandarina_POS
             public const int buttonAceptarCambio = 2131361809;
             public const int buttonCobrar = 2131361810;
             public const int buttonCobroDocumento = 2131361811;
+            public const int buttonExportar = 2131362109;
             public const int buttonGuardarLicencia = 2131361812;
             public const int buttonRegistrarMac = 2131361813;
             public const int checkBoxAcumular = 2131361814;

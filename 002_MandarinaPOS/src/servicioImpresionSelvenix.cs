@@ -66,6 +66,7 @@ namespace Mandarina_POS
             if (ConnectToPrinter(App.impresoraSesion.Address))
             {
                 obtenerInformacion(printJob);
+                SendPrintJob(printJob);
                 return;
             }
             printJob.Fail("Failed to connect to the printer.");
@@ -243,6 +244,9 @@ namespace Mandarina_POS
         }
 
 
+        /// <summary>
+        /// Sends the job's document to the printer as ESC/POS and completes the job, or fails it.
+        /// </summary>
         private void SendPrintJob(Android.PrintServices.PrintJob printJob)
         {
             // Nothing is sent unless a socket from ConnectToPrinter is still connected.
@@ -265,11 +269,16 @@ namespace Mandarina_POS
                             memoryStream.Write(buffer, 0, read);
                         }
 
-                        byte[] bytesToSend = memoryStream.ToArray();
+                        byte[] bytesToSend = FormatForEscPos(memoryStream.ToArray());
+                        outStream.Write(bytesToSend, 0, bytesToSend.Length);
+                        outStream.Flush();
                     }
+                    _bluetoothSocket.Close();
+                    printJob.Complete();
                 }
                 catch (Exception ex)
                 {
+                    printJob.Fail(ex.Message);
                 }
             }
         }

@@ -100,6 +100,7 @@ namespace Mandarina_POS.csActivitys
 
             condicionesReporte.Criterio1 = (String)cmbCriterio1.SelectedItem;
             condicionesReporte.Criterio2 = (String)cmbCriterio2.SelectedItem;
+            condicionesReporte.FormaOrdenar = (String)cmbFormaOrdenar.SelectedItem;
             condicionesReporte.Valor1 = editTextValor1.Text;
             condicionesReporte.Valor2 = editTextValor2.Text;
             condicionesReporte.ValorVariable1 = editTextValorVariable1.Text;

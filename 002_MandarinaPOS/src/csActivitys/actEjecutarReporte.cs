@@ -226,9 +226,10 @@ namespace Mandarina_POS.csActivitys
             {
                 datos = reportes.formatoImpresionReporte(reporteConsultado, condicionesReporte, ultimoToken, App.SessionRutasApi, extensionArchivoReporte, App.SessionDirectorioDatos + "/");
             });
-            // For pdf and xlsx, datos holds a file path, not HTML, so the file is shared and the
-            // WebView is left as it was.
-            if (extensionArchivoReporte == enumExtensionesArchivo.pdf || extensionArchivoReporte == enumExtensionesArchivo.xlsx)
+            // For xlsx and dbf, datos holds a file path, not HTML, so the file is shared and the
+            // WebView is left as it was. Every other format, pdf included, comes back as HTML: it is
+            // shown, and the export button prints it.
+            if (extensionArchivoReporte == enumExtensionesArchivo.dbf || extensionArchivoReporte == enumExtensionesArchivo.xlsx)
             {
                 ShareFileRequest solicitudCompartir = new ShareFileRequest();
                 solicitudCompartir.Title = reporteConsultado.Nombre;
@@ -291,6 +292,8 @@ namespace Mandarina_POS.csActivitys
             cmbextencionArchivo.Adapter = adaptador;
             cmbextencionArchivo.ItemSelected += CmbextencionArchivo_ItemSelected;
             navegadorWeb = FindViewById<WebView>(2131296626);
+            buttonExportar = FindViewById<ImageButton>(Resource.Id.buttonExportar);
+            buttonExportar.Click += ButtonExportar_Click;
             toolbar = FindViewById<Toolbar>(2131296775);
             SetActionBar(toolbar);
             ActionBar.SetDisplayHomeAsUpEnabled(true);

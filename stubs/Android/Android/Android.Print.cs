@@ -1,10 +1,15 @@
 // Stands in for the Android framework (android.print, android.printservice, android.webkit): the print
 // manager, print jobs and document adapters, printer descriptions for print services, and a WebView that
 // holds HTML and prints it. The printer is a folder (ANDROID_IMPRESORA): each job's document is written
-// there as <job name>-<n>.html, after which the job is Completed.
+// there as <job name>-<n>.html, after which the job is Completed. When the app has a print service (a
+// [Service] with the android.printservice.PrintService intent filter) whose discovery reports a printer,
+// that printer is the chosen one: the document is spooled and the job is handed to the service, which
+// moves it to Completed or Failed.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.Content;
@@ -230,6 +235,7 @@ namespace Android.Print
             private readonly PrintDocumentAdapter adaptador;
             private readonly PrintAttributes atributos;
             private readonly CancellationSignal senal = new CancellationSignal();
+            private PrintServices.PrintService servicio;
 
             internal TrabajoEnCurso(PrintJob trabajo, PrintDocumentAdapter adaptador, PrintAttributes atributos)
             {
@@ -258,7 +264,8 @@ namespace Android.Print
 
             private void Escribir()
             {
-                string archivo = Entorno.ArchivoNuevoImpresora(trabajo.Info.Label, ".html");
+                servicio = ServicioElegido();
+                string archivo = servicio == null ? Entorno.ArchivoNuevoImpresora(trabajo.Info.Label, ".html") : ArchivoCola();
                 try
                 {
                     adaptador.OnWrite(new[] { PageRange.AllPages }, new ParcelFileDescriptor(archivo), senal, new AlEscribir(this, archivo));
@@ -271,9 +278,38 @@ namespace Android.Print
 
             private void Terminar(string archivo)
             {
+                if (servicio != null)
+                {
+                    servicio.Encolar(new PrintServices.PrintJob(trabajo.Info, archivo));
+                    adaptador.OnFinish();
+                    return;
+                }
                 trabajo.Info.State = PrintJobState.Completed;
                 Entorno.RegistrarEvento("PRINT: " + archivo);
                 adaptador.OnFinish();
+            }
+
+            /// <summary>
+            /// The app's print service, when its discovery reports a printer; null prints to the folder.
+            /// </summary>
+            private static PrintServices.PrintService ServicioElegido()
+            {
+                Type tipo = Entorno.App?.GetTypes().FirstOrDefault(t => typeof(PrintServices.PrintService).IsAssignableFrom(t) && !t.IsAbstract
+                    && t.GetCustomAttribute<ServiceAttribute>() != null
+                    && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains("android.printservice.PrintService")));
+                if (tipo == null)
+                {
+                    return null;
+                }
+                PrintServices.PrintService servicio = (PrintServices.PrintService)Entorno.Servicio(tipo);
+                return servicio.ImpresoraDescubierta() == null ? null : servicio;
+            }
+
+            private static string ArchivoCola()
+            {
+                string carpeta = Path.Combine(Entorno.Almacenamiento, "cola-impresion");
+                Directory.CreateDirectory(carpeta);
+                return Path.Combine(carpeta, Guid.NewGuid().ToString("N"));
             }
 
             private void Fallar(string error)
@@ -454,9 +490,13 @@ namespace Android.PrintServices
     /// </summary>
     public sealed class PrintJob : Java.Lang.Object
     {
-        internal PrintJob(string label, string rutaDocumento)
+        /// <summary>
+        /// Shares the app's job info, so the state the service sets is what the app polls.
+        /// </summary>
+        internal PrintJob(PrintJobInfo info, string rutaDocumento)
         {
-            Info = new PrintJobInfo(label, PrintJobState.Queued);
+            Info = info;
+            Info.State = PrintJobState.Queued;
             Document = new PrintDocument(rutaDocumento);
         }
 
@@ -470,10 +510,18 @@ namespace Android.PrintServices
             return true;
         }
 
+        public bool Complete()
+        {
+            Info.State = PrintJobState.Completed;
+            Entorno.RegistrarEvento("PRINT: " + Info.Label + " (print service)");
+            return true;
+        }
+
         public bool Fail(string error)
         {
             Info.State = PrintJobState.Failed;
             Log.Error("PrintJob", error ?? "");
+            Entorno.RegistrarEvento("PRINT FAILED: " + error);
             return true;
         }
     }
@@ -527,6 +575,30 @@ namespace Android.PrintServices
         {
             return new PrinterId(localId);
         }
+
+        /// <summary>
+        /// Runs a discovery session as the system print dialog does, and gives the first printer it reports.
+        /// </summary>
+        internal PrinterInfo ImpresoraDescubierta()
+        {
+            if (!conectado)
+            {
+                conectado = true;
+                OnConnected();
+            }
+            PrinterDiscoverySession sesion = OnCreatePrinterDiscoverySession();
+            sesion.OnStartPrinterDiscovery(new List<PrinterId>());
+            sesion.OnStopPrinterDiscovery();
+            sesion.OnDestroy();
+            return sesion.Printers.FirstOrDefault();
+        }
+
+        internal void Encolar(PrintJob printJob)
+        {
+            OnPrintJobQueued(printJob);
+        }
+
+        private bool conectado;
     }
 }
 

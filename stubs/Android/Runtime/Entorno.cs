@@ -276,17 +276,22 @@ namespace Android.Runtime
             {
                 return null;
             }
-            Publicar(() =>
-            {
-                if (!servicios.TryGetValue(tipo, out Service servicio))
-                {
-                    servicio = (Service)Activator.CreateInstance(tipo);
-                    servicios[tipo] = servicio;
-                    servicio.OnCreate();
-                }
-                servicio.OnStartCommand(intent, 0, Interlocked.Increment(ref inicioServicio));
-            });
+            Publicar(() => Servicio(tipo).OnStartCommand(intent, 0, Interlocked.Increment(ref inicioServicio)));
             return new ComponentName(tipo.FullName);
+        }
+
+        /// <summary>
+        /// The running instance of a service of the app, created (OnCreate) on first use.
+        /// </summary>
+        internal static Service Servicio(Type tipo)
+        {
+            if (!servicios.TryGetValue(tipo, out Service servicio))
+            {
+                servicio = (Service)Activator.CreateInstance(tipo);
+                servicios[tipo] = servicio;
+                servicio.OnCreate();
+            }
+            return servicio;
         }
 
         internal static void DetenerServicio(Service servicio)
