@@ -334,6 +334,64 @@ namespace Android.App
         }
     }
 
+    /// <summary>
+    /// The builder of both AlertDialogs (android.app and androidx): it records each step and plays
+    /// them on the dialog it creates.
+    /// </summary>
+    public abstract class ConstructorDialogo<TBuilder, TDialogo> : Java.Lang.Object
+        where TBuilder : ConstructorDialogo<TBuilder, TDialogo>
+        where TDialogo : Dialog
+    {
+        private readonly Context contexto;
+        private readonly Func<Context, TDialogo> crear;
+        private readonly List<Action<Dialog>> pasos = new List<Action<Dialog>>();
+
+        protected ConstructorDialogo(Context context, Func<Context, TDialogo> crear)
+        {
+            contexto = context;
+            this.crear = crear;
+        }
+
+        private TBuilder Paso(Action<Dialog> paso)
+        {
+            pasos.Add(paso);
+            return (TBuilder)this;
+        }
+
+        public TBuilder SetTitle(string title) => Paso(d => d.SetTitle(title));
+
+        public TBuilder SetView(View view) => Paso(d => d.SetContentView(view));
+
+        public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Paso(d =>
+        {
+            d.elementos = items;
+            d.alElegir = handler;
+        });
+
+        public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Paso(d => d.PonerBoton(-1, text, handler));
+
+        public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Paso(d => d.PonerBoton(-2, text, handler));
+
+        public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Paso(d => d.PonerBoton(-3, text, handler));
+
+        public TDialogo Create()
+        {
+            TDialogo dialogo = crear(contexto);
+            foreach (Action<Dialog> paso in pasos)
+            {
+                paso(dialogo);
+            }
+            return dialogo;
+        }
+
+        public TDialogo Show()
+        {
+            TDialogo dialogo = Create();
+            dialogo.Show();
+            return dialogo;
+        }
+    }
+
     public class AlertDialog : Dialog
     {
         protected internal AlertDialog(Context context) : base(context)
@@ -345,71 +403,10 @@ namespace Android.App
             SetContentView(view);
         }
 
-        public class Builder : Java.Lang.Object
+        public class Builder : ConstructorDialogo<Builder, AlertDialog>
         {
-            private readonly Context contexto;
-            private readonly List<Action<Dialog>> pasos = new List<Action<Dialog>>();
-
-            public Builder(Context context)
+            public Builder(Context context) : base(context, c => new AlertDialog(c))
             {
-                contexto = context;
-            }
-
-            public Builder SetTitle(string title)
-            {
-                pasos.Add(d => d.SetTitle(title));
-                return this;
-            }
-
-            public Builder SetView(View view)
-            {
-                pasos.Add(d => d.SetContentView(view));
-                return this;
-            }
-
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d =>
-                {
-                    d.elementos = items;
-                    d.alElegir = handler;
-                });
-                return this;
-            }
-
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-1, text, handler));
-                return this;
-            }
-
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-2, text, handler));
-                return this;
-            }
-
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-3, text, handler));
-                return this;
-            }
-
-            public AlertDialog Create()
-            {
-                AlertDialog dialogo = new AlertDialog(contexto);
-                foreach (Action<Dialog> paso in pasos)
-                {
-                    paso(dialogo);
-                }
-                return dialogo;
-            }
-
-            public AlertDialog Show()
-            {
-                AlertDialog dialogo = Create();
-                dialogo.Show();
-                return dialogo;
             }
         }
     }

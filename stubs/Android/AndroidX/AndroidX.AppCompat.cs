@@ -84,71 +84,10 @@ namespace AndroidX.AppCompat.App
             SetContentView(view);
         }
 
-        public class Builder : Java.Lang.Object
+        public class Builder : Android.App.ConstructorDialogo<Builder, AlertDialog>
         {
-            private readonly Context contexto;
-            private readonly List<Action<Dialog>> pasos = new List<Action<Dialog>>();
-
-            public Builder(Context context)
+            public Builder(Context context) : base(context, c => new AlertDialog(c))
             {
-                contexto = context;
-            }
-
-            public Builder SetTitle(string title)
-            {
-                pasos.Add(d => d.SetTitle(title));
-                return this;
-            }
-
-            public Builder SetView(View view)
-            {
-                pasos.Add(d => d.SetContentView(view));
-                return this;
-            }
-
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d =>
-                {
-                    d.elementos = items;
-                    d.alElegir = handler;
-                });
-                return this;
-            }
-
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-1, text, handler));
-                return this;
-            }
-
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-2, text, handler));
-                return this;
-            }
-
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                pasos.Add(d => d.PonerBoton(-3, text, handler));
-                return this;
-            }
-
-            public AlertDialog Create()
-            {
-                AlertDialog dialogo = new AlertDialog(contexto);
-                foreach (Action<Dialog> paso in pasos)
-                {
-                    paso(dialogo);
-                }
-                return dialogo;
-            }
-
-            public AlertDialog Show()
-            {
-                AlertDialog dialogo = Create();
-                dialogo.Show();
-                return dialogo;
             }
         }
     }
