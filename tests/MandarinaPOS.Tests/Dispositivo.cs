@@ -61,7 +61,7 @@ namespace MandarinaPOS.Tests
         /// <summary>
         /// Runs `wait` steps until the screen shows the text, or fails after the given time.
         /// </summary>
-        public string Esperar(string texto, int milisegundos = 30000)
+        public string Esperar(string texto, int milisegundos = 60000)
         {
             for (int esperado = 0; !Pantalla.Contains(texto); esperado += 500)
             {

@@ -19,7 +19,8 @@ namespace MandarinaPOS.Tests
             dispositivo.Comando("type editTextContrasena abc");
             Assert.Contains("editTextContrasena EditText \"***\"", dispositivo.Pantalla);
             Assert.Contains("editTextContrasena EditText \"abc\"", dispositivo.Comando("check checkBoxMostrarContrasena"));
-            Assert.Contains("TOAST: Debes indicar el campo 'nombreUsuario'", dispositivo.Comando("click btnEntrar", "wait 1000"));
+            dispositivo.Comando("click btnEntrar");
+            Assert.Contains("TOAST: Debes indicar el campo 'nombreUsuario'", dispositivo.Esperar("TOAST:"));
         }
     }
 }
