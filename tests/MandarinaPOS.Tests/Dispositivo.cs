@@ -23,7 +23,7 @@ namespace MandarinaPOS.Tests
         private readonly FileStream turnoPuerto;
         public string Carpeta { get; } = Path.Combine(Path.GetTempPath(), "mandarina-" + Guid.NewGuid().ToString("N"));
         public string CarpetaServidor => Path.Combine(Carpeta, "servidor");
-        public Anfitrion Anfitrion { get; }
+        public Anfitrion Anfitrion { get; private set; }
         public string Pantalla { get; private set; }
 
         public Dispositivo(string androidId = AndroidIdRegistrado)
@@ -50,6 +50,16 @@ namespace MandarinaPOS.Tests
                 try { return new FileStream(archivo, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
                 catch (IOException) when (intento < 1200) { System.Threading.Thread.Sleep(500); }
             }
+        }
+
+        /// <summary>
+        /// Closes the app and starts it again on the same device files.
+        /// </summary>
+        public string Reiniciar()
+        {
+            Anfitrion.Comando("quit");
+            Anfitrion = new Anfitrion(typeof(Mandarina_POS.Resource).Assembly);
+            return Pantalla = Anfitrion.Iniciar();
         }
 
         public string Comando(params string[] lineas)

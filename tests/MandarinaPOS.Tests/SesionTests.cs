@@ -25,6 +25,9 @@ namespace MandarinaPOS.Tests
             Assert.Contains(new clsCatalogos<efArticulos>(conexiones, sesion).consultar("articulos", "Estatus = 1"), a => a.CodigoBarras == "7501000000011");
             Assert.Contains(new clsCatalogos<efClientes>(conexiones, sesion).consultar("clientes", "Estatus = 1"), c => c.Id == "000002");
             Assert.False(Mandarina_POS.App.SessionPermisosUsuarioActual.ArticulosEliminar);
+            // The next start offers the last user, read from the settings table.
+            dispositivo.Reiniciar();
+            dispositivo.Esperar("editTextUsuario EditText \"cajero\"");
         }
 
         [Fact]
