@@ -23,9 +23,6 @@ namespace Mandarina_POS.csFragments
         actCerrarCaja actCerrarCaja;
         efCorteCaja cortecaja;
         TextInputEditText textInputEditTextEfectivo;
-        /// <summary>
-        /// Cheques field is never looked up in OnViewCreated, so it stays null and is not saved.
-        /// </summary>
         TextInputEditText textInputEditTextTCredito;
         TextInputEditText textInputEditTextVales;
         TextInputEditText textInputEditTextCheques;
@@ -51,6 +48,7 @@ namespace Mandarina_POS.csFragments
             textInputEditTextEfectivo               = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextEfectivo);
             textInputEditTextTCredito               = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextTCredito);
             textInputEditTextVales                  = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextVales);
+            textInputEditTextCheques                = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextCheques);
             textInputEditTextTransferecia           = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextTransferecia);
             textInputEditTextTDebito                = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextTDebito);
             textInputEditTextMonedero               = view.FindViewById<TextInputEditText>(Resource.Id.textInputEditTextMonedero);
@@ -79,6 +77,7 @@ namespace Mandarina_POS.csFragments
             decimal.TryParse(textInputEditTextEfectivo.Text, out decimal textInputEditTextEfectivoValor);
             decimal.TryParse(textInputEditTextTCredito.Text, out decimal textInputEditTextTCreditoValor);
             decimal.TryParse(textInputEditTextVales.Text, out decimal textInputEditTextValesValor);
+            decimal.TryParse(textInputEditTextCheques.Text, out decimal textInputEditTextChequesValor);
             decimal.TryParse(textInputEditTextTransferecia.Text, out decimal textInputEditTextTransfereciaValor);
             decimal.TryParse(textInputEditTextTDebito.Text, out decimal textInputEditTextTDebitoValor);
             decimal.TryParse(textInputEditTextMonedero.Text, out decimal textInputEditTextMonederoValor);
@@ -90,6 +89,7 @@ namespace Mandarina_POS.csFragments
             cortecaja.ConteoEfectivoTotal = textInputEditTextEfectivoValor;
             cortecaja.ConteoTarjetaCredito = textInputEditTextTCreditoValor;
             cortecaja.ConteoVale = textInputEditTextValesValor;
+            cortecaja.ConteoCheque = textInputEditTextChequesValor;
             cortecaja.ConteoTransferencia = textInputEditTextTransfereciaValor;
             cortecaja.ConteoTarjetaDebito = textInputEditTextTDebitoValor;
             cortecaja.ConteoMonederoElectronico = textInputEditTextMonederoValor;
