@@ -471,6 +471,11 @@ namespace Mandarina_POS.csActivitys
                     clsHelpersAndroid.ManejoError(ex, this);
                 }
             };
+            llayoutTutorial.Click += (sender, e) =>
+            {
+                dialog.Dismiss();
+                mostrarTutorialImpresion();
+            };
         }
         private void mostrarTutorialImpresion()
         {
