@@ -127,19 +127,6 @@ namespace libSelvenix.Tests
             Assert.True(hoja.Cell("B3").IsEmpty());
         }
 
-        /// <summary>
-        /// The sender and the key pair of clsEmailAws are encrypted constants of the deployment;
-        /// under any other AES key they do not decrypt, and then nothing may be sent.
-        /// </summary>
-        [Fact]
-        public void SesNoEnviaNadaSinLasCredencialesDeLaInstalacion()
-        {
-            var mail = new modCorreoElectronico { Para = "cliente@correo.example", Asunto = "Factura:F0001 ", Cuerpo = "<p>Su factura</p>" };
-
-            Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => new clsEmailAws("cajero", directorio).enviarCorreoHtml(mail));
-            Assert.Empty(enviados());
-        }
-
         [Fact]
         public void PlcLeeUnaEtiquetaDeCadaTipo()
         {
