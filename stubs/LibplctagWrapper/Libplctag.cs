@@ -90,6 +90,21 @@ namespace LibplctagWrapper
             return BitConverter.ToUInt64(tag.Datos, offset);
         }
 
+        public sbyte GetInt8Value(Tag tag, int offset)
+        {
+            return (sbyte)tag.Datos[offset];
+        }
+
+        public int GetInt32Value(Tag tag, int offset)
+        {
+            return BitConverter.ToInt32(tag.Datos, offset);
+        }
+
+        public long GetInt64Value(Tag tag, int offset)
+        {
+            return BitConverter.ToInt64(tag.Datos, offset);
+        }
+
         public float GetFloat32Value(Tag tag, int offset)
         {
             return BitConverter.ToSingle(tag.Datos, offset);

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using libSelvenix;
 using Microsoft.AspNetCore.Builder;
@@ -79,7 +80,13 @@ namespace ServidorApi
 
             #region Obtener Datos
             app.MapPost("/descargar", (HttpContext c) => atender(c, datos, (usuario, cuerpo) =>
-                new clsCatalogos<efPermisos>(datos.conexiones(), datos.sesion(usuario)).descargar(consulta(c, "instruccionSql")).ToList()));
+            {
+                // Only a single SELECT is run: any other SQL could write licence rows (terminals).
+                string instruccionSql = consulta(c, "instruccionSql");
+                if (!Regex.IsMatch(instruccionSql, @"^\s*SELECT\s[^;]*;?\s*$", RegexOptions.IgnoreCase))
+                    throw new Exception(mensajeLicencia);
+                return new clsCatalogos<efPermisos>(datos.conexiones(), datos.sesion(usuario)).descargar(instruccionSql).ToList();
+            }));
             app.MapPost("/descargaractualizados", (HttpContext c) => atender(c, datos, (usuario, cuerpo) =>
             {
                 modFechasSincronizacion fechas = JsonConvert.DeserializeObject<modFechasSincronizacion>(cuerpo);

@@ -2,7 +2,8 @@
 // /enviar{tabla} and /enviarCatalogo through the library's own save methods (clsCatalogos.guardar,
 // clsDocumentos.guardarDocumentos/Desgloses/Detalles/DocumentosCfdi/CortesCaja). Rows that a licence
 // counts (companies, users, branches, permissions, terminals, licences) are never created by an
-// upload: only the licence routes create them, and those refuse here.
+// upload, nor a terminal's MacAdress or NumeroLicencia changed: only the licence routes do that, and
+// those refuse here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,10 @@ namespace ServidorApi
             string tabla = nombreTabla.ToLower();
             List<string> tablasLicencia = new List<string> { "empresas", "usuarios", "sucursales", "permisos", "terminales", "licencias" };
             if (tabla == "licencias" || (registrosNuevos && tablasLicencia.Contains(tabla)))
+                throw new Exception("Licencia no valida en este servidor");
+            // A terminal's device and licence change only through the licence routes.
+            if (tabla == "terminales" && JsonConvert.DeserializeObject<List<efTerminales>>(json).Any(t =>
+                datos.sucursal<efTerminales>(usuario).consultar(t.Id) is efTerminales registrada && (registrada.MacAdress != t.MacAdress || registrada.NumeroLicencia != t.NumeroLicencia)))
                 throw new Exception("Licencia no valida en este servidor");
 
             clsDocumentos<efDocumento> documentos = new clsDocumentos<efDocumento>(datos.conexiones(), datos.sesion(usuario));

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using libSelvenix;
@@ -34,6 +35,20 @@ namespace MandarinaPOS.Tests
         public void UnaTerminalNoRegistradaPideLicenciaYElServidorLaRechaza()
         {
             using var dispositivo = new Dispositivo("0f0e0d0c0b0a0908");
+            // The cashier's token registers the device neither by raw SQL nor by a terminal upload;
+            // a terminal's other changes still save.
+            var api = new clsClienteApi<efTerminales>(new List<string> { "http://127.0.0.1:5180" });
+            string token = api.obtenerToken("cajero", "cajero123");
+            const string rechazo = "Respuesta API: Licencia no valida en este servidor";
+            Assert.Equal(rechazo, Assert.Throws<Exception>(() => api.descargarSerializado(token, "INSERT INTO terminales (Id, Nombre, MacAdress, NumeroLicencia, Estatus, TerminalCreacion, FechaCreacion, UsuarioCreacion, "
+                + "FechaModificacion, UsuarioModificacion, FechaActualizacion, UsuarioActualizacion, FechaSincronizacion, UsuarioSincronizacion) "
+                + "VALUES ('f0e0d0', 'Caja 2', '0f0e0d0c0b0a0908', '', 1, '', '2026-01-01', '', '2026-01-01', '', '2026-01-01', '', '2026-01-01', '')")).Message);
+            efTerminales terminal = api.descargarLista(token, "SELECT * FROM terminales").Single();
+            terminal.Nombre = "Caja 1 mostrador";
+            api.enviarDatos(token, new List<efTerminales> { terminal }, "terminales");
+            terminal.MacAdress = "0f0e0d0c0b0a0908";
+            Assert.Equal(rechazo, Assert.Throws<Exception>(() => api.enviarDatos(token, new List<efTerminales> { terminal }, "terminales")).Message);
+
             dispositivo.IniciarSesionSinTerminal();
 
             dispositivo.Comando("type txtNombreTerminal Caja 2", "click buttonRegistrarMac");

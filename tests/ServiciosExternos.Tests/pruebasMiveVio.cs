@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using libSelvenix;
 using Xunit;
@@ -61,6 +62,11 @@ namespace ServiciosExternos.Tests
             Assert.Equal("SUC07", compra["Farmacia"]);
             // The three paid pieces earned one free piece, which the bonus list now offers.
             Assert.Contains("<PiezasGratis>1</PiezasGratis>", mivevio.getBonusProductList(sesionMiveVio, tarjeta, lineas(0, 0)));
+            // A 40 discount on 2 x 80 under a percentage promotion is sent as 25 %.
+            new clsCatalogos<efPromociones>(conexiones(), sesion()).agregar(new List<efPromociones> { new efPromociones { Id = "P1", TipoPromocion = "Descuento", TipoDescuento = "Porcentaje" } });
+            mivevio.create_Sales_Folio_Receta(sesionMiveVio, tarjeta, "farmacia01", new efDocumento { Id = "V000102", Total = 120 },
+                new List<efDesglose> { new efDesglose { CodigoBarras = sku, Cantidad = 2, PrecioUnitario = 80, Descuento = 40, Total = 120, Promocion = "P1" } });
+            Assert.Equal(25m, Convert.ToDecimal(mivevio.GetStatementPatientProducts(sesionMiveVio, tarjeta).Tables["DetalleCompras"].Rows[1]["DescuentosPorcentaje"], CultureInfo.InvariantCulture));
         }
 
         [Fact]

@@ -134,7 +134,7 @@ namespace libSelvenix.Tests
             {
                 "# etiquetas de la bascula",
                 "Nivel=200", "Contador=123456", "Temperatura=21.5", "Puerta=true",
-                "Piezas=70000", "Alarma=1", "Energia=5000000000", "Lote=\"L-2026\""
+                "Piezas=-5", "Alarma=-3", "Energia=-5", "Lote=\"L-2026\""
             });
             var plc = new modConexionPlc { Ip = "127.0.0.1", Path = "1,0", TimeOut = 10 };
             string leer(string nombre, string tipo) => clsPlcLogix.leerEtiqueta(plc, new modEtiquetaPlc { Nombre = nombre, Tipo = tipo }).Valor;
@@ -143,9 +143,9 @@ namespace libSelvenix.Tests
             Assert.Equal("123456", leer("Contador", "Int32"));
             Assert.Equal(21.5f.ToString(), leer("Temperatura", "Float32"));
             Assert.Equal("1", leer("Puerta", "Bool"));
-            Assert.Equal("70000", leer("Piezas", "DINT"));
-            Assert.Equal("True", leer("Alarma", "SINT"));
-            Assert.Equal("5000000000", leer("Energia", "LINT"));
+            Assert.Equal("-5", leer("Piezas", "DINT"));
+            Assert.Equal("-3", leer("Alarma", "SINT"));
+            Assert.Equal("-5", leer("Energia", "LINT"));
             Assert.Equal("L-2026", leer("Lote", "STRING"));
         }
 

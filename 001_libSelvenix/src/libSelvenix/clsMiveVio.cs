@@ -298,11 +298,9 @@ namespace libSelvenix
                 {
                     if (des.Descuento > 0)
                     {
-                        // The percentage sent is gross line amount divided by the discount amount,
-                        // not discount over gross. With unit price 50, quantity 2 and discount 25
-                        // this yields 100 / 25 = 4.
+                        // The percentage sent is the discount over the gross line amount, times 100.
                         if (e_objetoPromocion.TipoPromocion.Contains("Descuento") && e_objetoPromocion.TipoDescuento == "Porcentaje")
-                            porcentaje = ((des.PrecioUnitario * des.Cantidad) / des.Descuento);
+                            porcentaje = (des.Descuento / (des.PrecioUnitario * des.Cantidad)) * 100;
                         // For a per-piece amount promotion the amount sent is the catalogue value
                         // DescuentoOtorgado, not the line's Descuento. If the promotion lookup
                         // failed, the default object is used, so these checks depend on its

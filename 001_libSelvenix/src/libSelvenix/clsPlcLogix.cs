@@ -123,16 +123,15 @@ namespace libSelvenix
                     break;
                 // DINT (Double INTeger) de 32 bits
                 case "DINT":
-                    resultado = $"{client.GetUint32Value(tag, 0)}";
+                    resultado = $"{client.GetInt32Value(tag, 0)}";
                     break;
                 // SINT (Signed INTeger) de 8 bits
                 case "SINT":
-                    // SINT is read with GetBitValue, not with an 8-bit getter like Int8.
-                    resultado = $"{client.GetBitValue(tag, -1, PLC.TimeOut)}";
+                    resultado = $"{client.GetInt8Value(tag, 0)}";
                     break;
                 // LINT (Long INTeger) de 64 bits
                 case "LINT":
-                    resultado = $"{client.GetUint64Value(tag, 0)}";
+                    resultado = $"{client.GetInt64Value(tag, 0)}";
                     break;
                 // Keeps only bytes in the range 32 to 125 and skips all others. For example, the
                 // bytes 0x41 0x00 0x42 become "AB". Each element overwrites resultado, so only the
