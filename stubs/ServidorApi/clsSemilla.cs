@@ -84,6 +84,8 @@ namespace ServidorApi
             {
                 foreach (string nombre in new[] { "FechaCreacion", "FechaModificacion", "FechaActualizacion", "FechaSincronizacion" })
                     typeof(T).GetProperty(nombre).SetValue(dato, ahora);
+                // A seeded row was synced after it was made, so a device uploads its edits.
+                typeof(T).GetProperty("FechaCreacion").SetValue(dato, ahora.AddSeconds(-1));
                 typeof(T).GetProperty("UsuarioCreacion").SetValue(dato, "semilla");
             }
             if (nuevos.Count > 0)

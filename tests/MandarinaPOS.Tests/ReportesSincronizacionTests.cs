@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -76,9 +77,22 @@ namespace MandarinaPOS.Tests
             efArticulos galletas = articulosServidor.consultar("000002");
             galletas.Descripcion = "Galletas integrales 300 g";
             articulosServidor.editar(galletas);
+            // On the device, as the article screens do it: Leche's price is edited and the soap is deleted.
+            clsCatalogos<efArticulos> articulos = new clsCatalogos<efArticulos>(App.SessionConexiones, App.SessionModeloSesion);
+            efArticulos leche = articulos.consultar("000003");
+            leche.Precio1 = 28.50m;
+            articulos.editar(leche);
+            articulos.eliminarElementosDeCatalogo(new List<string> { "000004" }, enumCatalogo.Articulos);
 
             d.Comando("menu menuSincronizar");
             d.Esperar("TOAST: Sincronizacion terminada", 90000);
+            Assert.Equal(28.50m, articulosServidor.consultar("000003").Precio1);
+            Assert.Equal(0, articulosServidor.consultar("000004").Estatus);
+            // The next sync brings neither back.
+            d.Comando("menu menuSincronizar");
+            d.Esperar("TOAST: Sincronizacion terminada", 90000);
+            Assert.Equal(28.50m, articulos.consultar("000003").Precio1);
+            Assert.Equal(0, articulos.consultar("000004").Estatus);
 
             modDocumento subida = new clsDocumentos<efDocumento>(servidor.conexiones(), servidor.sesion("admin")).consultar(idVenta, enumDocumento.venta);
             Assert.Equal(64m, subida.documento.Total);

@@ -2274,7 +2274,7 @@ namespace libSelvenix
         {
             string ids = string.Join("','", listaIds.Select(escaparSql));
             DateTime fechaEliminacion = clsHelpers.DateNow((double)sesion.ZonaHoraria);
-            string instruccionSql = $"UPDATE Tabla.{nombreCatalogo.ToString()} SET Estatus=0, FechaModificacion='{fechaEliminacion}', UsuarioModificacion='{escaparSql(sesion.Usuario)}' WHERE id IN('{ids}')";
+            string instruccionSql = $"UPDATE Tabla.{nombreCatalogo.ToString()} SET Estatus=0, FechaModificacion='{clsHelpers.Fecha(fechaEliminacion)}', UsuarioModificacion='{escaparSql(sesion.Usuario)}' WHERE id IN('{ids}')";
             var ad = new clsAD<efClientes>(conexionAleatoria.Usuario, sesion, true);
             ad.escritura(instruccionSql);
         }
