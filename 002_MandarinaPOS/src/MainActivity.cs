@@ -163,8 +163,8 @@ namespace Mandarina_POS
                         abrirListado("ListadoEjecutarReportes", enumCatalogo.Reportes, null, "reporteEjecutado");
                         break;
                     case Resource.Id.menuAbonar:
-                        // Rows are payment documents; picking one opens actCobros for the payment.
-                        abrirListado("ListadoCobros", null, enumDocumento.Cobro, "abonar");
+                        // Rows are sales with a balance still to charge; picking one opens actCobros for it.
+                        abrirListado("ReporteCuentasPorCobrar", null, enumDocumento.Cobro, "abonar");
                         break;
                     case Resource.Id.menuInventarioArticulos:
                         // Rows are articles; the picked ones become an inventory document.

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -90,27 +91,38 @@ namespace MandarinaPOS.Tests
         }
 
         [Fact]
-        public void AbonarListaLosCobrosYElegidoUnoAbreSuCobroSinBuscarleDesgloses()
+        public void AbonarListaLaVentaConSaldoYCobraEImprimeSoloElAbono()
         {
             using var d = new Dispositivo();
             d.IniciarSesion();
             d.Comando("menu menuAbrirCaja", "menu menuVenta");
             d.Esperar("== actDocumentos");
-            d.Comando("type busquedaArticulos 7501000000011");
+            d.Comando("click imageButtonEditarCliente", "click imageButtonBuscarCliente");
+            d.Esperar("row 0: \"000002\" | \"\" | \"Maria Lopez\"");
+            d.Comando("row recyclerViewDatos 0", "click btnAceptarDialogCliente", "type busquedaArticulos 7501000000011");
             d.Esperar("Refresco cola 600 ml");
+            d.Comando("type busquedaArticulos 7501000000042");
+            d.Esperar("buttonCobrar Button \"37.5\"");
             d.Comando("click buttonCobrar");
             d.Esperar("== actCobros");
-            d.Comando("click buttonCobroDocumento", "wait 1000", "menu home");
-            d.Esperar("== actListados \"Listado de Ventas\"");
+            d.Comando("type textInputEditTextFPEfectivo 20", "click buttonCobroDocumento", "wait 1000", "menu home");
+            // The sales list loads before it is left, so its late load can't take over the next list's rows.
+            d.Esperar("\"Maria Lopez\" | \"37.5\"");
             d.Comando("menu home");
             d.Esperar("== MainActivity");
 
+            // Maria's sale is listed with its balance; 10 of it is charged, and its ticket shows the 10 alone.
             d.Comando("menu menuAbonar");
-            string pantalla = d.Esperar("(1 rows)");
-            Assert.Contains("\"PUBLICO EN GENERAL\" | \"\" | \"01-Efectivo\"", pantalla);
-            pantalla = d.Comando("row recyclerViewDatos 0");
-            Assert.Contains("== actCobros \"Cobro\"", pantalla);
-            Assert.DoesNotContain("TOAST", pantalla);
+            Assert.Contains("\"Maria Lopez\" | \"5551112233\" | \"37.5\" | \"20\" | \"17.5\"", d.Esperar("(1 rows)"));
+            d.Comando("row recyclerViewDatos 0");
+            d.Esperar("== actCobros");
+            d.Comando("type textInputEditTextFPEfectivo 10", "click buttonCobroDocumento");
+            d.Esperar("Ticket-2.html");
+            string ticket = File.ReadAllText(Path.Combine(d.Carpeta, "equipo", "almacenamiento", "impresora", "Ticket-2.html"));
+            Assert.Single(Regex.Matches(ticket, "<td>Abono "));
+            Assert.Contains("Total</td><td class=\"numero\">10<", ticket);
+            Assert.Equal("7.5", Consultar(d, "SELECT Saldo FROM S000001documentoventa"));
+            Assert.Equal("1", Consultar(d, "SELECT count(*) FROM S000001documentocobro WHERE Total = 10"));
         }
     }
 }

@@ -407,7 +407,7 @@ namespace Mandarina_POS.csActivitys
         private void abonarDocumento(string id)
         {
             clsDocumentos<efDocumento> documentos = new clsDocumentos<efDocumento>(App.SessionConexiones, App.SessionModeloSesion);
-            modDocumento documento = documentos.consultar(id, enumDocumento.Cobro, false);
+            modDocumento documento = documentos.consultar(id, enumDocumento.PuntoVenta, false);
             string xmlCobro = clsHelpers.xmlDeUnModelo(documento);
 
             var intent = new Intent(this, typeof(actCobros));
