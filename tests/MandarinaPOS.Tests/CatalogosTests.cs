@@ -55,15 +55,17 @@ namespace MandarinaPOS.Tests
             d.Esperar("Maria Lopez");
             d.Comando("menu nuevoIcon");
             d.Esperar("== actDatosCliente");
-            d.Comando("type componentDatosClienteNombreEmpresa Ferreteria Robles", "type componentDatosClienteTelefono 5553334455");
+            d.Comando("type componentDatosClienteNombreEmpresa Ferreteria Robles", "type componentDatosClienteTelefono 5553334455", "type componentDatosClienteColonia Centro");
             d.Comando("tab tabLayoutDatosCliente 2", "type componenteDatosClienteRFC ROFE900101XY2", "type componenteDatosClienteRazonSocial FERRETERIA ROBLES SA");
+            // The address is on both tabs: each keeps what was typed on it.
+            d.Comando("type componenteDatosClienteCodigoPostal 44100");
             d.Comando("click btnAceptarCliente");
             d.Esperar("Ferreteria Robles");
 
             d.Comando("type buscarConsultaIcon Robles");
             string pantalla = d.Esperar("(1 rows)");
             Assert.Contains("\"Ferreteria Robles\" | \"5553334455\"", pantalla);
-            Assert.Equal("ROFE900101XY2|FERRETERIA ROBLES SA", Consultar(d, "SELECT Rfc || '|' || RazonSocial FROM S000001clientes WHERE NombreEmpresa = 'Ferreteria Robles'"));
+            Assert.Equal("ROFE900101XY2|FERRETERIA ROBLES SA|44100|Centro", Consultar(d, "SELECT Rfc || '|' || RazonSocial || '|' || CodigoPostal || '|' || Colonia FROM S000001clientes WHERE NombreEmpresa = 'Ferreteria Robles'"));
             Assert.Equal("1", Consultar(d, "SELECT count(*) FROM S000001clientesfinanzas f JOIN S000001clientes c ON c.Id = f.Id WHERE c.NombreEmpresa = 'Ferreteria Robles'"));
         }
 

@@ -40,6 +40,8 @@ namespace Mandarina_POS.csFragments
         componenteDatosArticulo componenteDatosClienteEntidadFederativa;
         componenteDatosArticulo componenteDatosClienteMunicipio;
         componenteDatosArticulo componenteDatosClienteLocalidad;
+        // The address fields as this tab showed them, to tell those the user changed here.
+        string[] direccionMostrada;
 
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -79,6 +81,7 @@ namespace Mandarina_POS.csFragments
             componenteDatosClienteEntidadFederativa.editTextTexto.Text = actDatos.modClienteProveedor.empresa.EntidadFederativa;
             componenteDatosClienteMunicipio.editTextTexto.Text = actDatos.modClienteProveedor.empresa.Municipio;
             componenteDatosClienteLocalidad.editTextTexto.Text = actDatos.modClienteProveedor.empresa.Localidad;
+            direccionMostrada = new[] { componenteDatosClienteCodigoPostal.editTextTexto.Text, componenteDatosClienteColonia.editTextTexto.Text, componenteDatosClientePais.editTextTexto.Text, componenteDatosClienteEntidadFederativa.editTextTexto.Text, componenteDatosClienteMunicipio.editTextTexto.Text, componenteDatosClienteLocalidad.editTextTexto.Text };
 
 
 
@@ -86,8 +89,8 @@ namespace Mandarina_POS.csFragments
         }
 
         /// <summary>
-        /// Writes the tax fields that only this tab shows back into the record; the address fields
-        /// are also on the basic tab, which writes them.
+        /// Writes the tax fields back into the record, and the address fields changed on this tab;
+        /// the basic tab shows the address too and has already written its own copy.
         /// </summary>
         public void guardarDatos()
         {
@@ -95,6 +98,12 @@ namespace Mandarina_POS.csFragments
             actDatos.modClienteProveedor.empresa.RazonSocial = componenteDatosClienteRazonSocial.editTextTexto.Text;
             actDatos.modClienteProveedor.empresa.RegimenFiscal = componenteDatosRegimenFiscal.editTextTexto.Text;
             actDatos.modClienteProveedor.empresa.MetodoPago = componenteDatosClienteMetodoPagoFiscal.editTextTexto.Text;
+            if (componenteDatosClienteCodigoPostal.editTextTexto.Text != direccionMostrada[0]) actDatos.modClienteProveedor.empresa.CodigoPostal = componenteDatosClienteCodigoPostal.editTextTexto.Text;
+            if (componenteDatosClienteColonia.editTextTexto.Text != direccionMostrada[1]) actDatos.modClienteProveedor.empresa.Colonia = componenteDatosClienteColonia.editTextTexto.Text;
+            if (componenteDatosClientePais.editTextTexto.Text != direccionMostrada[2]) actDatos.modClienteProveedor.empresa.Pais = componenteDatosClientePais.editTextTexto.Text;
+            if (componenteDatosClienteEntidadFederativa.editTextTexto.Text != direccionMostrada[3]) actDatos.modClienteProveedor.empresa.EntidadFederativa = componenteDatosClienteEntidadFederativa.editTextTexto.Text;
+            if (componenteDatosClienteMunicipio.editTextTexto.Text != direccionMostrada[4]) actDatos.modClienteProveedor.empresa.Municipio = componenteDatosClienteMunicipio.editTextTexto.Text;
+            if (componenteDatosClienteLocalidad.editTextTexto.Text != direccionMostrada[5]) actDatos.modClienteProveedor.empresa.Localidad = componenteDatosClienteLocalidad.editTextTexto.Text;
         }
     }
 }
