@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using libSelvenix;
 using Xunit;
@@ -48,6 +49,25 @@ namespace libSelvenix.Tests
             Assert.Equal(35m, venta.documento.Total);
             Assert.Equal(35m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Total);
             Assert.Null(documentos.buscarArticulo("0000"));
+
+            // Lines added together pair with the sale's own by article: one more cafe, and a new
+            // jabon of 20 x 3 at 10 % off its pre-tax price, which totals 54.
+            efDesglose jabon = documentos.articuloSeleccionado(entorno.Articulo("A3", 20m), venta.documento);
+            jabon.CantidadCapturada = 3;
+            jabon.TipoDescuento = enumTipoDescuento.Porcentaje.ToString();
+            jabon.DescuentoCapturado = 10;
+            documentos.verificarDesgloses(new List<efDesglose> { jabon, documentos.articuloSeleccionado(cafe, venta.documento) }, venta);
+            Assert.Equal(54m, jabon.Total);
+            Assert.Equal(99m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Total);
+
+            // A 2 x 1 gives the second piece at its pre-tax price: two at 18.50 total 18.50.
+            new clsCatalogos<efPromociones>(entorno.Conexiones, entorno.Sesion()).agregar(new efPromociones { Id = "P1", Codigo = "P1", TipoPromocion = enumtipoPromocion.dosporuno.ToString(),
+                TipoDescuento = enumTipoDescuento.ImporteTotal.ToString(), TipoVenta = enumTipoVenta.pieza.ToString(), VentaRequerida = 2, DiaSemana = 7 });
+            efDesglose refrescos = documentos.articuloSeleccionado(entorno.Articulo("A4", 18.5m), venta.documento);
+            refrescos.CantidadCapturada = 2;
+            refrescos.Promocion = "P1";
+            documentos.insertarDesglose(refrescos, venta);
+            Assert.Equal(18.5m, refrescos.Total);
         }
 
         [Fact]
@@ -66,6 +86,7 @@ namespace libSelvenix.Tests
             Assert.Equal(4m, cambio);
             Assert.NotEqual("", idPago);
             Assert.Equal(0m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Saldo);
+            Assert.Equal(116m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Abono);
             // Nothing is left to pay: the whole amount comes back as change and nothing is saved.
             Assert.Equal((50m, ""), documentos.crearPago(venta, "01-Efectivo", 50m, false, 50m, ""));
         }

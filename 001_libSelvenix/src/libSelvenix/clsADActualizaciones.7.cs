@@ -515,9 +515,9 @@ namespace libSelvenix
 
         /// <summary>
         /// Seeds the sales totals of one register that clsDocumentos.calcularImportesCaja reads by
-        /// this id when the register closes, filtered on IdCorteCaja. Sales with Iva are the taxed
-        /// ones and the rest are rate 0; returns, IEPS and invoices are not tied to the register
-        /// here, so they come back as 0 and empty folios.
+        /// this id when the register closes, filtered on IdCorteCaja. Sale lines with Iva are the
+        /// taxed ones and the rest are rate 0; returns, IEPS and invoices are not tied to the
+        /// register here, so they come back as 0 and empty folios.
         /// </summary>
         private void crearReporteListadoXmlAdicionalesCorteCaja()
         {
@@ -532,11 +532,12 @@ namespace libSelvenix
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
-                InstruccionSql = "SELECT IFNULL(SUM(IIF(Iva > 0, SubTotal, 0)), 0) VentasGravadas, 0 VentasIeps6, 0 VentasIeps8, 0 VentasIeps6IVA0, 0 VentasIeps8IVA0, " +
-                "IFNULL(SUM(Iva), 0) VentasIVA, IFNULL(SUM(IIF(Iva > 0, 0, SubTotal)), 0) VentasTasa0, 0 VentasExentas, IFNULL(SUM(Total), 0) VentaTotal, IFNULL(SUM(Total), 0) VentasNetas, " +
+                InstruccionSql = "SELECT IFNULL(SUM(des.Gravadas), 0) VentasGravadas, 0 VentasIeps6, 0 VentasIeps8, 0 VentasIeps6IVA0, 0 VentasIeps8IVA0, " +
+                "IFNULL(SUM(Iva), 0) VentasIVA, IFNULL(SUM(des.Tasa0), 0) VentasTasa0, 0 VentasExentas, IFNULL(SUM(Total), 0) VentaTotal, IFNULL(SUM(Total), 0) VentasNetas, " +
                 "0 DevolucionesGravadas, 0 DevolucionesIeps6, 0 DevolucionesIeps8, 0 DevolucionesIVA, 0 DevolucionesTasa0, 0 DevolucionesExentas, 0 DevolucionTotal, 0 PagoCliente, " +
                 "IFNULL(MIN(Id), '') VentaInicio, IFNULL(MAX(Id), '') VentaFin, '' FacturaInicio, '' FacturaFin, '' DevolucionInicio, '' DevolucionFin " +
-                "FROM Tabla.documentoventa WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO]"
+                "FROM Tabla.documentoventa LEFT JOIN (SELECT IdDocumento, SUM(IIF(Iva > 0, SubTotal, 0)) Gravadas, SUM(IIF(Iva > 0, 0, SubTotal)) Tasa0 " +
+                "FROM Tabla.desgloseventa WHERE Estatus NOT LIKE 0 GROUP BY IdDocumento) des ON des.IdDocumento = Tabla.documentoventa.Id WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO]"
             };
 
             cls.agregarSiNoExiste(r);

@@ -100,10 +100,10 @@ namespace libSelvenix
             dato.Puntos = dato.Puntos * dato.Cantidad;
             if (dato.TipoDescuento == enumTipoDescuento.Porcentaje.ToString())
             {
-                // Turns a percentage into an amount per piece, based on the captured price with
-                // taxes still included. For example, 200 at 10 % gives 20. Descuento is cleared so
-                // the next step works it out again from the quantity.
-                dato.DescuentoUnitario = Math.Round(dato.PrecioCapturado - (dato.PrecioCapturado - (dato.PrecioCapturado * (dato.DescuentoCapturado / 100))), 4);
+                // Turns a percentage into an amount per piece, based on the unit price without
+                // taxes. For example, 200 at 10 % gives 20. Descuento is cleared so the next step
+                // works it out again from the quantity.
+                dato.DescuentoUnitario = Math.Round(dato.PrecioUnitario - (dato.PrecioUnitario - (dato.PrecioUnitario * (dato.DescuentoCapturado / 100))), 4);
                 dato.Descuento = 0;
             }
             // For ImporteTotal the captured amount is the discount for the whole line and is not
@@ -223,12 +223,12 @@ namespace libSelvenix
             if (!_esCaptura)
             {
                 var procesosDocumentoGeneral = new clsDocumentos<efDocumento>(conexionesEncriptadas, sesion);
-                // The document's balance goes down by the full amount paid, including any change,
-                // and it is floored at zero. Abono also goes up by the full amount.
+                // The document's balance goes down by the amount paid, floored at zero, and Abono
+                // goes up by what the payment covers, change left out.
                 documentoPago.documento.Saldo = documentoPago.documento.Saldo - abono;
                 if (documentoPago.documento.Saldo < 0)
                     documentoPago.documento.Saldo = 0;
-                documentoPago.documento.Abono = documentoPago.documento.Abono + abono;
+                documentoPago.documento.Abono = documentoPago.documento.Abono + pago.Saldo;
                 procesosDocumentoGeneral.editar(documentoPago.documento);
             }
             return (cambio, idPago);
@@ -607,7 +607,7 @@ namespace libSelvenix
                 if (promocion.TipoDescuento == enumTipoDescuento.Porcentaje.ToString())
                 {
                     dato.Descuento = promocion.VentaRequerida * Convert.ToDecimal(veces) *
-                                    (dato.PrecioCapturado - (dato.PrecioCapturado - (dato.PrecioCapturado * (dato.DescuentoCapturado / 100))));
+                                    (desglosarPrecioUnitario(dato) * (dato.DescuentoCapturado / 100));
                 }
                 else if (promocion.TipoDescuento == enumTipoDescuento.ImporteTotal.ToString())
                 {
@@ -621,10 +621,10 @@ namespace libSelvenix
             else if (promocion.TipoPromocion == enumtipoPromocion.dosporuno.ToString() ||
                     promocion.TipoPromocion == enumtipoPromocion.trespordos.ToString())
             {
-                // Each full group gives one piece at the captured price. For example, 5 pieces on
-                // a 2x1 gives 2 free pieces.
+                // Each full group gives one piece at the unit price without taxes, in currency
+                // decimals. For example, 5 pieces on a 2x1 gives 2 free pieces.
                 int veces = Convert.ToInt32(Math.Truncate(dato.CantidadCapturada / promocion.VentaRequerida));
-                dato.DescuentoCapturado = veces * dato.PrecioCapturado;
+                dato.DescuentoCapturado = veces * Math.Round(desglosarPrecioUnitario(dato), (int)consultarConfiguracion("NumeroDecimalesMoneda", 2m, false));
                 dato.Descuento = dato.DescuentoCapturado;
                 dato.TipoDescuento = promocion.TipoDescuento;
             }
@@ -691,10 +691,10 @@ namespace libSelvenix
                     precio = articulo.Precio5;
 
                 // The special price is used only when it is below the captured price. The
-                // difference becomes the discount per piece.
+                // difference, without taxes, becomes the discount per piece.
                 if (precio >= dato.PrecioCapturado)
                     return dato;
-                dato.DescuentoCapturado = dato.PrecioCapturado - precio;
+                dato.DescuentoCapturado = Math.Round((dato.PrecioCapturado - precio) * desglosarPrecioUnitario(dato) / dato.PrecioCapturado, 4);
                 dato.TipoDescuento = promocion.TipoDescuento;
                 dato.Descuento = 0;
             }

@@ -295,12 +295,11 @@ namespace libSelvenix
                 // list also decides below which incoming lines are not inserted as new.
                 List<efDesglose> desglosesExistentes = datos.desgloses.Where(d => idsDesgloses.Contains(d.IdArticulo) && d.Estatus != 0).ToList();
                 List<(efDesglose Original, string IdArticulo)> desglosesNuevosTemp = desgloses.Where(d => idsDesgloses.Contains(d.IdArticulo) && d.Estatus != 0).Select(d => (d, d.IdArticulo)).ToList();
-                // Each existing line is paired with the incoming line at the same position in its
-                // own list.
+                // Each existing line is paired with the incoming line of the same article.
                 for (int i = 0; i < desglosesExistentes.Count; i++)
                 {
-                    efDesglose desglosePosiblementeExistente = desglosesNuevosTemp[i].Original;
                     efDesglose desgloseRegistrado = desglosesExistentes[i];
+                    efDesglose desglosePosiblementeExistente = desglosesNuevosTemp.First(d => d.IdArticulo == desgloseRegistrado.IdArticulo).Original;
                     // A difference in long description, captured price or captured discount keeps
                     // the lines separate. The incoming line is inserted on its own instead of
                     // being added to the existing quantity.
