@@ -41,9 +41,12 @@ namespace MandarinaPOS.Tests
             d.Comando("row recyclerViewDatos 0");
             d.Esperar("RecyclerView (2 rows)");
 
-            // The line's quantity goes to 3 and its price to the permitted Precio1 of 30.
+            // The minus button takes 0.5 to 0; then the line's quantity goes to 3 and its price to
+            // the permitted Precio1 of 30.
             d.Comando("row recyclerViewDatos 0");
             d.Esperar("== actDetalle");
+            d.Comando("type editTextCantidad 0.5", "click imageButtonRestarCantidad");
+            Assert.Contains("editTextCantidad EditText \"0\"", d.Pantalla);
             d.Comando("type editTextCantidad 3", "select spinnerComponenteMandarinaSpinner 0");
             Assert.Contains("appCompatButtonGuardar AppCompatButton \"90.00\"", d.Pantalla);
             d.Comando("click appCompatButtonGuardar");
@@ -59,7 +62,7 @@ namespace MandarinaPOS.Tests
             d.Esperar("Ticket-1.html");
             EsperarSin(d, "Imprimiendo...");
             string ticket = File.ReadAllText(Path.Combine(d.Carpeta, "equipo", "almacenamiento", "impresora", "Ticket-1.html"));
-            Assert.Matches("<td>1</td>\\s*<td>Refresco cola 600 ml</td>", ticket);
+            Assert.Matches("<td>1</td>\\s*<td>Refresco cola 600 ml</td>\\s*<td class=\"numero\">18.5</td>", ticket);
             Assert.Matches("<td>3</td>\\s*<td>Galletas de avena 300 g</td>\\s*<td class=\"numero\">30</td>\\s*<td class=\"numero\">90</td>", ticket);
             Assert.Contains("Total</td><td class=\"numero\">108.5<", ticket);
             Assert.Contains("Cambio</td><td class=\"numero\">91.5<", ticket);
@@ -76,10 +79,10 @@ namespace MandarinaPOS.Tests
             Assert.Contains("Corte de caja: a1b2c3000001", corte);
             Assert.Contains("<td>Galletas de avena 300 g</td>", corte);
 
-            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentoventa WHERE Estatus = 1 AND Total = 108.5 AND Cambio = 91.5 AND Saldo = 0 AND IdCorteCaja = 'a1b2c3000001'"));
+            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentoventa WHERE Estatus = 1 AND Total = 108.5 AND Cambio = 91.5 AND Saldo = 0 AND Abono = 108.5 AND IdCorteCaja = 'a1b2c3000001'"));
             Assert.Equal(2L, Valor(d, "SELECT COUNT(*) FROM S000001desgloseventa WHERE Estatus = 1"));
             Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentocobro WHERE FormaPago = '01-Efectivo' AND Total = 108.5 AND IdCorteCaja = 'a1b2c3000001'"));
-            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001cortecaja WHERE UsuarioCierre = 'cajero' AND EfectivoRecibido = 108.5 AND ConteoEfectivoTotal = 108.5 AND VentaTotal = 108.5"));
+            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001cortecaja WHERE UsuarioCierre = 'cajero' AND EfectivoRecibido = 108.5 AND ConteoEfectivoTotal = 108.5 AND VentaTotal = 108.5 AND VentasGravadas = 15.95 AND VentasTasa0 = 90.0"));
         }
 
         [Fact]
@@ -98,6 +101,11 @@ namespace MandarinaPOS.Tests
             d.Comando("click buttonCobrar", "type textInputEditTextFPEfectivo 10");
             Assert.Contains("TOAST: Este monto no cubre el saldo del documento", d.Comando("click buttonCobroDocumento"));
             Assert.Contains("== actCobros", d.Pantalla);
+
+            // Emptying the cash field drops its amount: the card alone pays.
+            d.Comando("type textInputEditTextFPEfectivo", "type textInputEditTextFPTCredito 32", "click buttonCobroDocumento");
+            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentocobro"));
+            Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentocobro WHERE FormaPago = '04-Tarjeta de Credito' AND Total = 32"));
         }
     }
 }

@@ -155,9 +155,8 @@ namespace Mandarina_POS.csActivitys
 
             if (decimal.TryParse(editTextCantidad.Text.ToString(), out decimal quantity))
             {
-                // The quantity never goes below zero. A value such as 0.5 is already above zero,
-                // so it becomes -0.5, and cambiarCantidad then ignores it.
-                if (quantity <= 0)
+                // The quantity never goes below zero. A value of 1 or less, such as 0.5, becomes 0.
+                if (quantity <= 1)
                     quantity = 0;
                 else quantity--;
             }

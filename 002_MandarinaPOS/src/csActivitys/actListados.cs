@@ -510,7 +510,7 @@ namespace Mandarina_POS.csActivitys
                 abonarDocumento(id);
             }
 
-            if (nombreCatalogo == enumCatalogo.Clientes && !desdeListado)
+            if ((nombreCatalogo == enumCatalogo.Clientes || nombreCatalogo == enumCatalogo.Proveedores) && !desdeListado)
             {
                 Intent intent = new Intent();
                 intent.PutExtra("idClienteProveedor", id);

@@ -64,13 +64,16 @@ namespace Mandarina_POS.csFragments
         {
             try
             {
-                // Clearing a field skips the update, so the previous amount stays in its abono
-                // slot instead of returning to zero.
                 if (textInputEditTextFPVales.Text != "")
                 {
                     // Convert.ToDecimal uses the current culture; text it cannot parse, such as a
                     // lone ".", throws and goes to ManejoError.
                     actCobros.abono4 = System.Convert.ToDecimal(textInputEditTextFPVales.Text);
+                    actCobros.actualizarSaldo();
+                }
+                else
+                {
+                    actCobros.abono4 = 0;
                     actCobros.actualizarSaldo();
                 }
             }
@@ -90,6 +93,11 @@ namespace Mandarina_POS.csFragments
                     actCobros.abono3 = System.Convert.ToDecimal(textInputEditTextFPTDebito.Text);
                     actCobros.actualizarSaldo();
                 }
+                else
+                {
+                    actCobros.abono3 = 0;
+                    actCobros.actualizarSaldo();
+                }
             }
             catch (System.Exception ex)
             {
@@ -106,6 +114,11 @@ namespace Mandarina_POS.csFragments
                     actCobros.abono2 = System.Convert.ToDecimal(textInputEditTextFPTCredito.Text);
                     actCobros.actualizarSaldo();
                 }
+                else
+                {
+                    actCobros.abono2 = 0;
+                    actCobros.actualizarSaldo();
+                }
             }
             catch (System.Exception ex)
             {
@@ -120,6 +133,11 @@ namespace Mandarina_POS.csFragments
                 if (textInputEditTextFPEfectivo.Text != "")
                 {
                     actCobros.abono1 = System.Convert.ToDecimal(textInputEditTextFPEfectivo.Text);
+                    actCobros.actualizarSaldo();
+                }
+                else
+                {
+                    actCobros.abono1 = 0;
                     actCobros.actualizarSaldo();
                 }
             }
