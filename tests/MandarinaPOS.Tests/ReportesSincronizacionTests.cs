@@ -102,6 +102,8 @@ namespace MandarinaPOS.Tests
             Assert.True(impreso != "", d.Pantalla);
             string html = File.ReadAllText(impreso);
             Assert.InRange(html.IndexOf("VT000000000001"), html.IndexOf(folio) + 1, int.MaxValue);
+            // The 18.50 sale comes after the whole 64 and keeps its cents.
+            Assert.Contains("Total formatoNumero2\">18.5<", html);
 
             // Excel goes to the data folder and is shared.
             d.Comando("menu configuracionReporte", "select cmbExtensionArchivo " + (int)enumExtensionesArchivo.xlsx, "back");

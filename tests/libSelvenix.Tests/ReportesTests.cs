@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using libSelvenix;
@@ -12,8 +13,8 @@ namespace libSelvenix.Tests
         public void UnReporteSembradoDevuelveLasFilasBuscadas()
         {
             using var entorno = new Entorno().ConSucursalYUsuario();
-            entorno.Articulo("CAF01", 10m);
-            entorno.Articulo("PAN01", 2m);
+            efArticulos cafe = entorno.Articulo("CAF01", 10m);
+            efArticulos pan = entorno.Articulo("PAN01", 2.5m);
             var reportes = new clsReportes<efReportes>(entorno.Conexiones, entorno.Sesion());
 
             efReportes reporte = reportes.consultarReportePorUsuario("ListadoArticulos");
@@ -25,6 +26,23 @@ namespace libSelvenix.Tests
             // The two articles and the seeded default article VARIOS.
             Assert.Equal(3, reportes.ejecutarReporte(true, reporte, reportes.configurarCondiciones("", reporte.Id)).Rows.Count);
             Assert.Throws<Exception>(() => reportes.consultarReportePorUsuario("NoExiste"));
+            // A price with cents after a whole one keeps its cents.
+            Assert.Equal(2.5m, reportes.ejecutarReporteTabla(new List<string> { cafe.Id, pan.Id }, enumDocumento.inventario).Rows[1]["PrecioCapturado"]);
+
+            // Grouped and ordered: the grouping column, then the field with its direction.
+            condiciones = reportes.configurarCondiciones("01", reporte.Id);
+            condiciones.AgruparPor = "a.Estatus";
+            condiciones.OrdenarPor = "Codigo";
+            condiciones.FormaOrdenar = "DESC";
+            Assert.Equal("PAN01", reportes.ejecutarReporte(true, reporte, condiciones).Rows[0]["Codigo"]);
+
+            // A date range and a second condition.
+            condiciones = reportes.configurarCondiciones("Articulo PAN01", reporte.Id);
+            condiciones.Criterio1 = "IGUAL";
+            condiciones.Valor2 = "";
+            condiciones.FechaInicio = DateTime.Today.AddDays(-1);
+            condiciones.FechaFin = DateTime.Today.AddDays(1);
+            Assert.Equal("PAN01", Assert.Single(reportes.ejecutarReporte(true, reporte, condiciones).Select())["Codigo"]);
         }
 
         [Fact]

@@ -634,9 +634,7 @@ namespace libSelvenix
 
             var reader = lectura(instruccionSQL);
 
-            DataTable table = new DataTable();
-            table.Load(reader);
-            return table;
+            return clsHelpers.convertirDataReaderDataTable(reader);
         }
         public virtual IEnumerable<Object> lecturaDinamica(String instruccionSQL)
         {
@@ -808,7 +806,7 @@ namespace libSelvenix
                                 IDictionary<string, object> expando = new ExpandoObject();
 
                                 foreach (var name in names)
-                                    expando[name] = record[name];
+                                    expando[name] = record.valorCampo(record.GetOrdinal(name));
 
                                 yield return expando;
                             }
@@ -834,7 +832,7 @@ namespace libSelvenix
                                 IDictionary<string, object> expando = new ExpandoObject();
 
                                 foreach (var name in names)
-                                    expando[name] = record[name];
+                                    expando[name] = record.valorCampo(record.GetOrdinal(name));
 
                                 yield return expando;
                             }

@@ -304,8 +304,7 @@ namespace libSelvenix
         /// <returns></returns>
         public string exportarArchivoExcel(string nombreArchivo, DbDataReader datos, bool agregarAutofiltros)
         {
-            DataTable tabla = new DataTable();
-            tabla.Load(datos);
+            DataTable tabla = clsHelpers.convertirDataReaderDataTable(datos);
 
             return exportarArchivoExcel(nombreArchivo, tabla, agregarAutofiltros);
         }
@@ -336,8 +335,7 @@ namespace libSelvenix
 
             foreach (modDatosArchivoAdjunto archivo in datos)
             {
-                DataTable tabla = new DataTable();
-                tabla.Load(archivo.Datos);
+                DataTable tabla = clsHelpers.convertirDataReaderDataTable(archivo.Datos);
 
                 modArchivoAdjunto adjunto = new modArchivoAdjunto();
                 using (SLDocument exceldoc = new SLDocument())

@@ -311,8 +311,24 @@ namespace libSelvenix
         public static DataTable convertirDataReaderDataTable(DbDataReader lector)
         {
             var tabla = new DataTable();
+            for (int i = 0; i < lector.FieldCount; i++)
+                if (!tabla.Columns.Contains(lector.GetName(i))) tabla.Columns.Add(lector.GetName(i), lector.esDecimal(i) ? typeof(decimal) : lector.GetFieldType(i));
             tabla.Load(lector);
             return tabla;
+        }
+
+        /// <summary>
+        /// Si la columna se declara decimal: SQLite entrega como entero el valor sin centavos, y una
+        /// tabla fija el tipo de la columna con su primer renglon.
+        /// </summary>
+        public static bool esDecimal(this IDataRecord registro, int i)
+        {
+            return registro.GetDataTypeName(i).Equals("decimal", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static object valorCampo(this IDataRecord registro, int i)
+        {
+            return registro.esDecimal(i) && !registro.IsDBNull(i) ? Convert.ToDecimal(registro.GetValue(i), CultureInfo.InvariantCulture) : registro.GetValue(i);
         }
 
         /// <summary>

@@ -447,8 +447,7 @@ namespace libSelvenix
         {
             efReportes reporte = consultarReportePorUsuario(idReporte);
             DbDataReader reader = ejecutarReporte(reporte, condiciones, urlsAPI, token);
-            DataTable datos = new DataTable();
-            datos.Load(reader);
+            DataTable datos = clsHelpers.convertirDataReaderDataTable(reader);
             string texto = clsHelpers.convertirTablaTexto(datos);
             return texto;
         }
@@ -462,8 +461,7 @@ namespace libSelvenix
         {
             efReportes reporte = consultarReportePorUsuario(idReporte);
             DbDataReader reader = ejecutarReporte(reporte, condiciones);
-            DataTable datos = new DataTable();
-            datos.Load(reader);
+            DataTable datos = clsHelpers.convertirDataReaderDataTable(reader);
             string texto = clsHelpers.convertirTablaTexto(datos);
             return texto;
         }
@@ -563,7 +561,7 @@ namespace libSelvenix
             //Los demas formatos se requiere primero cargar los datos a una tabla
             var valoresDatos = new DataTable();
             if (datos is DataTable) valoresDatos = (DataTable)datos;
-            else if (datos is DbDataReader) valoresDatos.Load((DbDataReader)datos);
+            else if (datos is DbDataReader) valoresDatos = clsHelpers.convertirDataReaderDataTable((DbDataReader)datos);
 
             if (formato == enumExtensionesArchivo.dbf) return clsHelpers.guardarArchivoDbase(valoresDatos, archivo, carpeta);
             else if (formato == enumExtensionesArchivo.zip) return clsHelpers.guardarArchivoDbaseZip(valoresDatos, archivo, carpeta);
@@ -1026,7 +1024,7 @@ namespace libSelvenix
 
                 comodin = condiciones.Condicion1.NombreCampo;
                 if (condiciones.Condicion1.Prefijo == "") condiciones.Condicion1.Prefijo = "AND";
-                if (condicionesSql != "") comodin2 = " " + condiciones.Condicion1.Prefijo;
+                if (condicionesSql != "") comodin2 = " " + condiciones.Condicion1.Prefijo + " ";
                 if (condiciones.Condicion1.TipoCampo == "Texto")
                 {
                     if (condiciones.Criterio1 == "NOT_LIKE" || condiciones.Criterio1 == "LIKE")
@@ -1092,7 +1090,7 @@ namespace libSelvenix
 
                 comodin = condiciones.Condicion2.NombreCampo;
                 if (condiciones.Condicion2.Prefijo == "") condiciones.Condicion2.Prefijo = "AND";
-                if (condicionesSql != "") comodin2 = " " + condiciones.Condicion2.Prefijo;
+                if (condicionesSql != "") comodin2 = " " + condiciones.Condicion2.Prefijo + " ";
                 if (condiciones.Condicion2.TipoCampo == "Texto")
                 {
                     if (condiciones.Criterio2 == "NOT_LIKE" || condiciones.Criterio2 == "LIKE")
@@ -1198,14 +1196,13 @@ namespace libSelvenix
 
             //Asignamos el ordenamiento y subconsulta si acaso
             if (condiciones.AgruparPor != "") complementoOrden = "CAMPOAGRUPAR";
-            if (condiciones.OrdenarPor != "") complementoOrden += ",";
-            condiciones.OrdenarPor += complementoOrden;
+            if (condiciones.OrdenarPor != "" && complementoOrden != "") complementoOrden += ",";
+            condiciones.OrdenarPor = complementoOrden + condiciones.OrdenarPor;
             if (condiciones.OrdenarPor != "")
             {
                 if(condiciones.OrdenarPor.Contains("-")) condiciones.OrdenarPor = " CAST (Folio AS Int) ";
                 
                 if(!condiciones.OrdenarPor.Contains("ORDER BY")) condiciones.OrdenarPor = "ORDER BY " + condiciones.OrdenarPor + " " + condiciones.FormaOrdenar;
-                if(condiciones.OrdenarPor.Contains(",")) condiciones.OrdenarPor = condiciones.OrdenarPor.Replace(",", "");
             }
             else 
             { 
