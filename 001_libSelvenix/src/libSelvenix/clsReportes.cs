@@ -526,7 +526,7 @@ namespace libSelvenix
             var carpeta = Path.GetDirectoryName(directorio);
             if (archivo == "") archivo = reporte.Id + DateTime.Now.ToString("yyyyMMddHHmmss");
             archivo = archivo.Replace(".xlsx", "");
-            carpeta += @"\";
+            carpeta += Path.DirectorySeparatorChar;
 
             //Exportamos el documento
             clsGmailExcel excel = new clsGmailExcel(sesion.Usuario, carpeta);
