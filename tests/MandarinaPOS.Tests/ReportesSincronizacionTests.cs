@@ -136,7 +136,7 @@ namespace MandarinaPOS.Tests
             {
                 using var d = new Dispositivo();
                 d.IniciarSesion("admin", "admin123");
-                d.Comando("menu menuVenta", "wait 1000");
+                d.Comando("menu menuAbrirCaja", "menu menuVenta", "wait 1000");
                 d.Comando("menu ajustes", "click imgbtnSeleccionImpresora");
                 Assert.Contains("row 0: \"Impresora 58\"", d.Pantalla);
                 d.Comando("row select_dialog_listview 0", "back");
@@ -144,13 +144,19 @@ namespace MandarinaPOS.Tests
                 d.Comando("type busquedaArticulos 7501000000028");
                 d.Esperar("Galletas de avena 300 g");
 
-                d.Comando("menu btnMasOpciones", "click llayoutImprimir");
+                // Charged with the cash the screen offers, the sale is saved and its ticket printed.
+                d.Comando("click buttonCobrar");
+                d.Esperar("== actCobros");
+                d.Comando("click buttonCobroDocumento");
                 d.Esperar("PRINT: Ticket (print service)");
 
                 byte[] ticket = File.ReadAllBytes(Path.Combine(d.Carpeta, "equipo", "almacenamiento", "impresora", "bt-00-11-22-33-44-55.bin"));
                 Assert.Equal(new byte[] { 0x1B, 0x40 }, ticket.Take(2));
                 Assert.Equal(new byte[] { 0x0A, 0x1D, 0x56, 0x41, 0x10 }, ticket.Skip(ticket.Length - 5));
-                Assert.Contains("Abarrotes Demo Centro", System.Text.Encoding.ASCII.GetString(ticket));
+                string texto = System.Text.Encoding.ASCII.GetString(ticket);
+                Assert.Contains("Abarrotes Demo Centro", texto);
+                Assert.Matches("<td>1</td>\\s*<td>Galletas de avena 300 g</td>", texto);
+                Assert.Contains("Total</td><td class=\"numero\">32<", texto);
             }
             finally
             {
