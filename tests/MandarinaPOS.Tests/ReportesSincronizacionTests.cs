@@ -116,6 +116,8 @@ namespace MandarinaPOS.Tests
             Assert.True(impreso != "", d.Pantalla);
             string html = File.ReadAllText(impreso);
             Assert.InRange(html.IndexOf("VT000000000001"), html.IndexOf(folio) + 1, int.MaxValue);
+            // The 18.50 sale comes after the whole 64 and keeps its cents.
+            Assert.Contains("Total formatoNumero2\">18.5<", html);
 
             // Excel goes to the data folder and is shared.
             d.Comando("menu configuracionReporte", "select cmbExtensionArchivo " + (int)enumExtensionesArchivo.xlsx, "back");
@@ -148,7 +150,7 @@ namespace MandarinaPOS.Tests
             {
                 using var d = new Dispositivo();
                 d.IniciarSesion("admin", "admin123");
-                d.Comando("menu menuVenta", "wait 1000");
+                d.Comando("menu menuAbrirCaja", "menu menuVenta", "wait 1000");
                 d.Comando("menu ajustes", "click imgbtnSeleccionImpresora");
                 Assert.Contains("row 0: \"Impresora 58\"", d.Pantalla);
                 d.Comando("row select_dialog_listview 0", "back");
@@ -156,13 +158,19 @@ namespace MandarinaPOS.Tests
                 d.Comando("type busquedaArticulos 7501000000028");
                 d.Esperar("Galletas de avena 300 g");
 
-                d.Comando("menu btnMasOpciones", "click llayoutImprimir");
+                // Charged with the cash the screen offers, the sale is saved and its ticket printed.
+                d.Comando("click buttonCobrar");
+                d.Esperar("== actCobros");
+                d.Comando("click buttonCobroDocumento");
                 d.Esperar("PRINT: Ticket (print service)");
 
                 byte[] ticket = File.ReadAllBytes(Path.Combine(d.Carpeta, "equipo", "almacenamiento", "impresora", "bt-00-11-22-33-44-55.bin"));
                 Assert.Equal(new byte[] { 0x1B, 0x40 }, ticket.Take(2));
                 Assert.Equal(new byte[] { 0x0A, 0x1D, 0x56, 0x41, 0x10 }, ticket.Skip(ticket.Length - 5));
-                Assert.Contains("Abarrotes Demo Centro", System.Text.Encoding.ASCII.GetString(ticket));
+                string texto = System.Text.Encoding.ASCII.GetString(ticket);
+                Assert.Contains("Abarrotes Demo Centro", texto);
+                Assert.Matches("<td>1</td>\\s*<td>Galletas de avena 300 g</td>", texto);
+                Assert.Contains("Total</td><td class=\"numero\">32<", texto);
             }
             finally
             {
