@@ -1,4 +1,6 @@
 using System.IO;
+using libSelvenix;
+using Mandarina_POS;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -83,6 +85,20 @@ namespace MandarinaPOS.Tests
             Assert.Equal(2L, Valor(d, "SELECT COUNT(*) FROM S000001desgloseventa WHERE Estatus = 1"));
             Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001documentocobro WHERE FormaPago = '01-Efectivo' AND Total = 108.5 AND IdCorteCaja = 'a1b2c3000001'"));
             Assert.Equal(1L, Valor(d, "SELECT COUNT(*) FROM S000001cortecaja WHERE UsuarioCierre = 'cajero' AND EfectivoRecibido = 108.5 AND ConteoEfectivoTotal = 108.5 AND VentaTotal = 108.5 AND VentasGravadas = 15.95 AND VentasTasa0 = 90.0"));
+        }
+
+        [Fact]
+        public void UnaCompraTomaElProveedorElegidoDelListado()
+        {
+            using var d = new Dispositivo();
+            d.IniciarSesion("admin", "admin123");
+            new clsCatalogos<efProveedores>(App.SessionConexiones, App.SessionModeloSesion).agregar(new efProveedores { NombreEmpresa = "Distribuidora Norte", Telefono = "5550002222" });
+            d.Comando("menu menuCompra");
+            d.Esperar("== actDocumentos");
+            d.Comando("click imageButtonEditarCliente", "click imageButtonBuscarCliente");
+            d.Esperar("\"Distribuidora Norte\"");
+            d.Comando("row recyclerViewDatos 0");
+            Assert.Contains("Distribuidora Norte", d.Esperar("== actDocumentos"));
         }
 
         [Fact]
