@@ -140,6 +140,15 @@ namespace MandarinaPOS.Tests
             impreso = Regex.Match(d.Comando("click buttonExportar"), "PRINT: (.*Salida-\\d+\\.html)").Groups[1].Value;
             Assert.True(impreso != "", d.Pantalla);
             Assert.Contains(folio, File.ReadAllText(impreso));
+
+            // Dbase chosen in the settings is still the format when the report is opened again.
+            d.Comando("menu configuracionReporte", "select cmbExtensionArchivo " + (int)enumExtensionesArchivo.dbf, "back", "back");
+            d.Comando("row recyclerViewDatos " + fila(d.Esperar("ReporteVentasFolio"), "ReporteVentasFolio"));
+            d.Esperar("== actEjecutarReporte \"Reporte de ventas por folio\"");
+            d.Comando("type busquedaReporte VT");
+            string dbase = Regex.Match(d.Esperar("SHARE: "), "SHARE: (.*\\.dbf)").Groups[1].Value;
+            Assert.True(dbase != "", d.Pantalla);
+            Assert.Contains(folio, File.ReadAllText(dbase));
         }
 
         [Fact]

@@ -126,6 +126,19 @@ namespace Android.Views
             return Id == id && id != NoId ? this : null;
         }
 
+        /// <summary>
+        /// Whether the view is laid out: part of an activity's content or of a shown dialog.
+        /// </summary>
+        internal bool EnPantalla()
+        {
+            View raiz = this;
+            while (raiz.Parent is View padre)
+            {
+                raiz = padre;
+            }
+            return raiz.Context is Android.App.Activity actividad && actividad.contenido == raiz || Entorno.DialogoMostrado(raiz);
+        }
+
         public bool RequestFocus()
         {
             Entorno.Enfocar(this);
@@ -260,6 +273,10 @@ namespace Android.Views
             else
             {
                 hijos.Insert(index, child);
+            }
+            if (EnPantalla())
+            {
+                Android.Widget.Spinner.AvisarPendientes(child);
             }
         }
 

@@ -565,7 +565,8 @@ namespace Android.Widget
 
     /// <summary>
     /// A drop-down list. Setting the adapter selects item 0, and ItemSelected is raised once the UI loop
-    /// runs again (after the current handler), and again whenever the selection changes.
+    /// runs again (after the current handler) with the spinner on screen, and again whenever the selection
+    /// changes. A spinner off screen raises it when it is added to the screen or its dialog shows.
     /// </summary>
     public class Spinner : AdapterView
     {
@@ -624,12 +625,31 @@ namespace Android.Widget
         }
 
         /// <summary>
+        /// Raises, once the UI loop runs again, the pending ItemSelected of the spinners in a view that came
+        /// on screen.
+        /// </summary>
+        internal static void AvisarPendientes(View vista)
+        {
+            if (vista is Spinner spinner)
+            {
+                spinner.ProgramarAviso();
+            }
+            else if (vista is ViewGroup grupo)
+            {
+                foreach (View hijo in grupo.HijosEnOrden())
+                {
+                    AvisarPendientes(hijo);
+                }
+            }
+        }
+
+        /// <summary>
         /// Raises ItemSelected if the selection differs from the last one raised.
         /// </summary>
         internal void Avisar()
         {
             avisoPendiente = false;
-            if (posicion == notificada || posicion < 0)
+            if (posicion == notificada || posicion < 0 || !EnPantalla())
             {
                 return;
             }

@@ -348,6 +348,15 @@ namespace Android.Runtime
                     dialogos.Add(dialogo);
                 }
             }
+            Android.Widget.Spinner.AvisarPendientes(dialogo.contenido);
+        }
+
+        internal static bool DialogoMostrado(View contenido)
+        {
+            lock (candado)
+            {
+                return dialogos.Exists(d => d.contenido == contenido);
+            }
         }
 
         internal static void CerrarDialogo(Dialog dialogo)
