@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.IO;
+using System.Linq;
 using libSelvenix;
 using Xunit;
 
@@ -43,6 +45,25 @@ namespace libSelvenix.Tests
             condiciones.FechaInicio = DateTime.Today.AddDays(-1);
             condiciones.FechaFin = DateTime.Today.AddDays(1);
             Assert.Equal("PAN01", Assert.Single(reportes.ejecutarReporte(true, reporte, condiciones).Select())["Codigo"]);
+
+            // A column the SQL computes keeps its cents after a whole first row (the newest article), in the table and the txt export.
+            var articulos = new clsCatalogos<efArticulos>(entorno.Conexiones, entorno.Sesion());
+            var inventarios = new clsCatalogos<efArticulosInventario>(entorno.Conexiones, entorno.Sesion());
+            foreach ((efArticulos articulo, decimal costo) in new[] { (cafe, 45.25m), (pan, 500.25m), (entorno.Articulo("TE01", 1m), 12m) })
+            {
+                articulo.CostoPromedio = costo;
+                articulos.editar(articulo);
+                efArticulosInventario inventario = inventarios.consultar(articulo.Id);
+                inventario.InventarioGeneral = 2;
+                inventarios.editar(inventario);
+            }
+            reporte = reportes.consultarReportePorUsuario("ReporteInventariosInversion");
+            condiciones = reportes.configurarCondiciones("", reporte.Id);
+            DataTable inversion = reportes.ejecutarReporte(true, reporte, condiciones);
+            Assert.Equal(new object[] { 90.5m, 1000.5m, 24m }, inversion.Select("InventarioGeneral > 0", "Codigo").Select(r => r["InventarioGeneral*CostoPromedio"]));
+            string txt = File.ReadAllText(reportes.exportar(enumExtensionesArchivo.txt, reporte.Id, reporte, condiciones, false, Path.Combine(entorno.Carpeta, "inversion.txt")));
+            Assert.Contains("90.5", txt);
+            Assert.Contains("1000.5", txt);
         }
 
         [Fact]

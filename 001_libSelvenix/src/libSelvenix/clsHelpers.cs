@@ -311,8 +311,14 @@ namespace libSelvenix
         public static DataTable convertirDataReaderDataTable(DbDataReader lector)
         {
             var tabla = new DataTable();
+            // Una columna que calcula la consulta toma el tipo de su primer renglon: si es numero, queda decimal.
+            DataTable esquema = lector.GetSchemaTable();
             for (int i = 0; i < lector.FieldCount; i++)
-                if (!tabla.Columns.Contains(lector.GetName(i))) tabla.Columns.Add(lector.GetName(i), lector.esDecimal(i) ? typeof(decimal) : lector.GetFieldType(i));
+            {
+                Type tipo = lector.GetFieldType(i);
+                bool calculada = esquema != null && esquema.Columns.Contains("IsExpression") && esquema.Rows[i]["IsExpression"] is true && (tipo == typeof(long) || tipo == typeof(double));
+                if (!tabla.Columns.Contains(lector.GetName(i))) tabla.Columns.Add(lector.GetName(i), lector.esDecimal(i) || calculada ? typeof(decimal) : tipo);
+            }
             tabla.Load(lector);
             return tabla;
         }
