@@ -316,7 +316,7 @@ namespace libSelvenix
             for (int i = 0; i < lector.FieldCount; i++)
             {
                 Type tipo = lector.GetFieldType(i);
-                bool calculada = esquema != null && esquema.Columns.Contains("IsExpression") && esquema.Rows[i]["IsExpression"] is true && (tipo == typeof(long) || tipo == typeof(double));
+                bool calculada = esquema.Rows[i]["IsExpression"] is true && (tipo == typeof(long) || tipo == typeof(double));
                 if (!tabla.Columns.Contains(lector.GetName(i))) tabla.Columns.Add(lector.GetName(i), lector.esDecimal(i) || calculada ? typeof(decimal) : tipo);
             }
             tabla.Load(lector);
