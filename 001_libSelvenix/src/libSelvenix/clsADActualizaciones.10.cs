@@ -156,7 +156,7 @@ namespace libSelvenix
                 FechaActualizacion = sesion.ZonaHoraria.DateNow(),
                 FechaSincronizacion = sesion.ZonaHoraria.DateNow(),
                 InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,NombreValidacion,FechaDocumento,Folio FolioGrupo,IdVentaCompra,NombreEmpresa,FormaPago,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total" +
-                " FROM Tabla.DocumentoCobro  [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                " FROM Tabla.DocumentoCobro WHERE 1=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             ADReportes.agregarSiNoExiste(reporte);
 
@@ -284,7 +284,7 @@ namespace libSelvenix
                 FechaActualizacion = sesion.ZonaHoraria.DateNow(),
                 FechaSincronizacion = sesion.ZonaHoraria.DateNow(),
                 InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,NombreValidacion,FechaDocumento,Folio FolioGrupo,IdVentaCompra,NombreEmpresa,FormaPago,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total" +
-                " FROM Tabla.DocumentoPago  [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                " FROM Tabla.DocumentoPago WHERE 1=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             ADReportes.agregarSiNoExiste(reporte);
 
@@ -544,7 +544,7 @@ namespace libSelvenix
                 FechaSincronizacion = sesion.ZonaHoraria.DateNow(),
                 InstruccionSql = "SELECT [CAMPOAGRUPAR] dess.IdArticulo, dess.Descripcion,PRINTF(\"%.2f\",SUM(dess.Cantidad))" +
                 " FROM Tabla.documentoVenta ds INNER JOIN Tabla.desgloseVenta dess ON ds.Id = dess.IdDocumento" +
-                " INNER JOIN Tabla.articulos a ON dess.IdArticulo = a.Id WHERE Estatus ='1'" +
+                " INNER JOIN Tabla.articulos a ON dess.IdArticulo = a.Id WHERE ds.Estatus ='1'" +
                 "  [AND] [CONDICIONESUSUARIO] GROUP BY IdArticulo [ORDEN] [PAGINACION]"
             };
             ADReportes.agregarSiNoExiste(reporte);
@@ -556,7 +556,7 @@ namespace libSelvenix
                 IdReporte = "ReporteVentasAcumuladas",
                 CodigoCampo = "[Campo1]",
                 TipoCampo = "Texto",
-                NombreCampo = "Id",
+                NombreCampo = "ds.Id",
                 Etiqueta = "Id",
                 FechaCreacion = sesion.ZonaHoraria.DateNow(),
                 FechaModificacion = sesion.ZonaHoraria.DateNow(),
