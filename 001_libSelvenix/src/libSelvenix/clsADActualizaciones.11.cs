@@ -22,7 +22,7 @@ namespace libSelvenix
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
-                InstruccionSql = @"SELECT [CAMPOAGRUPAR] dess.IdArticulo, dess.Descripcion,PRINTF(""%.2f"",SUM(dess.Cantidad)) FROM Tabla.documentoCompra ds INNER JOIN Tabla.desgloseCompra dess ON ds.Id = dess.IdDocumento INNER JOIN Tabla.articulos a ON dess.IdArticulo = a.Id WHERE Estatus ='1'  [AND] [CONDICIONESUSUARIO] GROUP BY IdArticulo [ORDEN] [PAGINACION]",
+                InstruccionSql = @"SELECT [CAMPOAGRUPAR] dess.IdArticulo, dess.Descripcion,PRINTF(""%.2f"",SUM(dess.Cantidad)) FROM Tabla.documentoCompra ds INNER JOIN Tabla.desgloseCompra dess ON ds.Id = dess.IdDocumento INNER JOIN Tabla.articulos a ON dess.IdArticulo = a.Id WHERE ds.Estatus ='1'  [AND] [CONDICIONESUSUARIO] GROUP BY IdArticulo [ORDEN] [PAGINACION]",
 
             };
             adReportes.agregarSiNoExiste(eeReporte);
@@ -33,7 +33,7 @@ namespace libSelvenix
                 IdReporte = "ReporteComprasAcumuladas",
                 CodigoCampo = "[Campo1]",
                 TipoCampo = "Texto",
-                NombreCampo = "Id",
+                NombreCampo = "ds.Id",
                 Etiqueta = "Id",
                 FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
