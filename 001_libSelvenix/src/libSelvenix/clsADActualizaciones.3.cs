@@ -319,7 +319,7 @@ namespace libSelvenix
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
-                InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,Codigo,NombreEmpresa,Telefono+Celular Tels,Correo FROM Tabla.proveedores WHERE Estatus=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,Codigo,NombreEmpresa,TRIM(Telefono || ' ' || Celular) Tels,Correo FROM Tabla.proveedores WHERE Estatus=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             depReportes.agregarSiNoExiste(reporte);
 
@@ -469,7 +469,7 @@ namespace libSelvenix
             reportesCampos = new efReportesCampos
             {
                 Id = "ERE01",
-                IdReporte = "ExcelRechazo",
+                IdReporte = "Excelrechazo",
                 CodigoCampo = "[Campo1]",
                 TipoCampo = "Texto",
                 NombreCampo = "des.IdDocumento",
@@ -482,7 +482,7 @@ namespace libSelvenix
             };
             depReportes2.agregarSiNoExiste(reportesCampos);
             reportesCampos.Id = "ERE02";
-            reportesCampos.IdReporte = "ExcelRechazo";
+            reportesCampos.IdReporte = "Excelrechazo";
             reportesCampos.CodigoCampo = "[Campo2]";
             reportesCampos.TipoCampo = "Texto";
             reportesCampos.NombreCampo = "Grupo";
@@ -619,7 +619,7 @@ namespace libSelvenix
                 FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
-                InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,NombreValidacion,FechaDocumento,Folio FolioGrupo,IdVentaCompra,NombreEmpresa,CodigoFormaPago ,FormaPago,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoCobro  [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                InstruccionSql = "SELECT [CAMPOAGRUPAR] Id,NombreValidacion,FechaDocumento,Folio FolioGrupo,IdVentaCompra,NombreEmpresa,CodigoFormaPago ,FormaPago,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoCobro WHERE 1=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             depReportes.agregarSiNoExiste(reporte);
 
