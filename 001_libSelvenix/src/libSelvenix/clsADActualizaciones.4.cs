@@ -130,7 +130,7 @@ namespace libSelvenix
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 InstruccionSql =
-                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentocotizacion WHERE Estatus = 1 UNION SELECT [CAMPOAGRUPAR] 'DocumentoVenta' Documento,Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentoventa WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentocotizacion WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO] UNION SELECT [CAMPOAGRUPAR] 'DocumentoVenta' Documento,Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentoventa WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             ad.agregarSiNoExiste(reporte);
 
@@ -174,7 +174,7 @@ namespace libSelvenix
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 InstruccionSql =
-                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentocotizacion WHERE Estatus = 0 UNION SELECT [CAMPOAGRUPAR] 'DocumentoVenta' Documento,Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentoventa WHERE Estatus = 0 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
+                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentocotizacion WHERE Estatus = 0 [AND] [CONDICIONESUSUARIO] UNION SELECT [CAMPOAGRUPAR] 'DocumentoVenta' Documento,Id,NombreValidacion,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total FROM Tabla.documentoventa WHERE Estatus = 0 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             ad.agregarSiNoExiste(reporte);
 
@@ -549,7 +549,7 @@ namespace libSelvenix
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 InstruccionSql =
-                    "SELECT [CAMPOAGRUPAR] 'DocumentoRequisicion' Documento, Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoRequisicion WHERE Estatus = 1 AND Saldo > 0.0 UNION SELECT [CAMPOAGRUPAR] 'DocumentoCompra' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoCompra WHERE Estatus = 1 AND Saldo > 0.0 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]  "
+                    "SELECT [CAMPOAGRUPAR] 'DocumentoRequisicion' Documento, Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoRequisicion WHERE Estatus = 1 AND Saldo > 0.0 [AND] [CONDICIONESUSUARIO] UNION SELECT [CAMPOAGRUPAR] 'DocumentoCompra' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoCompra WHERE Estatus = 1 AND Saldo > 0.0 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]  "
             };
             // This report has a single filter field, on NombreEmpresa.
             ad.agregarSiNoExiste(reporte);
@@ -585,7 +585,7 @@ namespace libSelvenix
                 FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
                 InstruccionSql =
-                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoCotizacion WHERE Estatus = 1 AND Saldo > 0.0  AND IdFactura = '' UNION SELECT[CAMPOAGRUPAR] 'DocumentoVenta' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoVenta WHERE Estatus = 1 AND Saldo > 0.0 AND IdFactura = '' UNION SELECT[CAMPOAGRUPAR] 'DocumentoFacturaVenta' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoFacturaVenta WHERE Estatus = 1 AND Saldo > 0.0 [AND][CONDICIONESUSUARIO][PAGINACION]"
+                    "SELECT [CAMPOAGRUPAR] 'DocumentoCotizacion' Documento, Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Saldo,2) Saldo,ROUND(Abono,2) Abono,ROUND(Total,2) Total FROM Tabla.DocumentoCotizacion WHERE Estatus = 1 AND Saldo > 0.0  AND IdFactura = '' [AND][CONDICIONESUSUARIO] UNION SELECT[CAMPOAGRUPAR] 'DocumentoVenta' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoVenta WHERE Estatus = 1 AND Saldo > 0.0 AND IdFactura = '' [AND][CONDICIONESUSUARIO] UNION SELECT[CAMPOAGRUPAR] 'DocumentoFacturaVenta' Documento, Id, NombreValidacion, FechaDocumento, FechaModificacion, NombreEmpresa, Saldo, Abono, Total FROM Tabla.DocumentoFacturaVenta WHERE Estatus = 1 AND Saldo > 0.0 [AND][CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
             };
             ad.agregarSiNoExiste(reporte);
 
