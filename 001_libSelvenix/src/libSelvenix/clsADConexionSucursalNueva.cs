@@ -12,9 +12,9 @@ namespace libSelvenix
         //Cadena de texto con la que se hace la conexion al motor de base de datos
         private string cadenaConexion { get; }
         //Variable que almacena el codigo de la sucursal que se esta creando y que sera sustituido en cada uno de los nombres de las tablas en el motor de base de datos y en el modelo de entidades de la base de datos
-        private string codigoSucursal { get; }
+        internal string codigoSucursal { get; }
         //Variable que almacena el nombre corto del proyecto sin caracteres especiales, que sera validado para saber bajo que modelo de entidades se creara la tabla
-        private string nombreProyecto { get; }
+        internal string nombreProyecto { get; }
 
         public clsADConexionSucursalNueva(string cadenaConexion, string codigoSucursal, string nombreProyecto)
         {
@@ -31,10 +31,9 @@ namespace libSelvenix
         }
 
         /// <summary>
-        /// EF Core builds the model once per context type and caches it, and by default it does not
-        /// include codigoSucursal or nombreProyecto in the cache key. A second instance in the same
-        /// process with a different branch code or project could therefore reuse the table names
-        /// and table set from the first.
+        /// EF Core builds the model once per cache key and caches it. The key used here includes
+        /// codigoSucursal and nombreProyecto, so a second instance in the same process with a
+        /// different branch code or project gets its own table names and table set.
         /// </summary>
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
@@ -44,6 +43,7 @@ namespace libSelvenix
             // Inicializando una conexión a base de datos Sqlite
             else
                 optionsBuilder.UseSqlite(cadenaConexion);
+            optionsBuilder.ReplaceService<IModelCacheKeyFactory, clsLlaveModelo>();
         }
 
         //Metodo que se ejecutara al momento de que se crea el modelo de la nueva base de datos con el codigo de sucursal indicado
