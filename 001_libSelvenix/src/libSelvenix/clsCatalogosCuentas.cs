@@ -294,9 +294,12 @@ namespace libSelvenix
         }
         public efUsuarios consultarUsuario(string id)
         {
+            modConexiones conexionPrevia = conexionAleatoria;
             conexionAleatoria = conexionMaster;
             clsAD<efUsuarios> helper = new clsAD<efUsuarios>(conexionMaster.Admin, sesion);
-            return helper.consultar(id);
+            efUsuarios usuarioConsultado = helper.consultar(id);
+            conexionAleatoria = conexionPrevia;
+            return usuarioConsultado;
         }
 
         #endregion Sesion del usuario
@@ -578,14 +581,14 @@ namespace libSelvenix
                         "FechaCreacion > '{2}' OR " +
                         "FechaModificacion > '{3}' OR " +
                         "FechaActualizacion > '{4}' " +
-                        "ORDER BY FechaSincronizacion", modalidadSincronizacion, fecha.NombreTabla,
+                        "ORDER BY FechaSincronizacion", "", identificadorSql(modalidadSincronizacion + fecha.NombreTabla),
                         clsHelpers.Fecha(fecha.FechaCreacion), clsHelpers.Fecha(fecha.FechaModificacion), clsHelpers.Fecha(fecha.FechaActualizacion));
                     if (fecha.NombreTabla.Contains("documento", StringComparison.OrdinalIgnoreCase))
                         queryActualizados = string.Format("SELECT TOP 1 Id " +
                         "FROM {0}{1} WHERE " +
                         "(FechaCreacion > '{2}' OR FechaModificacion > '{3}' OR FechaActualizacion > '{4}') AND " +
                         "(FechaModificacion > FechaCreacion OR FechaActualizacion > FechaCreacion) " +
-                        "ORDER BY FechaSincronizacion", modalidadSincronizacion, fecha.NombreTabla,
+                        "ORDER BY FechaSincronizacion", "", identificadorSql(modalidadSincronizacion + fecha.NombreTabla),
                         clsHelpers.Fecha(fecha.FechaCreacion), clsHelpers.Fecha(fecha.FechaModificacion), clsHelpers.Fecha(fecha.FechaActualizacion));
 
                     if (fecha.NombreTabla == enumTablaCuenta.empresas.ToString() ||
@@ -1069,14 +1072,14 @@ namespace libSelvenix
             clsAD<efUsuarios> helper = new clsAD<efUsuarios>(conexionAleatoria.Admin, sesion);
             contrasena = clsHelpers.encriptarContrasena(contrasena);
             string query = "SELECT Id FROM Tabla.usuarios WHERE Usuario = '" + textoSql(nombreUsuario) + "' AND Contrasena = '" + textoSql(contrasena) + "' AND Estatus = 1";
-            string usuario = helper.lectura(query, "Usuario");
+            string usuario = helper.lectura(query, "Id");
             return usuario;
         }
         private string idUsuarioAutenticado(string nombreUsuario)
         {
             clsAD<efUsuarios> helper = new clsAD<efUsuarios>(conexionAleatoria.Admin, sesion);
             string query = "SELECT Id FROM Tabla.usuarios WHERE Usuario = '" + textoSql(nombreUsuario) + "' AND Estatus = 1";
-            string usuario = helper.lectura(query, "Usuario");
+            string usuario = helper.lectura(query, "Id");
             if (usuario == "") throw new Exception("Usuario incorrecto");
             return usuario;
         }
