@@ -72,14 +72,14 @@ namespace libSelvenix
         #region Obtener Datos
         public string descargarSerializado(string token, string instruccionSql)
         {
-            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, instruccionSql);
+            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, HttpUtility.UrlEncode(instruccionSql));
             var datos = consumirApi(token, rutaApi);
             return datos;
         }
 
         public DbDataReader descargarReader(string token, string instruccionSql)
         {
-            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, instruccionSql);
+            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, HttpUtility.UrlEncode(instruccionSql));
             string datos = consumirApi(token, rutaApi);
             if (datos == "[]")
                 throw new Exception("No existe información con esos filtros");
@@ -93,7 +93,7 @@ namespace libSelvenix
 
         public List<T> descargarLista(string token, string instruccionSql)
         {
-            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, instruccionSql);
+            var rutaApi = string.Format("{0}/descargar?instruccionSql={1}", urlAPI, HttpUtility.UrlEncode(instruccionSql));
             string datos = consumirApi(token, rutaApi);
             if (datos == "[]")
                 throw new Exception("No existe información con esos filtros");
@@ -268,7 +268,7 @@ namespace libSelvenix
 
         public string descargarDocumentoDesdeEmpresa(string token, string tokenEmpresa, string condicionesOrigen, string idValidacionNuevaOrigen, string documentoOrigen, string idValidacionDestino, string documentoDestino)
         {
-            var rutaApi = string.Format("{0}/descargardocumentodesdeempresa?condicionesOrigen={1}&idValidacionNuevaOrigen={2}&documentoOrigen={3}&idValidacionDestino={4}&documentoDestino={5}&token={6}", urlAPI, condicionesOrigen, idValidacionNuevaOrigen, documentoOrigen, idValidacionDestino, documentoDestino, tokenEmpresa);
+            var rutaApi = string.Format("{0}/descargardocumentodesdeempresa?condicionesOrigen={1}&idValidacionNuevaOrigen={2}&documentoOrigen={3}&idValidacionDestino={4}&documentoDestino={5}&token={6}", urlAPI, HttpUtility.UrlEncode(condicionesOrigen), idValidacionNuevaOrigen, documentoOrigen, idValidacionDestino, documentoDestino, tokenEmpresa);
             var datos = consumirApi(token, rutaApi);
             return datos;
         }
