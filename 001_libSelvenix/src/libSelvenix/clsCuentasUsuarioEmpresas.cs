@@ -649,12 +649,20 @@ END";
             // preparar la conexion auxiliar y asignar temporalmente la conexion del metodo contructor
             conexionTemporal = conexionAleatoria;
             conexionAleatoria = conexionMaster;
-            //validar datos primero
-            registrarEmpresaValidaciones(empresa);
-            var emailValido = clsHelpers.esEmail(empresa.Correo);
-            if (!emailValido)
-                throw new Exception("Debes verificar el campo 'Correo electronico', no es valido");
-            registrarUsuarioValidaciones(usuario);
+            try
+            {
+                //validar datos primero
+                registrarEmpresaValidaciones(empresa);
+                var emailValido = clsHelpers.esEmail(empresa.Correo);
+                if (!emailValido)
+                    throw new Exception("Debes verificar el campo 'Correo electronico', no es valido");
+                registrarUsuarioValidaciones(usuario);
+            }
+            finally
+            {
+                // regresar la conexion
+                conexionAleatoria = conexionTemporal;
+            }
 
             return empresa.Id;
         }
@@ -688,8 +696,10 @@ END";
 
         public efEmpresas consultarEmpresa(string id)
         {
+            var conexionAnterior = conexionAleatoria;
             conexionAleatoria = conexionMaster;
             var AD_EFC = new clsAD<efEmpresas>(conexionMaster.Admin, sesion);
+            conexionAleatoria = conexionAnterior;
             return AD_EFC.consultar(id);
         }
 
@@ -727,8 +737,10 @@ END";
 
         public efUsuarios consultarUsuario(string id)
         {
+            var conexionAnterior = conexionAleatoria;
             conexionAleatoria = conexionMaster;
             var AD_EFC = new clsAD<efUsuarios>(conexionMaster.Admin, sesion);
+            conexionAleatoria = conexionAnterior;
             return AD_EFC.consultar(id);
         }
 
@@ -1973,7 +1985,7 @@ END";
             var AD_EFC = new clsAD<efUsuarios>(conexionAleatoria.Admin, sesion);
             contrasena = clsHelpers.encriptarContrasena(contrasena);
             var query = "SELECT Id FROM Tabla.usuarios WHERE Usuario = '" + escaparSql(nombreUsuario) + "' AND Contrasena = '" + escaparSql(contrasena) + "' AND Estatus = 1";
-            var idUsuario = AD_EFC.lectura(query, "Usuario");
+            var idUsuario = AD_EFC.lectura(query, "Id");
 
             if (idUsuario == "") throw new Exception("Usuario o contraseña incorrectos");
             return idUsuario;
@@ -1983,7 +1995,7 @@ END";
         {
             var AD_EFC = new clsAD<efUsuarios>(conexionAleatoria.Admin, sesion);
             var query = "SELECT Id FROM Tabla.usuarios WHERE Usuario = '" + escaparSql(nombreUsuario) + "' AND Estatus = 1";
-            var idUsuario = AD_EFC.lectura(query, "Usuario");
+            var idUsuario = AD_EFC.lectura(query, "Id");
 
             if (idUsuario == "") throw new Exception("Usuario incorrecto");
             return idUsuario;
