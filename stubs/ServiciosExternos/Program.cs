@@ -75,7 +75,7 @@ namespace ServiciosExternos
                 return null;
             try
             {
-                string texto = Encoding.ASCII.GetString(Convert.FromBase64String(encabezado.Substring(6).Trim()));
+                string texto = Encoding.UTF8.GetString(Convert.FromBase64String(encabezado.Substring(6).Trim()));
                 int dosPuntos = texto.IndexOf(':');
                 return dosPuntos < 0 ? null : new[] { texto.Substring(0, dosPuntos), texto.Substring(dosPuntos + 1) };
             }

@@ -43,7 +43,7 @@ namespace libSelvenix
             // Basic credentials are "usuario:password" encoded with ASCII, so non-ASCII characters
             // in either value turn into '?' before Base64.
             string authKey = string.Format("{0}:{1}", usuario, password);
-            string encodedAuth = Convert.ToBase64String(Encoding.ASCII.GetBytes(authKey));
+            string encodedAuth = Convert.ToBase64String(Encoding.UTF8.GetBytes(authKey));
 
             // Construir el cuerpo de la petición para enviar los datos como x-www-form-urlencoded.
             FormUrlEncodedContent? formContent = new FormUrlEncodedContent(new KeyValuePair<string, string>[] {
@@ -103,7 +103,7 @@ namespace libSelvenix
             var parametro = new { contrato = contratoReal, importe, sesion = clvSesion, referencia };
             string content = JsonConvert.SerializeObject(parametro);
             string authKey = string.Format("{0}:{1}", usuario, password);
-            string encodedAuth = Convert.ToBase64String(Encoding.ASCII.GetBytes(authKey));
+            string encodedAuth = Convert.ToBase64String(Encoding.UTF8.GetBytes(authKey));
 
             // Construir el cuerpo de la petición para enviar los datos como x-www-form-urlencoded.
             FormUrlEncodedContent? formContent = new FormUrlEncodedContent(new KeyValuePair<string, string>[] {
@@ -151,7 +151,7 @@ namespace libSelvenix
             // Construir la URL del endpoint.
             string url = $"{this.urlWS}/SessionWeb/Autenticacion";
             string authKey = string.Format("{0}:{1}", usuario, password);
-            string encodedAuth = Convert.ToBase64String(Encoding.ASCII.GetBytes(authKey));
+            string encodedAuth = Convert.ToBase64String(Encoding.UTF8.GetBytes(authKey));
 
             // Construir el cuerpo de la petición para enviar los datos como x-www-form-urlencoded.
             var formContent = new FormUrlEncodedContent(new KeyValuePair<string, string>[] {
