@@ -461,7 +461,7 @@ namespace libSelvenix
         /// other type goes through eliminar, and its stock is restored from the breakdown rows.
         /// </summary>
         public void cancelarDocumento (modDocumento documento, enumDocumento nombreDocumento) {
-            if (nombreDocumento.ToString() == "facturaventa" || nombreDocumento.ToString() == "devolucion" || nombreDocumento.ToString() == "cobro") {
+            if (nombreDocumento.ToString() == "facturaventa" || nombreDocumento.ToString() == "devolucion") {
                 var nombreVenta = "";
                 if (nombreDocumento.ToString() == "facturaventa")
                     nombreVenta = enumDocumento.venta.ToString();
