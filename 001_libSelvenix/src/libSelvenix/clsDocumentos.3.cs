@@ -240,9 +240,12 @@ namespace libSelvenix
                     clsAD<efDesgloseDevolucion> _adDesgloseDevolucion = new clsAD<efDesgloseDevolucion>(conexionAleatoria.Usuario, sesion, true);
                     List<efDesgloseDevolucion> datosDesgloseDevolucion = JsonConvert.DeserializeObject<List<efDesgloseDevolucion>>(jsonActualizado);
 
-                    // This table has no agregarSiNoExiste branch. With only that flag set, it
-                    // falls through to editar, and the caller's list is returned unchanged.
-                    if (actualizarRegistros)
+                    if (agregarSiNoExiste)
+                    {
+                        datosDesgloseDevolucion = _adDesgloseDevolucion.agregarSiNoExiste(datosDesgloseDevolucion);
+                        json = JsonConvert.SerializeObject(datosDesgloseDevolucion);
+                    }
+                    else if (actualizarRegistros)
                         _adDesgloseDevolucion.actualizar(datosDesgloseDevolucion);
                     else if (registrosNuevos)
                         _adDesgloseDevolucion.agregar(datosDesgloseDevolucion);
