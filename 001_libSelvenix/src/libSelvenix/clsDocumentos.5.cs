@@ -64,7 +64,7 @@ namespace libSelvenix
                 var tablaEmisor = archivoXml.Tables["Emisor"];
                 var comprobante = archivoXml.Tables["Comprobante"];
                 var folioFactura = obtenerFolioFactura(comprobante) + ",";
-                if (folios && !idFacturas.Contains(folioFactura)) break;
+                if (folios && !idFacturas.Contains(folioFactura)) continue;
 
                 for (int col = 0; col < tablaConceptos.Columns.Count; col++)
                 {
@@ -553,7 +553,7 @@ namespace libSelvenix
                                                     (SELECT DISTINCT IdDocumento, IdDocumentoOrigen
                                                     FROM Tabla.desglose{nombreDocumentoOrigen}
                                                     WHERE Estatus NOT LIKE 0
-                                                    AND FechaSincronizacion > '{fechaUltimaSincronizacion}') desglose
+                                                    AND FechaSincronizacion > '{clsHelpers.Fecha(fechaUltimaSincronizacion)}') desglose
                                                 WHERE Tabla.documento{nombreDocumentoDestino}.Id = desglose.IdDocumentoOrigen";
 
             var registrosAfectados = ad.escritura(instruccionSql);
@@ -590,7 +590,7 @@ namespace libSelvenix
         public string regresarFolioFactura(enumDocumento enumDocumento, string serie, string folio)
         {
             var folioActual = consultarConfiguracion("Folio" + enumDocumento + serie, "000000", false);
-            var folioComparar = folio.Replace(serie, "");
+            var folioComparar = string.IsNullOrEmpty(serie) ? folio : folio.Replace(serie, "");
             if (folioComparar == folioActual)
             {
                 var ad = new clsAD<efDocumento>(conexionAleatoria.Usuario, sesion, false);
