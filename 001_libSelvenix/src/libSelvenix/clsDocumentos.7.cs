@@ -161,7 +161,7 @@ namespace libSelvenix
                 if (cantidadSuficiente == "")
                 {
                     query = $"SELECT a.InventarioGeneral FROM Tabla.desglose{tabla} d  INNER JOIN Tabla.articulosinventario a ON a.Id = d.IdArticulo  WHERE d.Id = '{id}' ";
-                    string existenciasArticulo = context.lectura(query, "Cantidad");
+                    string existenciasArticulo = context.lectura(query, "InventarioGeneral");
 
                     query = $@"UPDATE Tabla.articulosinventario SET InventarioGeneral = InventarioGeneral {signo} documento.Cantidad ,FechaActualizacion = '{hora}', UsuarioActualizacion = '{textoSql(sesion.Usuario)}' FROM (" +
                         $@" SELECT  IdArticulo, (Cantidad-(-(InventarioFinal-InventarioInicial))) Cantidad FROM Tabla.desglose{tabla} WHERE Id = '{id}' AND {signo}(InventarioFinal-InventarioInicial) NOT LIKE Cantidad) " +
