@@ -536,15 +536,15 @@ namespace libSelvenix
         }
 
         /// <summary>
-        /// Returns false when any of the given documents has a sync date earlier than all three of
-        /// its creation, modification and update dates.
+        /// Returns false when any of the given documents has a sync date earlier than any of its
+        /// creation, modification and update dates.
         /// </summary>
         public bool consultarFechaSincronizacion(List<string> Ids, enumDocumento nombreDocumento)
         {
             bool reliable = true;
             // Ids are quote-doubled and joined so the IN list reads 'a','b'.
             var cadenaId = string.Join("','", Ids.Select(id => id == null ? null : id.Replace("'", "''")));
-            var sqlSelect = string.Format("SELECT * FROM Tabla.documento{0} WHERE Id IN ('{1}')  AND FechaSincronizacion < FechaCreacion AND FechaSincronizacion < FechaModificacion AND FechaSincronizacion < FechaActualizacion", nombreDocumento, cadenaId);
+            var sqlSelect = string.Format("SELECT * FROM Tabla.documento{0} WHERE Id IN ('{1}')  AND (FechaSincronizacion < FechaCreacion OR FechaSincronizacion < FechaModificacion OR FechaSincronizacion < FechaActualizacion)", nombreDocumento, cadenaId);
             var resultado = helper.leer(sqlSelect, true);
             var datos = resultado.valoresTabla();
             if (datos.Count() > 0)
