@@ -511,14 +511,14 @@ namespace libSelvenix
 
             string nombreTabla_PagoAlDocumento = string.Empty;
             string where = string.Format(@"Id = '{0}'", idDocumento);
-            string idCotizacionRequisicion = consultar("IdVentaCompra", "DocumentoPago", where, "");
+            string idCotizacionRequisicion = consultar("IdVentaCompra", "Documento" + nombreDocumento, where, "");
             if (idCotizacionRequisicion != "")
-                nombreTabla_PagoAlDocumento = "compra";
+                nombreTabla_PagoAlDocumento = nombreDocumento == "cobro" ? "venta" : "compra";
             else
             {
-                idCotizacionRequisicion = consultar("IdCotizacionRequisicion", "DocumentoPago", where, "");
+                idCotizacionRequisicion = consultar("IdCotizacionRequisicion", "Documento" + nombreDocumento, where, "");
                 if (idCotizacionRequisicion != "")
-                    nombreTabla_PagoAlDocumento = "requisicion";
+                    nombreTabla_PagoAlDocumento = nombreDocumento == "cobro" ? "cotizacion" : "requisicion";
             }
 
             string tipoActualizacion = "cobro";
