@@ -24,8 +24,8 @@ namespace libSelvenix
             
             string SMTP_USERNAME = clsHelpers.desEncriptarAES("vUnz6sgs/YS8/5LD/7l9pNdCJprece8OIXlAYMWQfB0=");
             string SMTP_PASSWORD = clsHelpers.desEncriptarAES("Vwfp60tnjleRXVi8YcvrHNqmx7KunY9NaKMAEWQp9Mf7sJKHCxv3f9i3zth1aAtF");
-            // Semicolon-separated recipients become comma-separated, but the whole string is still
-            // sent as one address.
+            // Semicolon-separated recipients become comma-separated, and each entry is sent as its
+            // own address.
             mail.Para = mail.Para.Replace(";", ",");
             // The client is built from the decrypted credential pair and always targets the US
             // East (Ohio) region.
@@ -38,7 +38,7 @@ namespace libSelvenix
                     Destination = new Amazon.SimpleEmailV2.Model.Destination
                     {
                         ToAddresses =
-                        new List<string> { mail.Para }
+                        new List<string>(Array.ConvertAll(mail.Para.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => s.Trim()))
                     },
                     Content = new Amazon.SimpleEmailV2.Model.EmailContent
                     {
@@ -61,9 +61,9 @@ namespace libSelvenix
                     }
                 };
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                // The send task is not awaited, so the client may be disposed before the request
-                // completes and failures are not observed here.
-                client.SendEmailAsync(sendRequest);
+                // The send task is waited on, so the client stays alive until the request
+                // completes and failures surface here.
+                client.SendEmailAsync(sendRequest).GetAwaiter().GetResult();
             }
         }
 
