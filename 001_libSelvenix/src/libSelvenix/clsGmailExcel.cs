@@ -32,11 +32,10 @@ namespace libSelvenix
     internal class clsGmailExcel
     {
         /// <summary>
-        /// These are static, so each new instance overwrites the directory and user for every other
-        /// instance in the process.
+        /// These are per instance, so each instance keeps its own directory and user.
         /// </summary>
-        static string directorio = string.Empty;
-        static string nombreUsuario = string.Empty;
+        string directorio = string.Empty;
+        string nombreUsuario = string.Empty;
         public clsGmailExcel(string _nombreUsuario, string _directorio = @"C:\Selvenix\Selvenix\")
         {  
             directorio = _directorio;            
