@@ -563,7 +563,7 @@ namespace libSelvenix
                     THEN desglose.PiezasPorCaja
             ELSE 0
             END
-    ELSE CAST((Cantidad / desglose.PiezasPorCaja) * desglose.PiezasPorCaja AS INT) +
+    ELSE CAST(Cantidad / desglose.PiezasPorCaja AS INT) * desglose.PiezasPorCaja +
     CASE
         WHEN Cantidad % desglose.PiezasPorCaja = 0.0
             THEN 0
@@ -574,7 +574,7 @@ namespace libSelvenix
         WHEN Cantidad % desglose.PiezasPorCaja >= (desglose.PiezasPorCaja * 0.50) AND Cantidad % desglose.PiezasPorCaja <= (desglose.PiezasPorCaja * 0.75)
             THEN(desglose.PiezasPorCaja / 2) + Cantidad % desglose.PiezasPorCaja
         WHEN Cantidad % desglose.PiezasPorCaja >= (desglose.PiezasPorCaja * 0.75)
-            THEN desglose.PiezasPorCaja + Cantidad % desglose.PiezasPorCaja
+            THEN desglose.PiezasPorCaja
     ELSE 0
     END
 END
@@ -1102,6 +1102,7 @@ FROM(
                     if (ex.Message.Contains("timeout expired", StringComparison.OrdinalIgnoreCase) && !ex.Message.Contains("duplicate", StringComparison.OrdinalIgnoreCase))
                         throw new Exception($"Error al subir {tablaSubir} - {ex.Message}");
 
+                    errorSubir += $"Error al subir {tablaSubir} - {ex.Message}\r\n";
                     if (progreso != null)
                         progreso.Report($"Error al subir {tablaSubir} - {ex.Message}");
 
@@ -1127,6 +1128,7 @@ FROM(
             {
                 try
                 {
+                    sesion.IdSucursal = idSucursal;
                     tablaDescargar.Usuario = sesion.Usuario;
                     //Catalogos
                     if (tablaDescargar.NombreTabla.convertir<enumTablaCatalogo>() == enumTablaCatalogo.articulos)
@@ -1597,6 +1599,12 @@ FROM(
                                                  WHERE IdDocumento = '{idDocumento}' AND Estatus NOT LIKE 0";
             bd.escritura(instruccionSql);
 
+            //Se redondea el precio capturado en base a unidad capturada.
+            instruccionSql = $@"UPDATE Tabla.desglose{nombreDocumento}
+                                                 SET PrecioUnitario = ROUND(IIF(UnidadCapturada = 'Caja',(PrecioCapturado / PiezasPorCaja),PrecioCapturado), 4)
+                                                 WHERE IdDocumento = '{idDocumento}' AND Estatus NOT LIKE 0 AND PrecioUnitario = 0";
+            int resultado = bd.escritura(instruccionSql);
+
             // si precio incluye impuestos, al precio unitario se le quitan los impuestos
             if (tipoDesglose == enumTipoDesglose.Desglosar)
             {
@@ -1609,12 +1617,6 @@ FROM(
                                                  WHERE IdDocumento = '{idDocumento}' AND Estatus NOT LIKE 0 AND ValorIva > 0";
                 bd.escritura(instruccionSql);
             }
-
-            //Se redondea el precio capturado en base a unidad capturada.
-            instruccionSql = $@"UPDATE Tabla.desglose{nombreDocumento}
-                                                 SET PrecioUnitario = ROUND(IIF(UnidadCapturada = 'Caja',(PrecioCapturado / PiezasPorCaja),PrecioCapturado), 4)
-                                                 WHERE IdDocumento = '{idDocumento}' AND Estatus NOT LIKE 0 AND PrecioUnitario = 0";
-            int resultado = bd.escritura(instruccionSql);
 
             //Se redondea la cantidad descontada en base al tipo de descuento.
             instruccionSql = $@"UPDATE Tabla.desglose{nombreDocumento}
