@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace libSelvenix
 {
@@ -260,8 +261,8 @@ namespace libSelvenix
                         plantilla = plantilla.Replace(NOMBREVALOR + ")", VALOR + ")");
                         plantilla = plantilla.Replace(NOMBREVALOR + "]", VALOR + "]");
 
-                        plantilla = plantilla.Replace("@NombreCampo" + i.ToString(), datos.GetName(i));
-                        plantilla = plantilla.Replace("@ValorCampo" + i.ToString(), VALOR);
+                        plantilla = Regex.Replace(plantilla, "@NombreCampo" + i.ToString() + "(?!\\d)", m => datos.GetName(i));
+                        plantilla = Regex.Replace(plantilla, "@ValorCampo" + i.ToString() + "(?!\\d)", m => VALOR);
 
                         // Values of columns whose name contains "Xml" are concatenated and passed
                         // on as the XML source.
