@@ -15,6 +15,7 @@ namespace libSelvenix
     public class clsSivetel
     {
         private readonly string urlWS;
+        private static readonly System.Net.Http.HttpClient clienteHttp = new System.Net.Http.HttpClient();
 
         private List<modConexiones> conexiones;
         private modSesion modeloSesion;
@@ -96,7 +97,9 @@ namespace libSelvenix
                 string startTagMessage = "<message xsi:type=\"xsd:string\">";
                 string endTagMessage = "</message>";
                 int posStartMessage = response.IndexOf(startTagMessage);
+                if (posStartMessage < 0) return response;
                 int posEndMessage = response.IndexOf(endTagMessage, posStartMessage + startTagMessage.Length);
+                if (posEndMessage < 0) return response;
                 string resultMessage = response.Substring(posStartMessage + startTagMessage.Length, posEndMessage - (posStartMessage + startTagMessage.Length));
                 resultMessage = resultMessage.Replace("&quot", "");
                 return resultMessage;
@@ -144,7 +147,9 @@ namespace libSelvenix
             string startTagMessage = "<message xsi:type=\"xsd:string\">";
             string endTagMessage = "</message>";
             int posStartMessage = response.IndexOf(startTagMessage);
+            if (posStartMessage < 0) return response;
             int posEndMessage = response.IndexOf(endTagMessage, posStartMessage + startTagMessage.Length);
+            if (posEndMessage < 0) return response;
             string resultMessage = response.Substring(posStartMessage + startTagMessage.Length, posEndMessage - (posStartMessage + startTagMessage.Length));
             resultMessage = resultMessage.Replace("&quot", "");
             return resultMessage;
@@ -207,8 +212,6 @@ namespace libSelvenix
         /// </summary>
         private string consumirWS(string rutaWS, string soapXml = "", string soapAction = "")
         {
-            var httpClient = new System.Net.Http.HttpClient();
-
             string reqResult = string.Empty;
 
             var httpContent = new System.Net.Http.StringContent(soapXml, System.Text.Encoding.UTF8, "text/xml");
@@ -220,7 +223,7 @@ namespace libSelvenix
             {
                 // ResponseHeadersRead returns once headers arrive; the body is then read to the
                 // end before the response is disposed.
-                using (var response = httpClient.SendAsync(httpRequestMessage, System.Net.Http.HttpCompletionOption.ResponseHeadersRead).Result)
+                using (var response = clienteHttp.SendAsync(httpRequestMessage, System.Net.Http.HttpCompletionOption.ResponseHeadersRead).Result)
                 {
                     reqResult = response.Content.ReadAsStringAsync().Result;
                 }
