@@ -113,6 +113,10 @@ namespace Mandarina_POS.Adapters
                 filas.Add(row);
             }
 
+            posicionId = -1;
+            posicionCapturado = -1;
+            posicionValidados = -1;
+
             for (int i = 0; i < columnCount; i++)
             {
                 if(dataReader.GetName(i) == "Id")
