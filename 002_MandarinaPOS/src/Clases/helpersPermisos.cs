@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content.PM;
+using Android.OS;
 using AndroidX.Core.App;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace Mandarina_POS.Clases
     public static class helpersPermisos
     {
         /// <summary>
-        /// All of these must be granted before Bluetooth printing is treated as allowed; location
+        /// All of these that exist on the running Android version must be granted before Bluetooth printing is treated as allowed; location
         /// is included as well.
         /// </summary>
         private static readonly string[] permisosBlutooth =
@@ -22,12 +23,19 @@ namespace Mandarina_POS.Clases
             Android.Manifest.Permission.AccessFineLocation
         };
 
+        private static bool aplicaEnEsteDispositivo(string permiso)
+        {
+            return Build.VERSION.SdkInt >= BuildVersionCodes.S
+                || (permiso != Android.Manifest.Permission.BluetoothConnect
+                    && permiso != Android.Manifest.Permission.BluetoothScan);
+        }
+
         /// <summary>
         /// Returns false at the first permission not granted.
         /// </summary>
         public static bool permisosBluetoothConcedido(Activity activity)
         {
-            foreach (string permiso in permisosBlutooth)
+            foreach (string permiso in permisosBlutooth.Where(aplicaEnEsteDispositivo))
             {
                 if (activity.CheckSelfPermission(permiso) != Permission.Granted)
                 {
@@ -45,7 +53,7 @@ namespace Mandarina_POS.Clases
         {
             List<string> permisosFaltantes = new List<string>();
 
-            foreach (string permiso in permisosBlutooth)
+            foreach (string permiso in permisosBlutooth.Where(aplicaEnEsteDispositivo))
             {
                 if (activity.CheckSelfPermission(permiso) != Permission.Granted)
                 {

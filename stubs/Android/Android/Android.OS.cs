@@ -1,4 +1,4 @@
-// Stands in for the Android framework (android.os): bundles, the count-down timer, storage folders, file
+// Stands in for the Android framework (android.os): the version, bundles, the count-down timer, storage folders, file
 // descriptors and cancellation signals.
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,23 @@ namespace Android.OS
 
     public interface IBinder : IJavaObject
     {
+    }
+
+    public enum BuildVersionCodes
+    {
+        S = 31,
+        Tiramisu = 33
+    }
+
+    /// <summary>
+    /// The device's Android version: the host runs as the manifest's target version.
+    /// </summary>
+    public static class Build
+    {
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
+        }
     }
 
     /// <summary>
