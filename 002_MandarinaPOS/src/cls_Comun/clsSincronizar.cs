@@ -33,8 +33,8 @@ namespace Mandarina_POS.cls_Comun
 
 
         /// <summary>
-        /// Every download and upload here swallows all exceptions in an empty catch, so a failed
-        /// call returns normally and the caller cannot tell it from success.
+        /// Every download here swallows all exceptions in an empty catch, so a failed call
+        /// returns normally and the caller cannot tell it from success; uploads rethrow.
         /// </summary>
         public void DescargarTerminales(string token)
         {
@@ -310,10 +310,10 @@ namespace Mandarina_POS.cls_Comun
 
                 List<modConexiones> Conexiones = clsSesion.conexion;
                 List<string> urlWebApi = new List<string>() { "https://sync.example" };
-                // The type argument here is efDesgloseSalida while the resource name is
+                // The type argument here is efDesgloseInventario, matching the resource name
                 // "desgloseinventario"; changing either changes which entity type receives
                 // inventory rows.
-                clsDocumentos<efDesgloseSalida> catalogo = new clsDocumentos<efDesgloseSalida>(Conexiones, clsSesion.Sessionactual);
+                clsDocumentos<efDesgloseInventario> catalogo = new clsDocumentos<efDesgloseInventario>(Conexiones, clsSesion.Sessionactual);
 
 
                 catalogo.descargar("desgloseinventario", token, urlWebApi, null);
@@ -334,9 +334,9 @@ namespace Mandarina_POS.cls_Comun
 
                 List<modConexiones> Conexiones = clsSesion.conexion;
                 List<string> urlWebApi = new List<string>() { "https://sync.example" };
-                // The type argument here is efDetalleSalida while the resource name is
+                // The type argument here is efDetalleInventario, matching the resource name
                 // "detalleinventario".
-                clsDocumentos<efDetalleSalida> catalogo = new clsDocumentos<efDetalleSalida>(Conexiones, clsSesion.Sessionactual);
+                clsDocumentos<efDetalleInventario> catalogo = new clsDocumentos<efDetalleInventario>(Conexiones, clsSesion.Sessionactual);
 
 
                 catalogo.descargar("detalleinventario", token, urlWebApi, null);
@@ -376,6 +376,7 @@ namespace Mandarina_POS.cls_Comun
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -398,6 +399,7 @@ namespace Mandarina_POS.cls_Comun
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -420,6 +422,7 @@ namespace Mandarina_POS.cls_Comun
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -442,6 +445,7 @@ namespace Mandarina_POS.cls_Comun
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
