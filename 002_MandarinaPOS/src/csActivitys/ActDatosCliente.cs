@@ -553,6 +553,8 @@ namespace Mandarina_POS.csActivitys
             // try blocks in OnOptionsItemSelected.
             alerta.SetItems(opciones, async (sender, args) =>
             {
+                try
+                {
                 switch (args.Which)
                 {
                     case 0:
@@ -579,6 +581,11 @@ namespace Mandarina_POS.csActivitys
                         break;
                     default:
                         break;
+                }
+                }
+                catch (Exception ex)
+                {
+                    clsHelpersAndroid.ManejoError(ex, this);
                 }
             });
             alerta.Show();
