@@ -188,7 +188,8 @@ namespace Mandarina_POS.csActivitys
             var palabra = Busqueda.Query;
             DbDataReader listado = ConsultarListado(palabra, reporte.Id);
 
-            Llenarlistado(listado, tabla);
+            if (listado != null)
+                Llenarlistado(listado, tabla);
 
 
         }
