@@ -210,11 +210,15 @@ namespace Mandarina_POS.csActivitys
             agregarPreciosPermitidos(5, articuloDesglose.Precio5, econsultaPreciosPermitidosUsuario.LimiteInferiorPrecio, econsultaPreciosPermitidosUsuario.LimiteSuperiorPrecio);
 
             // The spinner lists only the allowed prices, in Precio1..Precio5 order. Android
-            // reports an initial selection once the spinner is laid out, so PrecioCapturado is set
-            // to the first allowed price through cambiarPrecioUnitario.
+            // reports an initial selection once the spinner is laid out, so the line's own price is
+            // preselected when it is listed; otherwise PrecioCapturado is set to the first allowed
+            // price through cambiarPrecioUnitario.
             ArrayAdapter<decimal> adaptador = new ArrayAdapter<decimal>(this, Android.Resource.Layout.SimpleSpinnerItem, preciosPermitidos);
             adaptador.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             componenteMandarinaSpinnerPrecios.SpinnerComponenteMandarinaSpinner.Adapter = adaptador;
+            int indicePrecio = preciosPermitidos.FindIndex(p => p == desgloseConsultado.PrecioCapturado);
+            if (indicePrecio >= 0)
+                componenteMandarinaSpinnerPrecios.SpinnerComponenteMandarinaSpinner.SetSelection(indicePrecio);
 
             // Setting these texts fires the TextChanged handlers, which recalculate the totals
             // with the values just loaded.
