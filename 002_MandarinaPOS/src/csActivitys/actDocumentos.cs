@@ -157,8 +157,9 @@ namespace Mandarina_POS.csActivitys
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                clsHelpersAndroid.ManejoError(ex, this);
 
                 
             }
@@ -749,21 +750,28 @@ namespace Mandarina_POS.csActivitys
             }
 
             spinnerCapturaArticulos = vistaConfiguraciones.FindViewById<Spinner>(Resource.Id.spinnerCapturaArticulo);
-            // Each open adds another handler to the same view, so after N opens one change runs
-            // guardarConfiguracion N times.
+            // Each open removes the handler before adding it again, so one change runs
+            // guardarConfiguracion once.
+            spinnerCapturaArticulos.ItemSelected -= SpinnerModoCaptura_ItemSelected;
             spinnerCapturaArticulos.ItemSelected += SpinnerModoCaptura_ItemSelected;
 
             checkBoxAcumular = vistaConfiguraciones.FindViewById<CheckBox>(Resource.Id.checkBoxAcumular);
+            checkBoxAcumular.CheckedChange -= CheckBoxAcumular_CheckedChange;
             checkBoxAcumular.CheckedChange += CheckBoxAcumular_CheckedChange;
 
             editTextFormatoImpresion = vistaConfiguraciones.FindViewById<EditText>(Resource.Id.editTextFormatoImpresion);
+            editTextFormatoImpresion.TextChanged -= EditTextFormatoImpresion_TextChanged;
             editTextFormatoImpresion.TextChanged += EditTextFormatoImpresion_TextChanged;
 
-            vistaConfiguraciones.FindViewById<ImageButton>(Resource.Id.imgbtnSeleccionImpresora).Click += ImgbtnSeleccionImpresora_Click;
+            var imgbtnSeleccionImpresora = vistaConfiguraciones.FindViewById<ImageButton>(Resource.Id.imgbtnSeleccionImpresora);
+            imgbtnSeleccionImpresora.Click -= ImgbtnSeleccionImpresora_Click;
+            imgbtnSeleccionImpresora.Click += ImgbtnSeleccionImpresora_Click;
             spinnerTipoImpresion = vistaConfiguraciones.FindViewById<Spinner>(Resource.Id.spinnerTipoImpresion);
+            spinnerTipoImpresion.ItemSelected -= SpinnerTipoImpresion_ItemSelected;
             spinnerTipoImpresion.ItemSelected += SpinnerTipoImpresion_ItemSelected;
 
             spinnerImpuestos = vistaConfiguraciones.FindViewById<Spinner>(Resource.Id.spinnerImpuestos);
+            spinnerImpuestos.ItemSelected -= SpinnerImpuestos_ItemSelected;
             spinnerImpuestos.ItemSelected += SpinnerImpuestos_ItemSelected;
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
             builder.SetView(vistaConfiguraciones);
@@ -1259,7 +1267,7 @@ namespace Mandarina_POS.csActivitys
             {
 
 
-                await buscarArticulo(e.NewText);
+                await buscarArticulo(e.Query);
             }
             catch (Exception ex)
             {

@@ -153,12 +153,12 @@ namespace AndroidX.AppCompat.Widget
             public QueryTextSubmitEventArgs(bool handled, string query)
             {
                 Handled = handled;
-                NewText = query;
+                Query = query;
             }
 
             public bool Handled { get; set; }
 
-            public string NewText { get; }
+            public string Query { get; }
         }
     }
 
