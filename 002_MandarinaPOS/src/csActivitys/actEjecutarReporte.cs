@@ -212,6 +212,11 @@ namespace Mandarina_POS.csActivitys
             idReporte = catalogoConfiguraciones.consultarConfiguracion("IdReporteListado" + idReporte, idReporte, true);
             // Falls back to "ninguno" when no format has been saved for this report.
             extensionArchivoReporte = catalogoConfiguraciones.consultarConfiguracion<enumExtensionesArchivo>("ExtensionArchivoReporte" + idReporte, "ninguno", false, "");
+            int posicionExtension = Array.IndexOf(Enum.GetValues(typeof(enumExtensionesArchivo)), extensionArchivoReporte);
+            if (posicionExtension >= 0)
+            {
+                cmbextencionArchivo.SetSelection(posicionExtension, false);
+            }
             inicializandoConfiguraciones = false;
         }
 

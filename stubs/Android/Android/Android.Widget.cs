@@ -605,6 +605,11 @@ namespace Android.Widget
 
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 
+        public void SetSelection(int position, bool animate)
+        {
+            SetSelection(position);
+        }
+
         public void SetSelection(int position)
         {
             if (adaptador != null && position >= 0 && position < adaptador.Count)
