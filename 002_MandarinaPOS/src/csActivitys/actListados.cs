@@ -267,7 +267,14 @@ namespace Mandarina_POS.csActivitys
             alertBuilder.SetTitle("¿Eliminar Elemento?");
             alertBuilder.SetPositiveButton("Aceptar", async (senderAlert, args) =>
             {
-                await eliminarCatalogo(idCatalogo, posicion);
+                try
+                {
+                    await eliminarCatalogo(idCatalogo, posicion);
+                }
+                catch (Exception ex)
+                {
+                    clsHelpersAndroid.ManejoError(ex, this);
+                }
             });
             alertBuilder.SetNegativeButton("Cancelar", (senderAlert, args) =>
             {
@@ -345,13 +352,12 @@ namespace Mandarina_POS.csActivitys
 
         private async void impresionCobro(string ids)
         {
-            clsReportes<efReportes> reportesConexion = new clsReportes<efReportes>(App.SessionConexiones, App.SessionModeloSesion);
-            efReportes reporte = reportesConexion.consultarReportePorUsuario("ImpresionCobros");
-            var condicionesReporte = reportesConexion.condicionesEtiquetas(ids, reporte.Id, "c.Id", "");
-
             string impresionHtml = string.Empty;
             try
             {
+                clsReportes<efReportes> reportesConexion = new clsReportes<efReportes>(App.SessionConexiones, App.SessionModeloSesion);
+                efReportes reporte = reportesConexion.consultarReportePorUsuario("ImpresionCobros");
+                var condicionesReporte = reportesConexion.condicionesEtiquetas(ids, reporte.Id, "c.Id", "");
                 impresionHtml = reportesConexion.formatoImpresionHtml(reporte, condicionesReporte, enumFormatosImpresionDocumentos.Ticket);
             }
             catch (Exception ex)
