@@ -14,16 +14,26 @@ namespace Mandarina_POS.csFragments
         private int imagenResourceId;
 
         /// <summary>
-        /// Android recreates fragments through a parameterless constructor, which this class lacks,
-        /// so recreation after a configuration change or process restore fails.
+        /// Android recreates fragments through a parameterless constructor; the resource id is kept
+        /// in the arguments so it survives a configuration change or process restore.
         /// </summary>
+        public ImageFragment()
+        {
+        }
+
         public ImageFragment(int imagenResourceId)
         {
             this.imagenResourceId = imagenResourceId;
+            Bundle args = new Bundle();
+            args.PutInt("imagenResourceId", imagenResourceId);
+            Arguments = args;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (Arguments != null)
+                imagenResourceId = Arguments.GetInt("imagenResourceId", imagenResourceId);
+
             // Infla el layout del fragmento
             View view = inflater.Inflate(Resource.Layout.fragment_image, container, false);
 

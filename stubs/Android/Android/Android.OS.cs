@@ -69,6 +69,16 @@ namespace Android.OS
             return valores.TryGetValue(key, out object valor) && valor is string texto ? texto : defaultValue;
         }
 
+        public void PutInt(string key, int value)
+        {
+            valores[key] = value;
+        }
+
+        public int GetInt(string key, int defaultValue)
+        {
+            return valores.TryGetValue(key, out object valor) && valor is int entero ? entero : defaultValue;
+        }
+
         public bool GetBoolean(string key, bool defaultValue)
         {
             return valores.TryGetValue(key, out object valor) && valor is bool logico ? logico : defaultValue;

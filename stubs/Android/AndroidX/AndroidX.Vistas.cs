@@ -41,6 +41,8 @@ namespace AndroidX.Fragment.App
 
         public View View { get; private set; }
 
+        public Bundle Arguments { get; set; }
+
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             return null;
