@@ -526,8 +526,8 @@ namespace libSelvenix
 		/// <summary>
 		/// Seeds the purchases list as a UNION of requisition and purchase documents. The literal
 		/// Documento column tells which table a row came from, and it keeps rows from the two
-		/// tables distinct, since UNION removes duplicate rows. The user-condition, order and
-		/// paging tokens sit after the second SELECT's WHERE.
+		/// tables distinct, since UNION removes duplicate rows. The user conditions filter both
+		/// SELECTs; the order and paging tokens sit after the second one.
 		/// </summary>
 		private void crearReporteListadoCompras()
 		{
@@ -545,7 +545,7 @@ namespace libSelvenix
 				FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
 				FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
 				InstruccionSql = "SELECT [CAMPOAGRUPAR] 'DocumentoRequisicion' Documento, Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total " +
-					"FROM Tabla.DocumentoRequisicion WHERE Estatus = 1 " +
+					"FROM Tabla.DocumentoRequisicion WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO] " +
 					"UNION " +
 					"SELECT [CAMPOAGRUPAR] 'DocumentoCompra' Documento,Id,NombreValidacion,FechaDocumento,FechaModificacion,NombreEmpresa,ROUND(Total,2) Total " +
 					"FROM Tabla.DocumentoCompra WHERE Estatus = 1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
