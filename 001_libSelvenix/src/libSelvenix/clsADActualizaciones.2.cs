@@ -393,7 +393,7 @@ namespace libSelvenix
 				FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria),
 				FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
 				FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria),
-				InstruccionSql = "SELECT [CAMPOAGRUPAR]Id,Codigo,NombreEmpresa,Telefono+Celular Tels,Correo " +
+				InstruccionSql = "SELECT [CAMPOAGRUPAR]Id,Codigo,NombreEmpresa,TRIM(Telefono || ' ' || Celular) Tels,Correo " +
 					"FROM Tabla.clientes WHERE Estatus=1 [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]"
 			};
 
