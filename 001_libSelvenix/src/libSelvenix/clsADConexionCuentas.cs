@@ -1,5 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace libSelvenix
 {
@@ -11,7 +12,7 @@ namespace libSelvenix
     {
         #region constructor
         private string cadenaConexion { get; }
-        private string nombreProyecto { get; }
+        internal string nombreProyecto { get; }
         public clsADConexionCuentas(String cadenaConexion, string nombreProyecto)
         {
             this.cadenaConexion = cadenaConexion;
@@ -31,6 +32,7 @@ namespace libSelvenix
                 optionsBuilder.UseSqlServer(cadenaConexion);
             else
                 optionsBuilder.UseSqlite(cadenaConexion);
+            optionsBuilder.ReplaceService<IModelCacheKeyFactory, clsLlaveModelo>();
         }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace libSelvenix
 {
@@ -11,8 +12,8 @@ namespace libSelvenix
     {
         #region constructor
         private string cadenaConexion { get; }
-        private string codigoSucursal { get; }
-        private string nombreProyecto { get; }
+        internal string codigoSucursal { get; }
+        internal string nombreProyecto { get; }
         public clsADConexionSucursal(String cadenaConexion, String codigoSucursal, string nombreProyecto)
         {
             this.cadenaConexion = cadenaConexion;
@@ -39,6 +40,7 @@ namespace libSelvenix
                 conexion.StateChange += (s, e) => { if (e.CurrentState == System.Data.ConnectionState.Open) SQLitePCL.raw.sqlite3_db_config(conexion.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out _); };
                 optionsBuilder.UseSqlite(conexion, true);
             }
+            optionsBuilder.ReplaceService<IModelCacheKeyFactory, clsLlaveModelo>();
         }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
