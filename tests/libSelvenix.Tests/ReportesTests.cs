@@ -99,6 +99,13 @@ namespace libSelvenix.Tests
             Assert.Contains("Abono 01-Efectivo", html);
             Assert.Contains("Folio: " + idCobro, html);
             Assert.Contains("50", html);
+
+            // The payments list and, once the sale is saved, the accumulated sales take a user filter.
+            reporte = reportes.consultarReportePorUsuario("ListadoCobros");
+            Assert.Equal(idCobro, Assert.Single(reportes.ejecutarReporte(true, reporte, reportes.configurarCondiciones("Efectivo", reporte.Id)).Select())["Id"]);
+            documentos.guardarDocumento(venta);
+            reporte = reportes.consultarReportePorUsuario("ReporteVentasAcumuladas");
+            Assert.Equal(cafe.Id, Assert.Single(reportes.ejecutarReporte(true, reporte, reportes.configurarCondiciones(cafe.Id, reporte.Id)).Select())["IdArticulo"]);
         }
     }
 }
