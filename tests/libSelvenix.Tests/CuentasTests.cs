@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using libSelvenix;
 using Xunit;
 
@@ -14,6 +15,15 @@ namespace libSelvenix.Tests
             var reporte = new clsCatalogos<efReportes>(entorno.Conexiones, entorno.Sesion()).consultar("ListadoArticulos");
             Assert.Equal("ListadoArticulos", reporte.Id);
             Assert.Contains("articulos", reporte.InstruccionSql);
+
+            // Branch 000002 of another company, in the same process, gets tables of its own.
+            using var norte = new Entorno();
+            modSesion sesion = norte.Sesion();
+            sesion.IdSucursal = "000002";
+            new clsCatalogosCuentas<efUsuarios>(norte.Conexiones, sesion).agregarSucursal(new efSucursales { Id = "000002", NombreComercial = "Sucursal Norte" });
+            var articulos = new clsCatalogos<efArticulos>(norte.Conexiones, sesion);
+            articulos.agregar(new efArticulos { Codigo = "N1", Descripcion = "Articulo N1", UnidadMedida = "H87", Precio1 = 5m });
+            Assert.Contains("N1", articulos.consultar("articulos", "Estatus = 1", "Id").Select(a => a.Codigo));
         }
 
         [Fact]
