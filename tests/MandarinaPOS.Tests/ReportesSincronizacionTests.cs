@@ -149,6 +149,10 @@ namespace MandarinaPOS.Tests
             string dbase = Regex.Match(d.Esperar("SHARE: "), "SHARE: (.*\\.dbf)").Groups[1].Value;
             Assert.True(dbase != "", d.Pantalla);
             Assert.Contains(folio, File.ReadAllText(dbase));
+            // The settings open on Dbase, and closing them keeps it.
+            Assert.Contains("cmbExtensionArchivo Spinner \"Dbase\"", d.Comando("menu configuracionReporte"));
+            d.Comando("back", "type busquedaReporte VT");
+            Assert.Matches("SHARE: .*\\.dbf", d.Esperar("SHARE: "));
         }
 
         [Fact]
