@@ -55,7 +55,7 @@ namespace Mandarina_POS.csActivitys
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(2131492899);
+            SetContentView(Resource.Layout.activity_ejecutar_reporte);
             inicializarValores();
         }
 
@@ -109,7 +109,7 @@ namespace Mandarina_POS.csActivitys
                         clsHelpersAndroid.ManejoError(ex, this);
                     }
                     break;
-                case 2131296558:
+                case Resource.Id.condicionesReporte:
                     try
                     {
                         int codigoSolicitud = 1;
@@ -126,7 +126,7 @@ namespace Mandarina_POS.csActivitys
                         clsHelpersAndroid.ManejoError(ex, this);
                     }
                     break;
-                case 2131296557:
+                case Resource.Id.configuracionReporte:
                     try
                     {
                         abrirConfiguraciones();
@@ -142,8 +142,8 @@ namespace Mandarina_POS.csActivitys
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(2131558403, menu);
-            IMenuItem elementoBusqueda = menu.FindItem(2131296560);
+            MenuInflater.Inflate(Resource.Menu.menuEjecutarReporte, menu);
+            IMenuItem elementoBusqueda = menu.FindItem(Resource.Id.busquedaReporte);
             // The action view is a Java object, so it needs JavaCast rather than a plain C# cast.
             busqueda = elementoBusqueda.ActionView.JavaCast<SearchView>();
             busqueda.QueryTextSubmit += Busqueda_QueryTextSubmit;
@@ -251,7 +251,7 @@ namespace Mandarina_POS.csActivitys
 
         private async Task ejecutarReporte()
         {
-            View vistaCarga = LayoutInflater.From(this).Inflate(2131492915, null);
+            View vistaCarga = LayoutInflater.From(this).Inflate(Resource.Layout.viewCargaReporte, null);
             AlertDialog.Builder constructorDialogo = new AlertDialog.Builder(this);
             constructorDialogo.SetView(vistaCarga);
             dialogCarga = constructorDialogo.Create();
@@ -289,17 +289,17 @@ namespace Mandarina_POS.csActivitys
         private void cargarVistas()
         {
             LayoutInflater inflador = LayoutInflater.From(this);
-            vistaConfiguracion = inflador.Inflate(2131492914, null);
-            cmbextencionArchivo = vistaConfiguracion.FindViewById<Spinner>(2131296376);
+            vistaConfiguracion = inflador.Inflate(Resource.Layout.viewConfiguracionesReporte, null);
+            cmbextencionArchivo = vistaConfiguracion.FindViewById<Spinner>(Resource.Id.cmbExtensionArchivo);
             // Lists every enum value, so adding a format to the enum adds it to the spinner.
             Enum[] extensiones = Enum.GetValues(typeof(enumExtensionesArchivo)).Cast<Enum>().ToArray();
             adaptadorEnums adaptador = new adaptadorEnums(this, extensiones);
             cmbextencionArchivo.Adapter = adaptador;
             cmbextencionArchivo.ItemSelected += CmbextencionArchivo_ItemSelected;
-            navegadorWeb = FindViewById<WebView>(2131296626);
+            navegadorWeb = FindViewById<WebView>(Resource.Id.navegadorWeb);
             buttonExportar = FindViewById<ImageButton>(Resource.Id.buttonExportar);
             buttonExportar.Click += ButtonExportar_Click;
-            toolbar = FindViewById<Toolbar>(2131296775);
+            toolbar = FindViewById<Toolbar>(Resource.Id.toolbarReporte);
             SetActionBar(toolbar);
             ActionBar.SetDisplayHomeAsUpEnabled(true);
             // Called by hand because the toolbar is set as the action bar after the menu would

@@ -38,7 +38,7 @@ namespace Mandarina_POS.csActivitys
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(2131492901);
+            SetContentView(Resource.Layout.activity_iniciar_sesion);
             iniciarlizarValores();
         }
 
@@ -67,14 +67,14 @@ namespace Mandarina_POS.csActivitys
 
         private void cargarElementosVista()
         {
-            textViewNumVersion = FindViewById<TextView>(2131296761);
+            textViewNumVersion = FindViewById<TextView>(Resource.Id.textViewNumVersion);
             textViewNumVersion.Text = "Version: " + AppInfo.VersionString;
-            checkBoxMostrarConstrasena = FindViewById<CheckBox>(2131296358);
-            btnRegistrarCuenta = FindViewById<Button>(2131296340);
-            btnEntrar = FindViewById<Button>(2131296339);
-            editTextUsuario = FindViewById<EditText>(2131296503);
-            editTextContrasena = FindViewById<EditText>(2131296498);
-            progressBarInicioSesion = FindViewById<ProgressBar>(2131296647);
+            checkBoxMostrarConstrasena = FindViewById<CheckBox>(Resource.Id.checkBoxMostrarContrasena);
+            btnRegistrarCuenta = FindViewById<Button>(Resource.Id.btnRegistrarCuenta);
+            btnEntrar = FindViewById<Button>(Resource.Id.btnEntrar);
+            editTextUsuario = FindViewById<EditText>(Resource.Id.editTextUsuario);
+            editTextContrasena = FindViewById<EditText>(Resource.Id.editTextContrasena);
+            progressBarInicioSesion = FindViewById<ProgressBar>(Resource.Id.progressBarInicioSesion);
             btnEntrar.Click += BtnEntrar_Click;
             btnRegistrarCuenta.Click += BtnRegistrarCuenta_Click;
             checkBoxMostrarConstrasena.CheckedChange += CheckBoxMostrarConstrasena_CheckedChange;

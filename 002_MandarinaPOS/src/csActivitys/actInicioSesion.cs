@@ -29,10 +29,10 @@ namespace Mandarina_POS.csActivitys
             base.OnCreate(savedInstanceState);
             // Xamarin.Essentials needs Platform.Init before its permission requests are used.
             Platform.Init(this, savedInstanceState);
-            SetContentView(2131492902);
-            btnLogin = FindViewById<Button>(2131296343);
-            progressBarIniciosesion = FindViewById<ProgressBar>(2131296649);
-            FindViewById<EditText>(2131296503);
+            SetContentView(Resource.Layout.activity_inicio_sesion);
+            btnLogin = FindViewById<Button>(Resource.Id.btnLogin);
+            progressBarIniciosesion = FindViewById<ProgressBar>(Resource.Id.progressBarLogin);
+            FindViewById<EditText>(Resource.Id.editTextUsuario);
             // Read access is asked first, then write; each awaits the user's answer.
             await Permissions.RequestAsync<Permissions.StorageRead>();
             await Permissions.RequestAsync<Permissions.StorageWrite>();
