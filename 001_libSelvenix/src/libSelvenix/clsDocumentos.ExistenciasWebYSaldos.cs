@@ -462,7 +462,7 @@ namespace libSelvenix
             AD_Desglose.escritura(query);
         }
 
-        private void actualizarSaldos2(efDocumento dato)
+        private void actualizarSaldosPago(efDocumento dato)
         {
             string nombreDocumento = dato.NombreTabla;
             string nombreTabla = "requisicion"; //si el documento es cobro estamos actualizando cotizacion

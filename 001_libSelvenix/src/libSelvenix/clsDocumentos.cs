@@ -860,7 +860,7 @@ namespace libSelvenix
             guardarDocumentos(dato);
 
             if (dato.NombreTabla == enumTablaDocumento.pago.ToString() || dato.NombreTabla == enumTablaDocumento.cobro.ToString())
-                actualizarSaldos2(dato);
+                actualizarSaldosPago(dato);
             else if (dato.Estatus == 1)
                 actualizarExistenciasLocal(dato.NombreTabla, dato.Id, dato.NombreValidacion);
 
