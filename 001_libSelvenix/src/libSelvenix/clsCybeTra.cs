@@ -40,8 +40,7 @@ namespace libSelvenix
 
             var parametro = new { contrato = contrato };
             string content = JsonConvert.SerializeObject(parametro);
-            // Basic credentials are "usuario:password" encoded with ASCII, so non-ASCII characters
-            // in either value turn into '?' before Base64.
+            // Basic credentials are "usuario:password" encoded as UTF-8 before Base64.
             string authKey = string.Format("{0}:{1}", usuario, password);
             string encodedAuth = Convert.ToBase64String(Encoding.UTF8.GetBytes(authKey));
 

@@ -549,8 +549,8 @@ namespace Mandarina_POS.csActivitys
 
             var alerta = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
             alerta.SetTitle("Agregar imagen");
-            // The handler is async, so errors thrown after the first await are not caught by the
-            // try blocks in OnOptionsItemSelected.
+            // The handler is async, so it catches its own errors, also those thrown after the
+            // first await.
             alerta.SetItems(opciones, async (sender, args) =>
             {
                 try
