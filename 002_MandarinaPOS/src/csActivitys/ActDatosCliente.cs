@@ -555,33 +555,33 @@ namespace Mandarina_POS.csActivitys
             {
                 try
                 {
-                switch (args.Which)
-                {
-                    case 0:
-                        if (nombreCatalogo == enumCatalogo.clientes)
-                        {
-                            await tomarFotoCliente(archivoCliente, posicion);
-                        }
-                        if (nombreCatalogo == enumCatalogo.Proveedores)
-                        {
-                            await tomarFotoProveedor(archivoProveedores, posicion);
-                        }
+                    switch (args.Which)
+                    {
+                        case 0:
+                            if (nombreCatalogo == enumCatalogo.clientes)
+                            {
+                                await tomarFotoCliente(archivoCliente, posicion);
+                            }
+                            if (nombreCatalogo == enumCatalogo.Proveedores)
+                            {
+                                await tomarFotoProveedor(archivoProveedores, posicion);
+                            }
 
-                        break;
-                    case 1:
-                        if (nombreCatalogo == enumCatalogo.clientes)
-                        {
-                            await galeriaCliente(archivoCliente, posicion);
-                        }
-                        if( nombreCatalogo == enumCatalogo.Proveedores)
-                        {
-                            await galeriaProveedor(archivoProveedores, posicion); 
-                        }
+                            break;
+                        case 1:
+                            if (nombreCatalogo == enumCatalogo.clientes)
+                            {
+                                await galeriaCliente(archivoCliente, posicion);
+                            }
+                            if( nombreCatalogo == enumCatalogo.Proveedores)
+                            {
+                                await galeriaProveedor(archivoProveedores, posicion); 
+                            }
 
-                        break;
-                    default:
-                        break;
-                }
+                            break;
+                        default:
+                            break;
+                    }
                 }
                 catch (Exception ex)
                 {
