@@ -159,15 +159,15 @@ namespace libSelvenix
                                                     GROUP BY inv.InventarioGeneral, Descripcion
                                                     HAVING SUM({0}Actualizados) > inv.InventarioGeneral"
                                     , signo, nombreDocumentoMovimiento, idsDesgloses);
-                string idArticulo = AD_Articulos.lectura(query, "Descripcion");
-                if (idArticulo != "")
+                string descripcionArticulo = AD_Articulos.lectura(query, "Descripcion");
+                if (descripcionArticulo != "")
                 {
                     query = string.Format(@"DELETE FROM Tabla.desglosemovimiento
                                                 WHERE Id IN('{2}')"
                                 , signo, nombreDocumentoMovimiento, idsDesgloses);
                     AD_Articulos.escritura(query);
 
-                    throw new Exception("No hay suficiente stock del articulo: " + idArticulo);
+                    throw new Exception("No hay suficiente stock del articulo: " + descripcionArticulo);
                 }
             }
 
