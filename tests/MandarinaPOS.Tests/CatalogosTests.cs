@@ -65,6 +65,9 @@ namespace MandarinaPOS.Tests
             d.Comando("type buscarConsultaIcon Robles");
             string pantalla = d.Esperar("(1 rows)");
             Assert.Contains("\"Ferreteria Robles\" | \"5553334455\"", pantalla);
+            // A search with the word SELECT in it is a search: the list keeps its SQL for the next one.
+            d.Comando("type buscarConsultaIcon SELECT Robles", "wait 2000", "type buscarConsultaIcon Maria");
+            d.Esperar("Maria Lopez");
             Assert.Equal("ROFE900101XY2|FERRETERIA ROBLES SA|44100|Centro", Consultar(d, "SELECT Rfc || '|' || RazonSocial || '|' || CodigoPostal || '|' || Colonia FROM S000001clientes WHERE NombreEmpresa = 'Ferreteria Robles'"));
             Assert.Equal("1", Consultar(d, "SELECT count(*) FROM S000001clientesfinanzas f JOIN S000001clientes c ON c.Id = f.Id WHERE c.NombreEmpresa = 'Ferreteria Robles'"));
         }

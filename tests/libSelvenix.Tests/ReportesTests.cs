@@ -28,6 +28,9 @@ namespace libSelvenix.Tests
             // The two articles and the seeded default article VARIOS.
             Assert.Equal(3, reportes.ejecutarReporte(true, reporte, reportes.configurarCondiciones("", reporte.Id)).Rows.Count);
             Assert.Throws<Exception>(() => reportes.consultarReportePorUsuario("NoExiste"));
+            // A search with the word SELECT in it is a search: the report keeps its SQL.
+            Assert.False(reportes.ejecutarReporte(reporte, "CAFE SELECT ", "").Read());
+            Assert.Empty(reportes.ejecutarReporteLista(reporte, "CAFE SELECT "));
             // A price with cents after a whole one keeps its cents.
             Assert.Equal(2.5m, reportes.ejecutarReporteTabla(new List<string> { cafe.Id, pan.Id }, enumDocumento.inventario).Rows[1]["PrecioCapturado"]);
 

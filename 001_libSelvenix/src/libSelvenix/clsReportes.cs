@@ -335,18 +335,6 @@ namespace libSelvenix
         }
         public DbDataReader ejecutarReporte(efReportes reporte, string valorBuscado, string valorVariable, bool bdGeneral = false)
         {
-
-            if (valorBuscado.Contains("SELECT "))
-            {
-                reporte.InstruccionSql = valorBuscado;
-                valorBuscado = "";
-            }
-
-            if (valorBuscado.Contains("UPDATE ") || valorBuscado.Contains("DELETE ") || valorBuscado.Contains("INSERT INTO "))
-            {
-                escribir(valorBuscado);
-                valorBuscado = "";
-            }
             //Asignamos los valores como parte de la condicion del reporte
             modCondicionesReporte condiciones = configurarCondiciones(valorBuscado, reporte.Id, valorVariable);
 
@@ -418,18 +406,6 @@ namespace libSelvenix
         }
         public IEnumerable<object> ejecutarReporteLista(efReportes reporte, string valorBuscado, bool bdGeneral = false)
         {
-
-            if (valorBuscado.Contains("SELECT "))
-            {
-                reporte.InstruccionSql = valorBuscado;
-                valorBuscado = "";
-            }
-
-            if (valorBuscado.Contains("UPDATE ") || valorBuscado.Contains("DELETE ") || valorBuscado.Contains("INSERT INTO "))
-            {
-                escribir(valorBuscado);
-                valorBuscado = "";
-            }
             //Asignamos los valores como parte de la condicion del reporte
             modCondicionesReporte condiciones = configurarCondiciones(valorBuscado, reporte.Id);
 

@@ -625,20 +625,8 @@ namespace Mandarina_POS.csActivitys
                 await Task.Run(() =>
                 {
                     clsReportes<efReportes> reportesConexion = new clsReportes<efReportes>(App.SessionConexiones, App.SessionModeloSesion);
-                    if (textoBuscado.Contains("UPDATE ") || textoBuscado.Contains("DELETE ") || textoBuscado.Contains("INSERT INTO ") || textoBuscado.Contains("ALTER TABLE "))
-                    {
-                        reportesConexion.escribir(textoBuscado);
-                        textoBuscado = "";
-                    }
-
                     modCondicionesReporte condicionesReporte = reportesConexion.configurarCondiciones(textoBuscado, reporteActual.Id);
                     condicionesReporte.RegistrosPorPagina = 0;
-
-                    if (textoBuscado.Contains("SELECT "))
-                    {
-                        reporteActual.InstruccionSql = textoBuscado;
-                        textoBuscado = "";
-                    }
 
                     if (busquedaAvanzada)
                     {
