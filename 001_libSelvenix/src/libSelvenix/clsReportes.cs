@@ -845,6 +845,7 @@ namespace libSelvenix
         }
         bool contienePalabraProhibida(string dato)
         {
+            dato = dato.ToUpperInvariant();
             if (dato.Contains("INSERT")
                 || dato.Contains("DELETE")
                 || dato.Contains("UPDATE")
