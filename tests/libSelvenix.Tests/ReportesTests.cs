@@ -31,6 +31,9 @@ namespace libSelvenix.Tests
             // A search with the word SELECT in it is a search: the report keeps its SQL.
             Assert.False(reportes.ejecutarReporte(reporte, "CAFE SELECT ", "").Read());
             Assert.Empty(reportes.ejecutarReporteLista(reporte, "CAFE SELECT "));
+            // A CONVERT form with no SQLite replacement fails instead of hanging.
+            var convertir = new efReportes { Id = "Convertir", InstruccionSql = "SELECT CONVERT(INT, Precio1) FROM Tabla.articulos" };
+            Assert.Throws<AggregateException>(() => System.Threading.Tasks.Task.Run(() => reportes.ejecutarReporte(true, convertir, new modCondicionesReporte())).Wait(20000));
             // A price with cents after a whole one keeps its cents.
             Assert.Equal(2.5m, reportes.ejecutarReporteTabla(new List<string> { cafe.Id, pan.Id }, enumDocumento.inventario).Rows[1]["PrecioCapturado"]);
 

@@ -882,6 +882,7 @@ namespace libSelvenix
                     //Tipo de fechas
                     while (ok)
                     {
+                        var sqlAnterior = sql;
                         //Tipo de conversiones de fechas
                         if (sql.Contains("CONVERT(VARCHAR"))
                         {
@@ -969,7 +970,8 @@ namespace libSelvenix
                             }
                         }
 
-                        if (!sql.Contains("CONVERT")) ok = false;
+                        // A CONVERT form that none of the above replaces ends the loop as well.
+                        if (!sql.Contains("CONVERT") || sql == sqlAnterior) ok = false;
                     }
                 }
             }
