@@ -66,6 +66,9 @@ namespace libSelvenix
                 this.codigoSucursal = sesion.IdSucursal;
             }
 
+            this.cadenaConexion = cadenaConexion;
+            this.sesion = sesion;
+
             if (crearSucursal && actualizar)
             {
                 using (var sucursalNueva = new clsADConexionSucursalNueva(cadenaConexion, this.codigoSucursal, sesion.NombreProyecto))
