@@ -27,8 +27,8 @@ namespace libSelvenix
             conexionesEncriptadas = _listaConexiones;
             listaConexiones = clsHelpers.desencriptarConexiones(_listaConexiones);
             conexionAleatoria = clsHelpers.conexionAleatoria(listaConexiones);
-            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
             sesion = _sesion;
+            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
             sesion.Usuario = sesion.Usuario.ToLower().Trim();
             helper = new clsHelpersDatos<T>(conexionAleatoria.Usuario, sesion, sesion.IdSucursal);
 

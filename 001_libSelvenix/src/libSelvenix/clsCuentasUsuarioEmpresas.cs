@@ -32,8 +32,8 @@ namespace libSelvenix
             listaConexiones = clsHelpers.desencriptarConexiones(_listaConexiones);
             conexionAleatoria = clsHelpers.conexionAleatoria(listaConexiones);
             conexionMaster = listaConexiones[0];
-            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
             sesion = _sesion;
+            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria);
             sesion.Usuario = sesion.Usuario.ToLower().Trim();
             if (bdGeneral)
                 helper = new clsHelpersDatos<T>(conexionAleatoria.Admin, sesion);

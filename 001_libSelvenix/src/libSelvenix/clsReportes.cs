@@ -29,8 +29,8 @@ namespace libSelvenix
             //Atributos de la clase
             listaConexiones = clsHelpers.desencriptarConexiones(_listaConexiones);
             conexionAleatoria = clsHelpers.conexionAleatoria(listaConexiones);
-            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria); //Verificamos si tiene asignado una conexion especifica
             sesion = _sesion;
+            conexionAleatoria = asignarConexionDeEmpresa(conexionAleatoria); //Verificamos si tiene asignado una conexion especifica
             sesion.Usuario = sesion.Usuario.ToLower().Trim();
             helper = new clsHelpersDatos<T>(conexionAleatoria.Usuario, sesion, sesion.IdSucursal);
         }
