@@ -264,7 +264,7 @@ namespace libSelvenix
             camposReporte1.Id = "REIN04";
             camposReporte1.CodigoCampo = "[Campo4]";
             camposReporte1.TipoCampo = "Texto";
-            camposReporte1.NombreCampo = "Id";
+            camposReporte1.NombreCampo = "A.Id";
             camposReporte1.Etiqueta = "Id";
             camposReporte1.SeccionReporte = "Condicion";
             adReportesCampos.agregarSiNoExiste(camposReporte1);
@@ -304,7 +304,7 @@ namespace libSelvenix
             camposReporte1.Id = "RELP04";
             camposReporte1.CodigoCampo = "[Campo4]";
             camposReporte1.TipoCampo = "Texto";
-            camposReporte1.NombreCampo = "Id";
+            camposReporte1.NombreCampo = "A.Id";
             camposReporte1.Etiqueta = "Id";
             camposReporte1.SeccionReporte = "Condicion";
             adReportesCampos.agregarSiNoExiste(camposReporte1);
@@ -317,7 +317,7 @@ namespace libSelvenix
             // Each movement joins its sale detail row on both the detail Id and the document
             // table, so detail Ids are matched within the same document table.
             var r1 = new efReportes()
-            { Id = "ReporteArticulosMovimiento", Nombre = "Reporte de movimientos de Inventario", Categoria = "Reportes", FormatoImpresion = "", FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria), InstruccionSql = "SELECT [CAMPOAGRUPAR] art.FechaMovimiento,art.TablaDocumento,ROUND(art.InventarioInicial,0) InventarioInicial,ROUND(art.Actualizados,0) Actualizados,ROUND(art.InventarioFinal,2) InventarioFinal FROM Tabla.articulosmovimientos art INNER JOIN Tabla.desglosedocumentoventa des ON des.id = art.idDesglose AND art.TablaDocumento = des.TablaDocumento INNER JOIN articulos a ON a.id=des.IdArticulo [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]" };
+            { Id = "ReporteArticulosMovimiento", Nombre = "Reporte de movimientos de Inventario", Categoria = "Reportes", FormatoImpresion = "", FechaCreacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaModificacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaActualizacion = clsHelpers.DateNow(sesion.ZonaHoraria), FechaSincronizacion = clsHelpers.DateNow(sesion.ZonaHoraria), InstruccionSql = "SELECT [CAMPOAGRUPAR] art.FechaMovimiento,art.TablaDocumento,ROUND(art.InventarioInicial,0) InventarioInicial,ROUND(art.Actualizados,0) Actualizados,ROUND(art.InventarioFinal,2) InventarioFinal FROM Tabla.articulosmovimientos art INNER JOIN Tabla.desglosedocumentoventa des ON des.id = art.idDesglose AND art.TablaDocumento = des.TablaDocumento INNER JOIN Tabla.articulos a ON a.id=des.IdArticulo [AND] [CONDICIONESUSUARIO] [ORDEN] [PAGINACION]" };
             db.agregarSiNoExiste(r1);
 
             // These condition fields use the des and a aliases from the report SQL and must follow
