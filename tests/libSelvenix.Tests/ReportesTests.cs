@@ -70,6 +70,18 @@ namespace libSelvenix.Tests
             string txt = File.ReadAllText(reportes.exportar(enumExtensionesArchivo.txt, reporte.Id, reporte, condiciones, false, Path.Combine(entorno.Carpeta, "inversion.txt")));
             Assert.Contains("90.5", txt);
             Assert.Contains("1000.5", txt);
+
+            // Filtered by the article's Id, the inventory and price reports find it; filtered by stock, the list says so.
+            foreach ((string idReporte, string idCampo, string valor, int cuantas) in new[] { ("ReporteInventariosInversion", "REIN04", cafe.Id, 1), ("ReporteListaPrecios", "RELP04", cafe.Id, 1), ("ListadoArticulos", "LIA05", "2", 3) })
+            {
+                reporte = reportes.consultarReportePorUsuario(idReporte);
+                condiciones = reportes.configurarCondiciones(valor, reporte.Id);
+                condiciones.Condicion1 = reportes.consultarCampos(reporte.Id).Single(c => c.Id == idCampo);
+                condiciones.Criterio1 = "IGUAL";
+                condiciones.Valor2 = "";
+                Assert.Equal(cuantas, reportes.ejecutarReporte(true, reporte, condiciones).Rows.Count);
+            }
+            Assert.StartsWith("(Existencias: 2)", condiciones.DescripcionFiltro);
         }
 
         [Fact]

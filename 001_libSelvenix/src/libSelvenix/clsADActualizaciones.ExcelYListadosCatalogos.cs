@@ -351,10 +351,10 @@ namespace libSelvenix
 			// Creamos e Iniciamos un objeto del tipo Tabla para todos le registros con el cual estaremos trabajando
 			oTablaC.Id = "LIA05";
 			oTablaC.IdReporte = "ListadoArticulos";
-			oTablaC.CodigoCampo = "[Campo4]";
+			oTablaC.CodigoCampo = "[Campo5]";
 			oTablaC.TipoCampo = "Numero";
 			oTablaC.NombreCampo = "InventarioGeneral";
-			oTablaC.Etiqueta = "Tipo";
+			oTablaC.Etiqueta = "Existencias";
 			oTablaC.SeccionReporte = "Condicion";
 
 			// Creamos el registro en caso de que no exista
@@ -365,7 +365,7 @@ namespace libSelvenix
 			// This field filters by date range on the item's own FechaModificacion. It needs the
 			// alias a, because articulosinventario is also joined in this query.
 			oTablaC.IdReporte = "ListadoArticulos";
-			oTablaC.CodigoCampo = "[Campo5]";
+			oTablaC.CodigoCampo = "[Campo6]";
 			oTablaC.TipoCampo = "Fechas";
 			oTablaC.NombreCampo = "a.FechaModificacion";
 			oTablaC.Etiqueta = "Fecha Modificacion";
