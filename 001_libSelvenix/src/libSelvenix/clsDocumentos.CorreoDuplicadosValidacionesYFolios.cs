@@ -583,7 +583,7 @@ namespace libSelvenix
             var helper = new clsHelpersDatos<T>(conexionAleatoria.Admin, sesion);
             var respuesta = helper.obtenerUltimoToken(urlsAPI, sesion.Usuario, sesion.Contrasena);
             var apiCliente = new clsClienteApi<efDocumento>(urlsAPI);
-            var folioCompleto = apiCliente.descargarFolioFactura(respuesta, enumDocumento, serie);
+            var folioCompleto = apiCliente.regresarFolioFactura(respuesta, enumDocumento, serie, folio);
             return folioCompleto;
         }
 
