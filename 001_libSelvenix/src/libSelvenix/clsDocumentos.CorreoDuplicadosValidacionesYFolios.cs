@@ -56,7 +56,7 @@ namespace libSelvenix
                     var correosControlador = new clsGmailExcel(sesion.Usuario, dir);
                     string resultado;
                     resultado = agregarDocumentoCfdiRechazo(archivoXml, idRechazo);
-                    if (resultado != "error") correosControlador.marcarMensajesLeidos(correos);
+                    if (resultado != "error") correosControlador.marcarMensajesLeidos(new List<modCorreoLeido> { correo });
                     return resultado;
                 }
 
