@@ -819,6 +819,8 @@ namespace libSelvenix
                     datosVenta.documentoCfdi.RegimenFiscal = cliente.RegimenFiscal;
                     return datosVenta;
                 }
+                // Not among the customers either: the sale's data stays as it is.
+                return datosVenta;
             }
             var jsonCfdi = Newtonsoft.Json.JsonConvert.SerializeObject(resultado);
             List<efDocumentoCfdi> documentosCfdi = Newtonsoft.Json.JsonConvert.DeserializeObject<List<efDocumentoCfdi>>(jsonCfdi);
