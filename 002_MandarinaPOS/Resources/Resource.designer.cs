@@ -250,6 +250,7 @@ namespace Mandarina_POS
             public const int textInputEditTextTransferecia = 2131361995;
             public const int textInputEditTextVales = 2131361996;
             public const int textInputEditTextCheques = 2131362110;
+            public const int tabla = 2131362111;
             public const int textViewDatosCliente = 2131361997;
             public const int textViewDescripcion = 2131361998;
             public const int textViewFecha1 = 2131361999;

@@ -45,13 +45,15 @@ namespace Mandarina_POS.csActivitys
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.actCargaReporte);
+            tabla = FindViewById<TableLayout>(Resource.Id.tabla);
+            reporte = ConsultarReporte(Intent.Extras.GetString("idReporte"));
         }
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             MenuInflater.Inflate(Resource.Navigation.menu, menu);
             IMenuItem item = menu.FindItem(Resource.Id.search);
-            // reporte must be set before the menu is built, otherwise this dereference throws; it
-            // hides the code search only for the item listing report.
+            // reporte is set in OnCreate, from the "idReporte" extra; the code search is hidden
+            // only for the item listing report.
             if (reporte.Id == "ListadoArticulos")
             {
                 menu.FindItem(Resource.Id.BuscarCodigo).SetVisible(false);
