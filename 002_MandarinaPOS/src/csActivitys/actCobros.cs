@@ -111,10 +111,12 @@ namespace Mandarina_POS.csActivitys
                 decimal diferenciaEnCambio = buscarCambio.Item1;
                 string idPago = buscarCambio.Item2;
                 // The change comes back from the repository for each payment and is added up
-                // across the payment methods.
+                // across the payment methods. A saved payment's amount goes back to 0, so that
+                // paying again after a later method fails does not save it twice.
                 cambio = cambio + diferenciaEnCambio;
                 idsCobros.Add(idPago);
                 saldoActual = saldoActual - abono1;
+                abono1 = 0;
 
             }
 
@@ -126,6 +128,7 @@ namespace Mandarina_POS.csActivitys
                 cambio = cambio + diferenciaEnCambio;
                 idsCobros.Add(idPago);
                 saldoActual = saldoActual - abono2;
+                abono2 = 0;
             }
 
             if (abono3 > 0 && saldoActual > 0)
@@ -136,6 +139,7 @@ namespace Mandarina_POS.csActivitys
                 cambio = cambio + diferenciaEnCambio;
                 idsCobros.Add(idPago);
                 saldoActual = saldoActual - abono3;
+                abono3 = 0;
             }
 
             if (abono4 > 0 && saldoActual > 0)
@@ -146,6 +150,7 @@ namespace Mandarina_POS.csActivitys
                 cambio = cambio + diferenciaEnCambio;
                 idsCobros.Add(idPago);
                 saldoActual = saldoActual - abono4;
+                abono4 = 0;
             }
             if (abono5 > 0 && saldoActual > 0)
             {
@@ -156,6 +161,7 @@ namespace Mandarina_POS.csActivitys
                 cambio = cambio + diferenciaEnCambio;
                 idsCobros.Add(idPago);
                 saldoActual = saldoActual - abono5;
+                abono5 = 0;
 
 
             }
