@@ -57,13 +57,14 @@ namespace Mandarina_POS
             return new descubrimientoImpresoras(this);
         }
 
-        protected override void OnPrintJobQueued(Android.PrintServices.PrintJob printJob)
+        protected override async void OnPrintJobQueued(Android.PrintServices.PrintJob printJob)
         {
             printJob.Start();
 
             // The job is started before connecting so the system shows it as in progress; if the
-            // connection fails the job is marked failed instead of left queued.
-            if (ConnectToPrinter(App.impresoraSesion.Address))
+            // connection fails the job is marked failed instead of left queued. The blocking
+            // connect runs off the main thread; the job is handled back on it.
+            if (await System.Threading.Tasks.Task.Run(() => ConnectToPrinter(App.impresoraSesion.Address)))
             {
                 obtenerInformacion(printJob);
                 SendPrintJob(printJob);
@@ -278,6 +279,7 @@ namespace Mandarina_POS
                 }
                 catch (Exception ex)
                 {
+                    _bluetoothSocket.Close();
                     printJob.Fail(ex.Message);
                 }
             }
