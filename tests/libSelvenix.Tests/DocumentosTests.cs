@@ -25,6 +25,22 @@ namespace libSelvenix.Tests
             Assert.Equal("cajero", leido.UsuarioModificacion);
             Assert.Throws<Exception>(() => entorno.Articulo("A2", 1m, "7501000000011"));
             Assert.Throws<Exception>(() => catalogos.agregar(new efArticulos { Codigo = "A3", UnidadMedida = "H87" }));
+
+            // A group's new promotion moves down each article's own promotions.
+            efArticulos te = entorno.Articulo("A4", 5m);
+            foreach ((efArticulos enGrupo, string promocion) in new[] { (leido, "P1"), (te, "P2") })
+            {
+                enGrupo.Grupo = "Bebidas";
+                enGrupo.Promocion1 = promocion;
+                catalogos.editar(enGrupo);
+            }
+            catalogos.agregarPromocionGrupoArticulo("P3", "Bebidas");
+            Assert.Equal(("P3", "P1"), (catalogos.consultar(leido.Id).Promocion1, catalogos.consultar(leido.Id).Promocion2));
+            Assert.Equal(("P3", "P2"), (catalogos.consultar(te.Id).Promocion1, catalogos.consultar(te.Id).Promocion2));
+
+            // Inventory records added without an Id take the inventory table's next Id.
+            var inventarios = new clsCatalogos<efArticulosInventario>(entorno.Conexiones, entorno.Sesion());
+            Assert.NotEqual(inventarios.agregar(new efArticulosInventario()), inventarios.agregar(new efArticulosInventario()));
         }
 
         [Fact]

@@ -560,7 +560,7 @@ namespace libSelvenix
         public string agregar(efArticulosInventario dato)
         {
             var conEscritura = conexionAleatoria.Usuario;
-            var nombreTabla = "articulos";
+            var nombreTabla = "articulosinventario";
 
             var ad = new clsAD<efArticulosInventario>(conEscritura, sesion, true);
             if (dato.Id == "") dato.Id = ad.idConsecutivo(nombreTabla, sesion.IdTerminal);
@@ -2114,7 +2114,7 @@ namespace libSelvenix
         {
             idPromocion = escaparSql(idPromocion);
             grupo = escaparSql(grupo);
-            var instruccionSql = $@"UPDATE Tabla.Articulos Set Promocion3 = promo2, Promocion2 = promo1 FROM (SELECT Promocion1 promo1, Promocion2 promo2, Promocion3 promo3 FROM Tabla.Articulos WHERE Grupo = '{grupo}') art WHERE (art.promo1 <> '' OR art.promo2 <> '') AND (art.promo1 <> '{idPromocion}' AND  art.promo2 <> '{idPromocion}' AND art.promo3 <> '{idPromocion}') AND Grupo = '{grupo}'";
+            var instruccionSql = $@"UPDATE Tabla.Articulos Set Promocion3 = promo2, Promocion2 = promo1 FROM (SELECT Id idArt, Promocion1 promo1, Promocion2 promo2, Promocion3 promo3 FROM Tabla.Articulos WHERE Grupo = '{grupo}') art WHERE art.idArt = Tabla.Articulos.Id AND (art.promo1 <> '' OR art.promo2 <> '') AND (art.promo1 <> '{idPromocion}' AND  art.promo2 <> '{idPromocion}' AND art.promo3 <> '{idPromocion}') AND Grupo = '{grupo}'";
             var ad = new clsAD<efArticulos>(conexionAleatoria.Usuario, sesion, true);
             ad.lectura(instruccionSql);
             var time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
