@@ -51,6 +51,16 @@ namespace libSelvenix.Tests
             condiciones.FechaInicio = DateTime.Today.AddDays(-1);
             condiciones.FechaFin = DateTime.Today.AddDays(1);
             Assert.Equal("PAN01", Assert.Single(reportes.ejecutarReporte(true, reporte, condiciones).Select())["Codigo"]);
+            // A start date alone is the day; a report's own date placeholders take quoted dates.
+            condiciones = reportes.configurarCondiciones("Articulo PAN01", reporte.Id);
+            condiciones.Criterio1 = "IGUAL";
+            condiciones.Valor2 = "";
+            condiciones.FechaInicio = pan.FechaCreacion.Date;
+            condiciones.FechaFin = DateTime.MinValue;
+            Assert.Equal("PAN01", Assert.Single(reportes.ejecutarReporte(true, reporte, condiciones).Select())["Codigo"]);
+            condiciones.FechaFin = DateTime.Today.AddDays(2);
+            var fechas = new efReportes { Id = "Fechas", InstruccionSql = "SELECT Codigo FROM Tabla.articulos WHERE Codigo = 'PAN01' AND FechaCreacion BETWEEN [FechaInicio] AND [FechaFin]" };
+            Assert.Single(reportes.ejecutarReporte(true, fechas, condiciones).Select());
 
             // A column the SQL computes keeps its cents after a whole first row (the newest article), in the table and the txt export.
             var articulos = new clsCatalogos<efArticulos>(entorno.Conexiones, entorno.Sesion());
@@ -98,6 +108,10 @@ namespace libSelvenix.Tests
             Assert.Contains("Articulo CAF01", html);
             Assert.Contains("Sucursal Centro", html);
             Assert.DoesNotContain("@@@", html);
+            // Grouped, the report's SQL is built twice: for its rows and for its first row.
+            modCondicionesReporte agrupadas = reportes.configurarCondiciones("CAF", reporte.Id);
+            agrupadas.AgruparPor = "a.Estatus";
+            Assert.Contains("Articulo CAF01", reportes.formatoImpresionHtml(reportes.consultarReportePorUsuario("ListadoArticulos"), agrupadas));
         }
 
         [Fact]
@@ -117,6 +131,11 @@ namespace libSelvenix.Tests
             Assert.Contains("Abono 01-Efectivo", html);
             Assert.Contains("Folio: " + idCobro, html);
             Assert.Contains("50", html);
+            // Labels come in one page, and labels that match nothing in none.
+            modCondicionesReporte etiquetas = reportes.condicionesEtiquetas(idCobro, reporte.Id, "c.Id", "");
+            Assert.NotEmpty(reportes.ejecutarReporte(true, reporte, etiquetas).Select());
+            Assert.Equal(1, etiquetas.TotalPaginas);
+            Assert.Empty(reportes.ejecutarReporte(true, reporte, reportes.condicionesEtiquetas("NoExiste", reporte.Id, "c.Id", "")).Select());
 
             // The payments list and, once the sale is saved, the accumulated sales take a user filter.
             reporte = reportes.consultarReportePorUsuario("ListadoCobros");

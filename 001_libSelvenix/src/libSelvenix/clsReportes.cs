@@ -272,7 +272,7 @@ namespace libSelvenix
                     total++;
                 }
                 if (condiciones.RegistrosPorPagina == 0) condiciones.RegistrosPorPagina = total;
-                condiciones.TotalPaginas = Convert.ToInt16(Math.Floor((total / Convert.ToDouble(condiciones.RegistrosPorPagina)) + 1));
+                condiciones.TotalPaginas = Convert.ToInt16(Math.Ceiling(total / Math.Max(1d, condiciones.RegistrosPorPagina)));
                 readerTotal.Close();
             }
             else
@@ -286,7 +286,7 @@ namespace libSelvenix
 
                 }
                 if (condiciones.RegistrosPorPagina == 0) condiciones.RegistrosPorPagina = total;
-                condiciones.TotalPaginas = Convert.ToInt16(Math.Floor((total / Convert.ToDouble(condiciones.RegistrosPorPagina)) + 1));
+                condiciones.TotalPaginas = Convert.ToInt16(Math.Ceiling(total / Math.Max(1d, condiciones.RegistrosPorPagina)));
                 readerTotal.Close();
 
             }
@@ -985,14 +985,14 @@ namespace libSelvenix
                 {
                     comodin = " DATE(" + condiciones.CondicionFecha.NombreCampo + ")";
                     if ((conexionAleatoria.Usuario.Contains("localdb") || conexionAleatoria.Usuario.Contains("Initial Catalog")) | reporteParaSqlServer) comodin = " CAST(" + condiciones.CondicionFecha.NombreCampo + " AS DATE)";
-                    if (condiciones.FechaFin == DateTime.MinValue) comodin += valorTexto("=", condiciones.FechaInicio.ToString("u"));
+                    if (condiciones.FechaFin == DateTime.MinValue) comodin += valorTexto("IGUAL", condiciones.FechaInicio.ToString("yyyy-MM-dd"));
                     else comodin += " BETWEEN " + valorTexto("=", condiciones.FechaInicio.ToString("yyyy-MM-dd")) + " AND " + valorTexto("=", condiciones.FechaFin.ToString("yyyy-MM-dd"));
 
                     //EN LOS REPORTES DE DATETIME USAMOS EL ESTANDARD ISO 8601 'u' PARA SQLITE
                     sql = sql.Replace("[AND] [Fechas]", "AND [Fechas]");
                     if (condiciones.CondicionFecha.CodigoCampo != "") sql = sql.Replace(condiciones.CondicionFecha.CodigoCampo, comodin);
-                    sql = sql.Replace("[FechaInicio]", condiciones.FechaInicio.ToString("u"));
-                    sql = sql.Replace("[FechaFin]", condiciones.FechaFin.ToString("u"));
+                    sql = sql.Replace("[FechaInicio]", valorTexto("=", condiciones.FechaInicio.ToString("u")));
+                    sql = sql.Replace("[FechaFin]", valorTexto("=", condiciones.FechaFin.ToString("u")));
                     condiciones.DescripcionFiltro += "(ENTRE LA FECHA: " + condiciones.FechaInicio.ToString() + " Y " + condiciones.FechaFin.ToString() + ")";
                     condicionesSql += comodin2 + comodin;
                 }
@@ -1194,9 +1194,10 @@ namespace libSelvenix
                 }
             }
 
-            if (condiciones.AgruparPor != "") condiciones.AgruparPor += " AS CAMPOAGRUPAR,";
-            sql = sql.Replace("[CAMPOAGRUPAR]", condiciones.AgruparPor);
-            sql = sql.Replace("[GRUPOCAMPOAGRUPAR]", condiciones.AgruparPor);
+            var campoAgrupar = condiciones.AgruparPor;
+            if (campoAgrupar != "") campoAgrupar += " AS CAMPOAGRUPAR,";
+            sql = sql.Replace("[CAMPOAGRUPAR]", campoAgrupar);
+            sql = sql.Replace("[GRUPOCAMPOAGRUPAR]", campoAgrupar);
             sql = sql.Replace("[ORDEN]", condiciones.OrdenarPor);
 
             //COMPATIBILIDAD SQLITE - SQLSERVER
