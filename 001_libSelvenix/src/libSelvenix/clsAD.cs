@@ -854,7 +854,7 @@ namespace libSelvenix
                 conexion.Database.OpenConnection();
                 DbCommand command = conexion.Database.GetDbConnection().CreateCommand();
                 command.CommandText = instruccionSQL;
-                DbDataReader reader = command.ExecuteReader();
+                DbDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection);
                 return reader;
             }
             else
@@ -863,7 +863,7 @@ namespace libSelvenix
                 conexion.Database.OpenConnection();
                 DbCommand command = conexion.Database.GetDbConnection().CreateCommand();
                 command.CommandText = instruccionSQL;
-                DbDataReader reader = command.ExecuteReader();
+                DbDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection);
                 return reader;
             }
         }
