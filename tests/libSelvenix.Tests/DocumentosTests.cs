@@ -54,6 +54,7 @@ namespace libSelvenix.Tests
             modDocumento venta = documentos.inicializarDocumento(enumDocumento.PuntoVenta);
             efDesglose linea = documentos.articuloSeleccionado(documentos.buscarArticulo("7501000000011"), venta.documento);
             linea.CantidadCapturada = 3;
+            linea.PesoEnKg = 1.5m;
             documentos.insertarDesglose(linea, venta);
             linea = documentos.articuloSeleccionado(pan, venta.documento);
             linea.CantidadCapturada = 2;
@@ -65,6 +66,8 @@ namespace libSelvenix.Tests
             Assert.Equal(35m, venta.documento.Total);
             Assert.Equal(35m, documentos.consultar(venta.documento.Id, enumDocumento.venta).documento.Total);
             Assert.Null(documentos.buscarArticulo("0000"));
+            // The waybill carries each line's weight, not its piece count.
+            Assert.Equal(1.5m, documentos.ListadoMercancias(venta.documento).Single(m => m.Cantidad == 3).PesoEnKg);
 
             // Lines added together pair with the sale's own by article: one more cafe, and a new
             // jabon of 20 x 3 at 10 % off its pre-tax price, which totals 54.

@@ -439,8 +439,8 @@ namespace libSelvenix
                 catch { };
                 mercancia.ValorMercancia = item.Total;
                 mercancia.Cantidad = item.Cantidad;
-                // Weight in kilograms is filled with the item quantity.
-                mercancia.PesoEnKg = item.Cantidad;
+                // The weight in kilograms is the line's own waybill weight.
+                mercancia.PesoEnKg = item.PesoEnKg;
                 mercancia.Moneda = (c_Moneda)Enum.Parse(typeof(c_Moneda), documentoActual.CodigoMoneda);
                 // Every entry starts as not hazardous; packaging and hazardous-material fields are
                 // filled only when the item says "Sí".
