@@ -404,7 +404,9 @@ namespace libSelvenix
                 NumeroLicencia = licencia.NumeroLicencia
             };
 
-            conexionTemporal = conexionAleatoria;
+            // The new company's connection is a copy, so the instance's own stays as it was.
+            var conexionAnterior = conexionAleatoria;
+            conexionTemporal = new modConexiones { Master = conexionAleatoria.Master, Admin = conexionAleatoria.Admin, Usuario = conexionAleatoria.Usuario, Prefijo = conexionAleatoria.Prefijo, IdEmpresa = conexionAleatoria.IdEmpresa };
             conexionAleatoria = conexionMaster;
             registrarEmpresaValidaciones(empresa);
             registrarUsuarioValidaciones(usuario);
@@ -443,6 +445,7 @@ namespace libSelvenix
                 NumeroLicencia = licencia.NumeroLicencia
             };
             agregarPermiso(permiso);
+            conexionAleatoria = conexionAnterior;
             return empresa.Id;
         }
 

@@ -421,7 +421,9 @@ END";
                 NumeroLicencia = licenciaNueva.NumeroLicencia
             };
             // preparar la conexion auxiliar y asignar temporalmente la conexion del metodo contructor
-            conexionTemporal = conexionAleatoria;
+            // The new company's connection is a copy, so the instance's own stays as it was.
+            var conexionAnterior = conexionAleatoria;
+            conexionTemporal = new modConexiones { Master = conexionAleatoria.Master, Admin = conexionAleatoria.Admin, Usuario = conexionAleatoria.Usuario, Prefijo = conexionAleatoria.Prefijo, IdEmpresa = conexionAleatoria.IdEmpresa };
             conexionAleatoria = conexionMaster;
             //validar datos primero
             registrarEmpresaValidaciones(empresa);
@@ -605,6 +607,7 @@ END";
                 UsuariosEliminar = true
             };
             agregarPermiso(permisoNuevo);
+            conexionAleatoria = conexionAnterior;
 
             return empresa.Id;
         }
