@@ -4,6 +4,7 @@
 // little-endian order; a number with a decimal point is a 32-bit float; text in double quotes is stored as its
 // bytes; true/false are 1/0. The file is read again on every ReadTag, so edits act as new PLC values.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -27,7 +28,7 @@ namespace LibplctagWrapper
         internal byte[] Datos;
     }
 
-    public class Libplctag
+    public class Libplctag : IDisposable
     {
         internal const int PLCTAG_STATUS_PENDING = 1;
         internal const int PLCTAG_STATUS_OK = 0;
@@ -35,9 +36,22 @@ namespace LibplctagWrapper
         private const int ERROR_NO_ENCONTRADA = -2;
         private const int ERROR_VALOR = -3;
 
+        private readonly List<Tag> etiquetas = new List<Tag>();
+
         public void AddTag(Tag tag)
         {
             tag.Estado = buscarValor(tag.Name, out _);
+            etiquetas.Add(tag);
+        }
+
+        /// <summary>
+        /// Libera las etiquetas agregadas a este cliente, como la libreria destruye sus handles.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Tag tag in etiquetas)
+                tag.Datos = null;
+            etiquetas.Clear();
         }
 
         public int GetStatus(Tag tag)

@@ -19,7 +19,8 @@ namespace libSelvenix
             // crearEtiqueta and lecturaEtiqueta read PLC, so it must be set before either is
             // called.
             PLC = _PLC;
-            Libplctag client = new Libplctag();
+            // The client is disposed on return or throw, which releases its tag.
+            using Libplctag client = new Libplctag();
             Tag tag = crearEtiqueta(etiqueta);
             client.AddTag(tag);
             int contador = 0;
