@@ -181,8 +181,7 @@ namespace Mandarina_POS.csActivitys
         }
 
         /// <summary>
-        /// Rows are appended to the table already shown, so repeated searches stack their results
-        /// below earlier ones.
+        /// Each search replaces the rows of the one before.
         /// </summary>
         void Busqueda_QueryTextSubmit(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
@@ -191,7 +190,10 @@ namespace Mandarina_POS.csActivitys
             DbDataReader listado = ConsultarListado(palabra, reporte.Id);
 
             if (listado != null)
+            {
+                tabla.RemoveAllViews();
                 Llenarlistado(listado, tabla);
+            }
 
 
         }
