@@ -115,8 +115,9 @@ namespace Mandarina_POS
                 file.Flush();
                 file.Close();
             }
-            // Exceptions that can be thrown during file operations.
-            catch (Java.IO.IOException e)
+            // Exceptions that can be thrown during file operations; the stream wrapper raises the
+            // .NET IOException.
+            catch (IOException e)
             {
             }
             FileStream fs = null;
