@@ -1513,10 +1513,13 @@ FROM(
                     if (ex.Message.Contains("timeout expired", StringComparison.OrdinalIgnoreCase) && !ex.Message.Contains("duplicate", StringComparison.OrdinalIgnoreCase))
                         throw new Exception($"Error al descargar {tablaDescargar.NombreTabla} - {ex.Message}");
 
+                    errorDescargar += $"Error al descargar {tablaDescargar.NombreTabla} - {ex.Message}\r\n";
                     if (progreso != null)
                         progreso.Report($"Error al descargar {tablaDescargar.NombreTabla} - {ex.Message}");
                 }
             }
+            if (errorDescargar != "")
+                throw new Exception(errorDescargar);
         }
 
         public bool descargarLicenciasDistribuidor(List<string> nombresTablas, string idDistribuidor, string token, List<string> urlsAPI, IProgress<string> progreso = null)
